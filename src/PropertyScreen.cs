@@ -1,0 +1,23 @@
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+[Serializable]
+public enum Tab2
+{
+	Buying,
+	PropertyResult,
+	None
+}
+[Serializable]
+public enum Tab3
+{
+	None,
+	Map,
+	Forecast,
+	Ranking,
+	Selling,
+	Expenses,
+	SkippersStats,
+	Treasure
+}

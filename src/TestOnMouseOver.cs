@@ -1,0 +1,27 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class TestOnMouseOver : MonoBehaviour
+{
+	private GUILayer test;
+
+	public virtual void Start()
+	{
+		this.test = (GUILayer)this.GetComponent(typeof(GUILayer));
+	}
+
+	public virtual void Update()
+	{
+		// HitTest returns the GUI element under the mouse or null; the second call repeats the
+		// test for logging.
+		if (this.test.HitTest(Input.mousePosition) != null)
+		{
+			Debug.Log(this.test.HitTest(Input.mousePosition).name);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

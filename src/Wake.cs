@@ -1,0 +1,38 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Wake : MonoBehaviour
+{
+    private Transform tr;
+
+    public Wake()
+    {
+    }
+
+    public virtual void Start()
+    {
+        tr = transform;
+    }
+
+    public virtual void Update()
+    {
+        if (Simulation._boat == null)
+            return;
+        // The port check only lowers the wake to y -5000, and the next lines move it back beside
+        // the boat on the same frame.
+        if (Simulation._mode_port)
+        {
+            Vector3 position = tr.position;
+            position.y = -5000;
+            tr.position = position;
+        }
+        Transform boatTransform = Simulation._boat.transform;
+        tr.position = boatTransform.TransformPoint(0, 0, -3);
+        Quaternion rotation = tr.rotation;
+        // This copies only the raw y component of the quaternion, not a yaw angle in degrees.
+        rotation.y = boatTransform.rotation.y;
+        tr.rotation = rotation;
+    }
+    public virtual void Main() { }
+}
