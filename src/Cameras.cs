@@ -3,6 +3,7 @@ using System.Collections;
 
 [System.Serializable]
 public class Cameras : MonoBehaviour {
+	public enum Names { INSIDE = 3, RESCUE = 6, MISSION2_PREVIEW = 8 }
 	private int cameraIndex;
 	private Vector3 startPoint;
 	private Vector3 endPoint;

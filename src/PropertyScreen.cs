@@ -3,13 +3,6 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 
 [Serializable]
-public enum Tab2
-{
-	Buying,
-	PropertyResult,
-	None
-}
-[Serializable]
 public enum Tab3
 {
 	None,

@@ -7,6 +7,7 @@ using UnityScript.Lang;
 
 [System.Serializable]
 public class Simulation : MonoBehaviour {
+	public static class BoatType { public const int SAILBOAT = 1; }
 	public bool simulate = false;
 	private WWW boat_typesWWW;
 

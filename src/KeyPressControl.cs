@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// The game's keyboard controller: the space bar opens the top menu (HUD_top's tabs) when
+/// Functions.notAllow allows it, and closes it again.
+/// </summary>
+[System.Serializable]
+public class KeyPressControl : MonoBehaviour
+{
+	public virtual void Update()
+	{
+		if (!Input.GetKeyDown(KeyCode.Space))
+			return;
+		if (Simulation._mode_menu)
+			hideMenu();
+		else if (!Simulation.Functions_inst.notAllow())
+			Simulation.HUDTop_inst.StartCoroutine(Simulation.HUDTop_inst.showMenuHUD());
+	}
+
+	/// <summary>
+	/// Closes the open tab and slides the top bar back. The tabs are reset before closing, since
+	/// closing the boat tab calls back here.
+	/// </summary>
+	public virtual void hideMenu()
+	{
+		if (!Simulation._mode_menu)
+			return;
+		HUD_top hud = Simulation.HUDTop_inst;
+		int map = hud.map, forecast = hud.forecast, rank = hud.rank, sell = hud.sell, skipper_stat = hud.skipper_stat;
+		int property = hud.property, boat = hud.boat, treasure = hud.treasure, expenses = hud.expenses;
+		hud.map = hud.forecast = hud.rank = hud.sell = hud.skipper_stat = 1;
+		hud.property = hud.boat = hud.treasure = hud.expenses = 1;
+		hud.closeHUD(map, forecast, rank, sell, skipper_stat, property, boat, treasure, expenses);
+		hud.StopCoroutine("showTopHUD");
+		hud.StartCoroutine("showTopHUD");
+	}
+}
