@@ -25,11 +25,12 @@ public static class Program
 		return 0;
 	}
 
-	/// <summary>The project's root: the folder above player/ that holds bundles/.</summary>
+	/// <summary>The project's root: the folder that holds bundles/ and player/, above the program or the current folder.</summary>
 	public static string FindRoot()
 	{
-		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-			if (Directory.Exists(Path.Combine(d.FullName, "bundles")) && Directory.Exists(Path.Combine(d.FullName, "player"))) return d.FullName;
+		foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+			for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+				if (Directory.Exists(Path.Combine(d.FullName, "bundles")) && Directory.Exists(Path.Combine(d.FullName, "player"))) return d.FullName;
 		return Directory.GetCurrentDirectory();
 	}
 }

@@ -8,10 +8,14 @@ public sealed class PlayerRun : IDisposable
 {
 	public readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "player-test-" + Guid.NewGuid().ToString("N") + ".prefs");
 
+	/// <summary>The project's root, where the player finds its settings and bundles.</summary>
+	public static readonly string Root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
+	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = "") { return path; }
+
 	public string Run(params string[] commands)
 	{
 		string dll = Path.Combine(AppContext.BaseDirectory, "Player.dll");
-		var info = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+		var info = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false, WorkingDirectory = Root };
 		info.ArgumentList.Add(dll);
 		info.ArgumentList.Add("--prefs");
 		info.ArgumentList.Add(PrefsFile);
