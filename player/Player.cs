@@ -24,9 +24,11 @@ public class Player
 		Engine.LogHandler = (type, text) => Out.WriteLine(type == LogType.Log ? text : type + ": " + text);
 		PlayerPrefs.FilePath = prefsPath;
 		Application.dataPath = Path.Combine(root, "player");
+		// The game reads its downloads (Functions.GetBaseUrl: "bundles/") relative to the folder it runs in.
+		Directory.SetCurrentDirectory(root);
 		Application.platform = RuntimePlatform.LinuxPlayer;
 		Engine.SceneNames.AddRange(new[] { FirstScene, "_Menu_SCENE", "SplashIntro", "_Mother_SCENE" });
-		Engine.SceneBuilder = name => Scenes.Build(this, name);
+		Engine.SceneBuilder = name => { Out.WriteLine("loading scene " + name); return Scenes.Build(this, name); };
 		Engine.ResourceLoader = path => Prefabs.Resource(this, path);
 		Engine.BundleLoader = name => Prefabs.Bundle(this, name);
 		LoadSettings(Path.Combine(root, "player", "settings.txt"));
@@ -56,7 +58,7 @@ public class Player
 					break;
 				case "host":
 					string[] h = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-					WWW.HostMap[h[0]] = h[1];
+					WWW.HostMap[h[0]] = Environment.GetEnvironmentVariable("GAME_SERVER") ?? h[1];
 					break;
 			}
 		}
@@ -100,10 +102,11 @@ public class Player
 			case "key": Key(arg(1), Number(arg(2) ?? "0")); return true;
 			case "click": Click(arg(1), int.Parse(arg(2) ?? "1")); return true;
 			case "clickat": ClickAt(new Vector2(Number(arg(1)), Number(arg(2)))); return true;
-			case "type": GUIDriver.QueueText(string.Join(" ", words.Skip(1))); Frames(1); return true;
+			case "type": GUIDriver.QueueText(string.Join(" ", words.Skip(1))); Frames(2); return true;
 			case "pick": Pick(arg(1)); return true;
 			case "send": Send(arg(1), arg(2), string.Join(" ", words.Skip(3))); return true;
 			case "add": Add(arg(1), arg(2)); return true;
+			case "set": Set(arg(1), arg(2)); return true;
 			case "load": Application.LoadLevel(arg(1)); Frames(1); return true;
 			case "screen": Screen(); return true;
 			case "find": FindCommand(arg(1)); return true;
@@ -201,6 +204,15 @@ public class Player
 		Frames(1);
 	}
 
+	/// <summary>Sets a script's static field (TYPE.FIELD), as the game does before it loads a scene.</summary>
+	void Set(string name, string value)
+	{
+		int dot = name.LastIndexOf('.');
+		System.Reflection.FieldInfo f = dot < 0 ? null : Engine.FindType(name.Substring(0, dot))?.GetField(name.Substring(dot + 1));
+		if (f == null || !f.IsStatic) { Out.WriteLine("no static field: " + name); return; }
+		f.SetValue(null, Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
+	}
+
 	/// <summary>An object by name or path, inactive ones too.</summary>
 	public static GameObject Lookup(string name)
 	{
@@ -228,6 +240,8 @@ public class Player
 			if (t.enabled) Out.WriteLine("GUIText \"" + t.text + "\" on " + t.gameObject.name);
 		foreach (GUITexture t in UnityEngine.Object.FindObjectsOfType<GUITexture>())
 			if (t.enabled) Out.WriteLine("GUITexture " + (t.texture == null ? "" : t.texture.name) + " on " + t.gameObject.name);
+		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>())
+			if (!string.IsNullOrEmpty(t.text)) Out.WriteLine("TextMesh \"" + t.text + "\" on " + (t.transform.parent == null ? "" : t.transform.parent.name + "/") + t.gameObject.name);
 	}
 
 	void FindCommand(string name)
@@ -237,7 +251,7 @@ public class Player
 		Transform t = go.transform;
 		Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} active={1} tag={2} layer={3} position={4} rotation={5} parent={6}",
 			go.name, go.activeInHierarchy, go.tag, go.layer, t.position.ToString("F2"), t.eulerAngles.ToString("F1"), t.parent == null ? "-" : t.parent.name));
-		Out.WriteLine("  components: " + string.Join(", ", go.GetComponents<Component>().Select(c => c.GetType().Name + (c is Behaviour b && !b.enabled ? " (off)" : ""))));
+		Out.WriteLine("  components: " + string.Join(", ", go.GetComponents<Component>().Select(c => c.GetType().Name + (c is Behaviour b && !b.enabled ? " (off)" : "") + (c is AudioSource a && a.isPlaying ? " (playing)" : ""))));
 		if (t.childCount > 0) Out.WriteLine("  children: " + string.Join(", ", t.Cast<Transform>().Select(c => c.name)));
 	}
 

@@ -27,7 +27,7 @@ public class MenuSelectHero : MonoBehaviour
 			StartGame._player_hero = hero_ID;
 			nameText.text = string.Empty;
 		
-			((MonoBehaviour)GameObject.Find("MenuController").GetComponent("MenuGUI")).StartCoroutine("ShowInput");
+			((MenuGUI)GameObject.Find("MenuController").GetComponent("MenuGUI")).ShowInput();
 		}
 		else
 			Debug.Log("@@ StartGame._player_hero is not set to zero!");

@@ -12,6 +12,9 @@ public sealed class PlayerRun : IDisposable
 	public static readonly string Root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
 	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = "") { return path; }
 
+	/// <summary>The game server's address for this run (GAME_SERVER), or null for the one in settings.txt.</summary>
+	public string Server;
+
 	public string Run(params string[] commands)
 	{
 		string dll = Path.Combine(AppContext.BaseDirectory, "Player.dll");
@@ -19,6 +22,7 @@ public sealed class PlayerRun : IDisposable
 		info.ArgumentList.Add(dll);
 		info.ArgumentList.Add("--prefs");
 		info.ArgumentList.Add(PrefsFile);
+		if (Server != null) info.Environment["GAME_SERVER"] = Server;
 		using Process p = Process.Start(info);
 		var error = p.StandardError.ReadToEndAsync();
 		var output = p.StandardOutput.ReadToEndAsync();

@@ -825,7 +825,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame of GUI: Layout, each queued input event, then Repaint, each through every callback.
+		/// One frame of GUI, as Unity orders it: Layout and Repaint first, then a Layout and the event for each
+		/// queued input event, each through every callback (so Update runs between an input event and its Repaint).
 		/// The callbacks run in the order given, sorted by the GUI.depth each set during Layout (lowest depth
 		/// first for input, last for Repaint, as the lowest depth is on top).
 		/// </summary>
@@ -837,9 +838,13 @@ namespace UnityEngine
 
 			List<Event> events = new List<Event>();
 			events.Add(new Event(EventType.Layout, CurrentMouse()));
-			events.AddRange(frameEvents);
-			frameEvents.Clear();
 			events.Add(new Event(EventType.Repaint, CurrentMouse()));
+			foreach (Event input in frameEvents)
+			{
+				events.Add(new Event(EventType.Layout, CurrentMouse()));
+				events.Add(input);
+			}
+			frameEvents.Clear();
 
 			// Each callback keeps the GUI.depth it last set, as a script's GUI layer does in Unity.
 			Action[] callbacks = onGUIs.ToArray();
