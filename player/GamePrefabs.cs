@@ -19,6 +19,10 @@ public static partial class Prefabs
 		s_Bundles["NPCAREAS"] = (player, name) => BundleOf(name, Scenes.Obj("NPCAreas"));
 		s_Resources["hero/"] = (player, path) => BuildHeroPrefab(path.Substring(5));
 		s_Resources["Characters/"] = (player, path) => BuildTouristPrefab(path.Substring(11));
+		s_Resources["Pirates/"] = (player, path) => BuildPirateArea(path.Substring(8));
+		s_Bundles["POWERBOAT-1"] = (player, name) => BuildTestBundle(name);
+		RegisterWorld();
+		s_Resources["properties/"] = (player, path) => Scenes.Tex(path);
 	}
 
 	static Transform Child(GameObject parent, string name) { return Scenes.Obj(name, parent.transform).transform; }
@@ -39,6 +43,7 @@ public static partial class Prefabs
 	{
 		GameObject boat = Scenes.Obj(name);
 		Scenes.Add<Rigidbody>(boat).mass = 3000;
+		Scenes.Add<ConstantForce>(boat);
 		Scenes.Add<BoxCollider>(boat).size = new Vector3(3, 3, 10);
 		BoatValues values = Scenes.Add<BoatValues>(boat);
 		values.boatType = type;
@@ -49,6 +54,9 @@ public static partial class Prefabs
 		move.b_AccelerationSpeed = 2f;
 		move.b_DeAccelerationSpeed = 3f;
 		move.b_DragForce = 1f;
+		// the script's defaults (10000, drag z 0.2) lift the bow past what the buoyancy rights: the boat would flip
+		move.engineForce = 1000f;
+		move.drag = new Vector3(6, 4, 2);
 		move.b_motorFactor = 0.05f;
 		move.heroAnimStand = "Stand";
 		move.heroAnimDrive = "Drive";
@@ -74,13 +82,15 @@ public static partial class Prefabs
 
 		Child(boat, "HeroSpawn").localPosition = new Vector3(0, 1f, -1f);
 		Child(boat, "BoatCameraSpawn").localPosition = new Vector3(0, 4f, -30f);
+		// the bow and stern marks that ParkingZone looks for
+		for (int i = 1; i <= 2; i++) Scenes.Add<BoxCollider>(Scenes.Obj("Parking" + i, boat.transform, "parking" + i)).center = new Vector3(0, 0, i == 1 ? 4f : -4f);
 		for (int i = 0; i < 2; i++)
 		{
 			Transform seat = Child(boat, "TouristSpawn");
 			seat.localPosition = new Vector3(i == 0 ? -0.8f : 0.8f, 1f, 1.5f);
 			Scenes.Add<TouristAnimation>(seat.gameObject).animId = "SitBench" + (i + 1);
 		}
-		foreach (string sound in new[] { "Audio - Motor", "Audio - SeaSplash", "Audio - Sails", "Audio - InIrons", "Audio - SailsDown" }) Audio(boat, sound);
+		foreach (string sound in new[] { "Audio - Motor", "Audio - SeaSplash", "Audio - Sails", "Audio - InIrons", "Audio - SailsDown" }) Audio(boat, sound).loop = sound != "Audio - SailsDown";
 		if (type == 1)
 		{
 			Transform main = Child(boat, "MainSail");
@@ -118,7 +128,7 @@ public static partial class Prefabs
 	static GameObject BuildMissionAreas()
 	{
 		GameObject root = Scenes.Obj("MissionAreas");
-		Vector3[] at = { new Vector3(300, 0, 1900), new Vector3(-1500, 0, 2000), new Vector3(2000, 0, 500), new Vector3(1000, 0, -600) };
+		Vector3[] at = { new Vector3(1573, 0, 660), new Vector3(-1500, 0, 2000), new Vector3(2000, 0, 500), new Vector3(1000, 0, -600) };
 		for (int i = 0; i < at.Length; i++) Scenes.Add<MissionController>(Trigger(root, "MissionArea" + (i + 1), at[i], 200f));
 		return root;
 	}
@@ -127,7 +137,7 @@ public static partial class Prefabs
 	static GameObject BuildPirateAreas()
 	{
 		GameObject root = Scenes.Obj("PirateAreas");
-		Vector3[] at = { new Vector3(-200, 0, 3300), new Vector3(3000, 0, -1000) };
+		Vector3[] at = { new Vector3(1100, 0, 280), new Vector3(2684, 0, 2003) };
 		for (int i = 0; i < at.Length; i++)
 		{
 			PirateController pirates = Scenes.Add<PirateController>(Trigger(root, "PirateArea" + (i + 1), at[i], 300f));
@@ -156,25 +166,33 @@ public static partial class Prefabs
 	static GameObject BuildHeroPrefab(string name)
 	{
 		GameObject hero = Scenes.Obj(name);
-		Scenes.Anim(hero, "Stand", "Drive", "Crash", "turnheadL", "turnheadR", "SwimForward");
+		Scenes.Anim(hero, "Stand", "Drive", "Crash", "turnheadL", "turnheadR", "turnheadB", "taxiboatTurn", "turn", "SwimForward", "SwimStands");
 		HeroAccesories gear = Scenes.Add<HeroAccesories>(hero);
 		gear.mask = Child(hero, "Mask").gameObject;
 		gear.pedilo1 = Child(hero, "Pedilo1").gameObject;
 		gear.pedilo2 = Child(hero, "Pedilo2").gameObject;
 		gear.oxygene = Child(hero, "Oxygene").gameObject;
 		gear.bubbles = Child(hero, "Bubbles").gameObject;
+		Scenes.Add<ParticleSystem>(gear.bubbles);
 		gear.sunglasses = Child(hero, "Sunglasses").gameObject;
 		Scenes.Add<HeroAnimation>(hero).enabled = false;
 		Scenes.Add<HeroDiving>(hero).enabled = false;
 		return hero;
 	}
 
-	/// <summary>A tourist ("Characters/NAME"): its "Tourist" child with the seats' and spots' clips.</summary>
+	/// <summary>A tourist ("Characters/NAME"): its "Tourist" child with the seats' and spots' clips, and the mark (ClickMan).</summary>
 	static GameObject BuildTouristPrefab(string name)
 	{
 		GameObject root = Scenes.Obj(name);
 		Scenes.Anim(Child(root, "Tourist").gameObject, "SitBench1", "SitBench2", "SunBed1", "SunBed2", "SitYacht1", "Stand1", "Stand2", "Stand3", "Stand4",
 			"Walk1", "Walk2", "Dance1", "Dance2", "Dance3", "Dance4");
+		// the clickable mark over the tourist in port (its name is the client's on the booking panel)
+		GameObject mark = Scenes.Obj("Fahrgast", root.transform, "character");
+		Scenes.Add<MeshRenderer>(mark);
+		Scenes.Add<BoxCollider>(mark);
+		Scenes.Add<ClickMan>(mark);
+		Scenes.Add<SelfRotateLabel>(mark);
+		Scenes.Add<ScaleToCameraDistance>(mark);
 		return root;
 	}
 }

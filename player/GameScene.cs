@@ -17,6 +17,13 @@ public static partial class Scenes
 		BuildMap();
 		BuildWorldObjects();
 		BuildSounds();
+		BuildDriving();
+		BuildPorts(player);
+		BuildMissions(player);
+		BuildWorld(player);
+		BuildDiving(player);
+		BuildMenu();
+		BuildDevTools();
 		built = true;
 	}
 
@@ -118,18 +125,37 @@ public static partial class Scenes
 		Ranking ranking = Add<Ranking>(hud);
 		ranking.hudSkin = Skin(player);
 		ranking.rankPopUp = Tex("rankPopUp");
+		ranking.b_up = Tex("b_up");
+		ranking.b_down = Tex("b_down");
 		HUD_indicators indicators = Add<HUD_indicators>(hud);
 		indicators.hudSkin = Skin(player);
 		indicators.slider_red_style = new GUIStyle { name = "slider_red" };
 		indicators.slider_orange_style = new GUIStyle { name = "slider_orange" };
 		indicators.slider_bar1 = new GUIStyle { name = "slider_bar1" };
 		indicators.slider_bar2 = new GUIStyle { name = "slider_bar2" };
-		Add<Radar>(Obj("Radar", null, "Radar"));
+		foreach (string tex in new[] { "bgGUI", "bgSpeed", "bgBar", "speed_needle", "wind_needle", "target_needle", "b_Anchor_Dis", "b_Radar_Dis", "b_Dive_Dis", "b_Info_Dis" })
+			typeof(HUD_indicators).GetField(tex).SetValue(indicators, Tex(tex));
+		indicators.click = Clip("click");
+		Radar radar = Add<Radar>(Obj("Radar", null, "Radar"));
+		radar.radarBG = Tex("radarBG");
+		radar.blip = Tex("blip");
+		radar.blip2 = Tex("blip2");
+		radar.blip3 = Tex("blip3");
 		GameObject tutorial = Obj("Tutorial");
 		Add<AudioSource>(tutorial).clip = Clip("tutorial");
 		Tutorial t = Add<Tutorial>(tutorial);
 		t.hudSkin = Skin(player);
 		t.AreYouSure = Tex("AreYouSure");
+		// the software cursor, and two overlays that the keys S and D hide
+		Cursor cursor = Add<Cursor>(Obj("Cursor"));
+		cursor.cursorImagePoint = Tex("cursorPoint");
+		cursor.cursorImageDrag = Tex("cursorDrag");
+		GUITexture logo = Add<GUITexture>(Obj("HUD-Logo"));
+		logo.texture = Tex("hudLogo");
+		Add<DisableHUD>(logo.gameObject);
+		GUITexture frame = Add<GUITexture>(Obj("HUD-Frame"));
+		frame.texture = Tex("hudFrame");
+		Add<HUD_Off>(frame.gameObject);
 	}
 
 	/// <summary>The bid and shop panels: their objects are hidden by Simulation.Awake and shown by the HUD.</summary>
@@ -143,6 +169,10 @@ public static partial class Scenes
 		BID_Boat boat = Add<BID_Boat>(shop);
 		boat.hudSkin = Skin(player);
 		boat.spawnPoint = Obj("BoatSpawn", shop.transform).transform;
+		boat.grades = new[] { Tex("grade1"), Tex("grade2"), Tex("grade3"), Tex("grade4"), Tex("grade5") };
+		boat.boughtTex = Tex("boughtTex");
+		boat.click = Clip("click");
+		boat.stampSound = Clip("stamp");
 		BID_Other other = Add<BID_Other>(Obj("BID_Other"));
 		other.hudSkin = Skin(player);
 	}
@@ -188,6 +218,7 @@ public static partial class Scenes
 		for (int i = 0; i < control.portSigns.Length; i++)
 		{
 			GameObject sign = control.portSigns[i] = Obj("Sign" + i, signs.transform);
+			sign.transform.position = new Vector3(-1390f + i % 13 * 30f, -402f, -760f + i / 13 * 100f);
 			Add<TextMesh>(sign);
 			Add<MeshRenderer>(sign);
 			Add<MapSignFlashing>(sign);

@@ -102,11 +102,15 @@ public class Player
 			case "key": Key(arg(1), Number(arg(2) ?? "0")); return true;
 			case "click": Click(arg(1), int.Parse(arg(2) ?? "1")); return true;
 			case "clickat": ClickAt(new Vector2(Number(arg(1)), Number(arg(2)))); return true;
+			case "drag": Drag(Number(arg(1)), Number(arg(2)), Number(arg(3) ?? "0.5"), Number(arg(4) ?? "0")); return true;
+			case "scroll": Input.SetScroll(Number(arg(1))); Frames(1); return true;
 			case "type": GUIDriver.QueueText(string.Join(" ", words.Skip(1))); Frames(2); return true;
 			case "pick": Pick(arg(1)); return true;
+			case "mouse": Input.SetMousePosition(Input.mousePosition + new Vector3(Number(arg(1)), Number(arg(2)), 0)); Frames(1); return true;
 			case "send": Send(arg(1), arg(2), string.Join(" ", words.Skip(3))); return true;
-			case "add": Add(arg(1), arg(2)); return true;
+			case "add": Add(arg(1), arg(2), words.Skip(3)); return true;
 			case "set": Set(arg(1), arg(2)); return true;
+			case "get": Get(arg(1)); return true;
 			case "load": Application.LoadLevel(arg(1)); Frames(1); return true;
 			case "screen": Screen(); return true;
 			case "find": FindCommand(arg(1)); return true;
@@ -148,9 +152,27 @@ public class Player
 
 	public static KeyCode KeyName(string name)
 	{
-		if (Enum.TryParse(name, true, out KeyCode code)) return code;
 		if (name.Length == 1 && char.IsDigit(name[0])) return KeyCode.Alpha0 + (name[0] - '0');
+		if (Enum.TryParse(name, true, out KeyCode code)) return code;
 		return Input.KeyFromName(name);
+	}
+
+	/// <summary>Holds the left mouse button while the mouse moves by dx, dy pixels (y up) and the wheel turns
+	/// by the given notches, spread evenly over the seconds.</summary>
+	void Drag(float dx, float dy, float seconds, float notches)
+	{
+		int n = Math.Max(1, (int)Math.Round(seconds / FrameTime));
+		Input.SetMouseButton(0, true);
+		Frames(1);
+		for (int i = 0; i < n && !Quit; i++)
+		{
+			Vector3 p = Input.mousePosition;
+			Input.SetMousePosition(new Vector3(p.x + dx / n, p.y + dy / n, 0));
+			if (notches != 0) Input.SetScroll(notches / n);
+			Frames(1);
+		}
+		Input.SetMouseButton(0, false);
+		Frames(1);
 	}
 
 	/// <summary>Clicks the n-th control drawn last frame whose text, style or image is the given one.</summary>
@@ -196,21 +218,72 @@ public class Player
 		Frames(1);
 	}
 
-	void Add(string name, string component)
+	/// <summary>Attaches a script with its inspector values (FIELD=VALUE, as `set` takes them) before its first frame.</summary>
+	void Add(string name, string component, IEnumerable<string> values)
 	{
 		GameObject go = Lookup(name);
 		if (go == null) { Out.WriteLine("no object: " + name); return; }
-		if (go.AddComponent(component) == null) Out.WriteLine("no component: " + component);
+		Component c = go.AddComponent(component);
+		if (c == null) Out.WriteLine("no component: " + component);
+		else foreach (string[] v in values.Select(v => v.Split('=', 2)))
+		{
+			System.Reflection.FieldInfo f = v.Length < 2 ? null : c.GetType().GetField(v[0]);
+			if (f == null) Out.WriteLine("no field: " + v[0]);
+			else f.SetValue(c, Value(f.FieldType, v[1]));
+		}
 		Frames(1);
 	}
 
-	/// <summary>Sets a script's static field (TYPE.FIELD), as the game does before it loads a scene.</summary>
+	/// <summary>Sets a script's static field (TYPE.FIELD), as the game does before it loads a scene; an
+	/// instance field is set on each live component of the type, as the inspector does (a reference by the
+	/// object's name, an array as values joined by commas).</summary>
 	void Set(string name, string value)
 	{
+		System.Reflection.FieldInfo f = Field(name, out Type type);
+		if (f == null) return;
+		if (f.IsStatic) { f.SetValue(null, Value(f.FieldType, value)); return; }
+		foreach (UnityEngine.Object c in UnityEngine.Object.FindObjectsOfType(type)) f.SetValue(c, Value(f.FieldType, value));
+	}
+
+	/// <summary>Prints a script's static field (TYPE.FIELD), or the field of each live component of the type.</summary>
+	void Get(string name)
+	{
+		System.Reflection.FieldInfo f = Field(name, out Type type);
+		if (f == null) return;
+		if (f.IsStatic) { Out.WriteLine(name + " = " + Show(f.GetValue(null))); return; }
+		foreach (Component c in UnityEngine.Object.FindObjectsOfType(type)) Out.WriteLine(name + " = " + Show(f.GetValue(c)) + " on " + c.gameObject.name);
+	}
+
+	/// <summary>The field of TYPE.FIELD and its type; null (and said so) when there is none.</summary>
+	System.Reflection.FieldInfo Field(string name, out Type type)
+	{
 		int dot = name.LastIndexOf('.');
-		System.Reflection.FieldInfo f = dot < 0 ? null : Engine.FindType(name.Substring(0, dot))?.GetField(name.Substring(dot + 1));
-		if (f == null || !f.IsStatic) { Out.WriteLine("no static field: " + name); return; }
-		f.SetValue(null, Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
+		type = dot < 0 ? null : Engine.FindType(name.Substring(0, dot));
+		System.Reflection.FieldInfo f = type?.GetField(name.Substring(dot + 1));
+		if (f == null) Out.WriteLine("no field: " + name);
+		return f;
+	}
+
+	static string Show(object value) { return value is IFormattable v ? v.ToString(null, CultureInfo.InvariantCulture) : value?.ToString() ?? "null"; }
+
+	static object Value(Type type, string value)
+	{
+		if (type.IsArray)
+		{
+			string[] parts = value.Split(',');
+			Array a = Array.CreateInstance(type.GetElementType(), parts.Length);
+			for (int i = 0; i < parts.Length; i++) a.SetValue(Value(type.GetElementType(), parts[i]), i);
+			return a;
+		}
+		if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+		{
+			var list = (System.Collections.IList)Activator.CreateInstance(type);
+			foreach (string part in value.Split(',', StringSplitOptions.RemoveEmptyEntries)) list.Add(Value(type.GetGenericArguments()[0], part));
+			return list;
+		}
+		if (type == typeof(GameObject)) return Lookup(value);
+		if (typeof(Component).IsAssignableFrom(type)) return Lookup(value)?.GetComponent(type);
+		return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>An object by name or path, inactive ones too.</summary>
@@ -251,7 +324,8 @@ public class Player
 		Transform t = go.transform;
 		Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} active={1} tag={2} layer={3} position={4} rotation={5} parent={6}",
 			go.name, go.activeInHierarchy, go.tag, go.layer, t.position.ToString("F2"), t.eulerAngles.ToString("F1"), t.parent == null ? "-" : t.parent.name));
-		Out.WriteLine("  components: " + string.Join(", ", go.GetComponents<Component>().Select(c => c.GetType().Name + (c is Behaviour b && !b.enabled ? " (off)" : "") + (c is AudioSource a && a.isPlaying ? " (playing)" : ""))));
+		Out.WriteLine("  components: " + string.Join(", ", go.GetComponents<Component>().Select(c => c.GetType().Name + (c is Behaviour b && !b.enabled ? " (off)" : "") + (c is AudioSource a && a.isPlaying ? " (playing)" : "")
+			+ (c is Animation an && an.isPlaying ? " (playing " + string.Join(" ", an.Cast<AnimationState>().Where(st => st.enabled).Select(st => st.name)) + ")" : "") + (c is Camera cam ? " (fov " + cam.fieldOfView.ToString("0.#", CultureInfo.InvariantCulture) + ")" : ""))));
 		if (t.childCount > 0) Out.WriteLine("  children: " + string.Join(", ", t.Cast<Transform>().Select(c => c.name)));
 	}
 

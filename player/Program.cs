@@ -1,4 +1,4 @@
-// The start: `dotnet run --project player [--prefs FILE] [COMMANDS-FILE]` loads the first scene and carries
+// The start: `dotnet run --project player [--prefs FILE] [--seed N] [COMMANDS-FILE]` loads the first scene and carries
 // out typed commands from standard input (or the file), one a line.
 using System;
 using System.IO;
@@ -11,6 +11,7 @@ public static class Program
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--prefs" && i + 1 < args.Length) prefs = args[++i];
+			else if (args[i] == "--seed" && i + 1 < args.Length) UnityEngine.Random.seed = int.Parse(args[++i]);
 			else script = args[i];
 		}
 		var player = new Player(FindRoot(), Path.GetFullPath(prefs), Console.Out);

@@ -16,6 +16,7 @@ public static partial class Scenes
 			case "_Menu_SCENE": Menu(player); return true;
 			case "SplashIntro": SplashIntro(player); return true;
 			case "_Mother_SCENE": return BuildGame(player);
+			case ZoneScene: BuildZone(name); return true;
 		}
 		return false;
 	}

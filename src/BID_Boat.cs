@@ -141,10 +141,6 @@ public class BID_Boat : MonoBehaviour {
 			GUI.color = new Color(1, 1, 1, alpha);
 			GUI.DrawTexture(new Rect(610,462,388,276), boughtTex);
 		}
-		// For an owned boat, the buy and skip buttons and the money warning are not drawn.
-		if (owned)
-			return;
-
 		if (GUI.Button(new Rect(620,1040,82,82), string.Empty, "bidAcceptButton")) {
 			AudioSource.PlayClipAtPoint(click, Vector3.zero);
 			StartCoroutine(buy_Boat(boatNameStr, boatDescrStr));
@@ -173,6 +169,7 @@ public class BID_Boat : MonoBehaviour {
             Debug.LogError(cachedDownload.error);
             cachedDownload.Dispose();
             cachedDownload = null;
+            m_IsLoading = false;
             yield break;
         }
         // The bundle is taken before the download is disposed. The WWW object is not needed after
@@ -182,8 +179,10 @@ public class BID_Boat : MonoBehaviour {
         cachedDownload.Dispose();
         cachedDownload = null;
 
-        if (currentBundle == null)
+        if (currentBundle == null) {
+            m_IsLoading = false;
             yield break;
+        }
         
         GameObject go = currentBundle.mainAsset as GameObject;
         if (go != null) {
@@ -339,6 +338,8 @@ public class BID_Boat : MonoBehaviour {
 		Simulation._boat_idx = Simulation._boatTypesIdx[newtype];
 		if (Simulation._currentBoatBundle != null && Simulation._currentBoatBundle.Contains(Simulation._boatName[Simulation._boat_idx]))
 			Simulation._boat_idx++;
+		if (Simulation._boat_idx == Simulation._boatType.Count)
+			Simulation._boat_idx = 1;
 	}
 	
 	public virtual void indexToNextType(string type) {
@@ -356,6 +357,8 @@ public class BID_Boat : MonoBehaviour {
 		Simulation._boat_idx = Simulation._boatTypesIdx[newtype];
 		if (Simulation._currentBoatBundle != null && Simulation._currentBoatBundle.Contains(Simulation._boatName[Simulation._boat_idx]))
 			Simulation._boat_idx++;
+		if (Simulation._boat_idx == Simulation._boatType.Count)
+			Simulation._boat_idx = 1;
 	}
 
 	public virtual void disposeAsset() {

@@ -137,9 +137,9 @@ public class BID_Other : MonoBehaviour
 	private int[] hrs;
 	
 	/// <summary>
-	/// Start
+	/// Awake
 	/// </summary>
-	public virtual void Start()
+	public virtual void Awake()
 	{
 		currentTab = Tab3.Map;
 	}
@@ -1372,7 +1372,7 @@ public class BID_Other : MonoBehaviour
 		GUI.DrawTexture(new Rect(0, 1, 80, 84), WindAngle);
 		GUIUtility.RotateAroundPivot(ind, new Vector2(40, 42));
 		GUI.DrawTexture(new Rect(0, 0, 80, 84), WindAngleRotated);
-		tmpMatrixWindAngle = GUI.matrix;
+		GUI.matrix = tmpMatrixWindAngle;
 		GUI.EndGroup();
 	}
 	

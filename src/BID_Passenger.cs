@@ -127,7 +127,7 @@ public class BID_Passenger : MonoBehaviour
 	{
 		// The list layout is [bidder count, destination port id, arrival overhead, bid offset 1,
 		// offset 2, offset 3]. It must hold at least six entries.
-		totalBidders = items[0];		
+		totalBidders = Mathf.Min(items[0], Simulation._bidders.Count);		
 		// This must run first: the bidder bids are actualBid plus an offset, and calculateMyBid
 		// parses the bid strings that getBidderInfo sets.
 		getPassengerInfo(items[1],items[2]);
@@ -149,7 +149,7 @@ public class BID_Passenger : MonoBehaviour
 		// port.
 		destination_distance = Mathf.CeilToInt(Vector2.Distance(targetPos, new Vector2(tmpTr.position.x,tmpTr.position.z)));
 		BoatValues bv = Simulation._boat.GetComponent<BoatValues>();
-		float boat_velocity = bv.boat_velocity;
+		float boat_velocity = average_speed = bv.boat_velocity;
 		// A fixed 400 units is added to the straight-line distance, then the arrival overhead in
 		// seconds. For distance 600, velocity 10 and overhead 50: 100 + 50 = 150 s, shown as
 		// "02:30".
@@ -200,11 +200,9 @@ public class BID_Passenger : MonoBehaviour
 	
 	public void getBidderInfo(int bidValue1,int bidValue2,int bidValue3)
 	{
-		// All three ids are read whatever the bidder count, so Simulation._bidders needs three
-		// entries. Names, reputations and images are loaded only for the bidders counted.
+		// Only the ids of the bidders counted are read (showInfo caps the count at the list's
+		// length). Names, reputations and images are loaded only for the bidders counted.
 		bidder_id1 = Simulation._bidders[0];
-		bidder_id2 = Simulation._bidders[1];
-		bidder_id3 = Simulation._bidders[2];		
 		bidder_name1 = Simulation._captains[bidder_id1] as string;
 		bidder_rep1 = Simulation._captainsRep[bidder_id1];
 		// The 0.554 factor maps reputation to bar width: 547 * 0.554 is about 303, the width of
@@ -215,6 +213,7 @@ public class BID_Passenger : MonoBehaviour
 		bidder1 = Resources.Load("skippers/" + bidder_id1) as Texture2D;
 		if (totalBidders > 1)
 		{
+			bidder_id2 = Simulation._bidders[1];
 			bidder_name2 = Simulation._captains[bidder_id2] as string;
 			bidder_rep2 = Simulation._captainsRep[bidder_id2];
 			bidder_repBar2 = Simulation._captainsRep[bidder_id2] * 0.554f ;
@@ -224,6 +223,7 @@ public class BID_Passenger : MonoBehaviour
 		}		
 		if (totalBidders > 2)
 		{
+			bidder_id3 = Simulation._bidders[2];
 			bidder_name3 = Simulation._captains[bidder_id3] as string;
 			bidder_rep3 = Simulation._captainsRep[bidder_id3];
 			bidder_repBar3 = Simulation._captainsRep[bidder_id3] * 0.554f;

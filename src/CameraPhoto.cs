@@ -43,10 +43,10 @@ public class CameraPhoto : MonoBehaviour {
 		// play and the FOV is then applied at once.
 		Simulation._camera_inner.fieldOfView = Mathf.Lerp(Simulation._camera_inner.fieldOfView,FOV,Time.time * damping);
 		
-		if(Input.GetAxis ("Mouse ScrollWheel")!=0)
+		if(Input.GetAxis ("Mouse ScrollWheel")!=0) {
 			if(!Simulation._zoom_snd.audio.isPlaying) 
 				Simulation._zoom_snd.audio.Play();
-			else if(Simulation._zoom_snd.audio.isPlaying) 
+		} else if(Simulation._zoom_snd.audio.isPlaying) 
 				Simulation._zoom_snd.audio.Stop();
 		
 		rotationX = ClampAngle (rotationX, minimumX, maximumX);

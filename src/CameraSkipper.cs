@@ -103,7 +103,7 @@ public class CameraSkipper : MonoBehaviour {
 	
 	public void OnDisable()	
 	{		
-		camera.fieldOfView=70;
+		Simulation._camera_inner.fieldOfView=70;
 		Simulation._camera_inner.nearClipPlane=0.2f;
 		Simulation._camera.collider.isTrigger=false;
 		Simulation._boat.rigidbody.interpolation=RigidbodyInterpolation.None;	

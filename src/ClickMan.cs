@@ -80,7 +80,7 @@ public class ClickMan : MonoBehaviour
 				// The offer fires only when no treasure is placed yet, the countdown has reached
 				// zero, the passenger is fresh and the tutorial is off. The passenger is then
 				// marked 999 so it never gets a booking.
-				if (Simulation._treasurePosition == Vector3.zero && Simulation._treasureTimes == 0 && _charData[0] == 0 && !Simulation._tutorial_mode)
+				if (Simulation._treasurePosition == Vector3.zero && Simulation._treasureTimes <= 0 && _charData[0] == 0 && !Simulation._tutorial_mode)
 				{
 					Simulation._selectedPassenger = null;
 					Simulation.BIDOther_inst.gameObject.active = true;

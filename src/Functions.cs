@@ -144,19 +144,16 @@ public class Functions : MonoBehaviour
 		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("@@ propId=", Simulation._owned1[i]), "  buyPrice="), Simulation._owned2[i]), " portId="), Simulation._owned3[i]), " propFile="), Simulation._owned6[i]), "  similar="), Simulation._propertiesSimilarOwned[propertyId]));
 	}
 
-	/// <summary>
-	/// propertyId is used as a position in the parallel lists here, but as a property id when
-	/// indexing _propertiesSimilarOwned.
-	/// </summary>
 	public virtual void removeFromProperties(int propertyId)
 	{
+		int id = Simulation._owned1[propertyId];
 		Simulation._owned1.RemoveAt(propertyId);
 		Simulation._owned2.RemoveAt(propertyId);
 		Simulation._owned3.RemoveAt(propertyId);
 		Simulation._owned5.RemoveAt(propertyId);
 		Simulation._owned6.RemoveAt(propertyId);
 		// The count never goes below zero.
-		if (Simulation._propertiesSimilarOwned[propertyId] > 0) Simulation._propertiesSimilarOwned[propertyId] = Simulation._propertiesSimilarOwned[propertyId] - 1;
+		if (Simulation._propertiesSimilarOwned[id] > 0) Simulation._propertiesSimilarOwned[id] = Simulation._propertiesSimilarOwned[id] - 1;
 		Simulation._ownedProperties = Simulation._owned1.Count.ToString();
 		int j;
 		for (int i = 0; i < Simulation._owned1.Count; i = j)

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The game's keyboard controller: the space bar opens the top menu (HUD_top's tabs) when
-/// Functions.notAllow allows it, and closes it again.
+/// Functions.notAllow allows it or the boat is in port, and closes it again.
 /// </summary>
 [System.Serializable]
 public class KeyPressControl : MonoBehaviour
@@ -13,13 +13,13 @@ public class KeyPressControl : MonoBehaviour
 			return;
 		if (Simulation._mode_menu)
 			hideMenu();
-		else if (!Simulation.Functions_inst.notAllow())
+		else if (Simulation._mode_port || !Simulation.Functions_inst.notAllow())
 			Simulation.HUDTop_inst.StartCoroutine(Simulation.HUDTop_inst.showMenuHUD());
 	}
 
 	/// <summary>
-	/// Closes the open tab and slides the top bar back. The tabs are reset before closing, since
-	/// closing the boat tab calls back here.
+	/// Closes the open tab and the boat shop and slides the top bar back. The tabs are reset before
+	/// closing, since closing the boat tab calls back here.
 	/// </summary>
 	public virtual void hideMenu()
 	{
@@ -31,6 +31,7 @@ public class KeyPressControl : MonoBehaviour
 		hud.map = hud.forecast = hud.rank = hud.sell = hud.skipper_stat = 1;
 		hud.property = hud.boat = hud.treasure = hud.expenses = 1;
 		hud.closeHUD(map, forecast, rank, sell, skipper_stat, property, boat, treasure, expenses);
+		Simulation.BIDBoat_inst.gameObject.active = false;
 		hud.StopCoroutine("showTopHUD");
 		hud.StartCoroutine("showTopHUD");
 	}

@@ -168,7 +168,7 @@ public class Mission3 : MonoBehaviour {
 		// The mission is already recorded as failed; the tornado stays for 6 more seconds before
 		// the sinking popup and cleanup.
 		yield return new WaitForSeconds(6);
-		Simulation.PopUp_inst.StartCoroutine(Simulation.PopUp_inst.Show_Immediate(StartGame.str_sinking));
+		Simulation.PopUp_inst.StartCoroutine(Simulation.PopUp_inst.Show_Immediate(string.Format(StartGame.str_sinking, (1000 + Simulation._player_reputation * 20) + StartGame.moneySymbol)));
 		Destroy(tornado);
 		tornado = null;
 		Simulation.Functions_inst.disableMissionObject();

@@ -46,7 +46,7 @@ public class NPCController : MonoBehaviour
 		int len = NPCs.Length;
 		// The loop at 115 reads indexArray up to NPCs.Length - 1, so it must hold one entry per
 		// NPC. Only the first two entries are spawned.
-		int[] indexArray = RandFuncs.SampleRemove(len, 2);
+		int[] indexArray = RandFuncs.SampleRemove(len, len);
 		for (int j = 0; j < 2; j++) {
 			// Spawn points are tried in random order and the first one far enough from the NPC
 			// wins. This needs four spawnPoints and two NPCParents. If none qualifies, the parent

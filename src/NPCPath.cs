@@ -33,7 +33,7 @@ public class NPCPath : MonoBehaviour {
             {
                 int N = UnityEngine.Random.Range(0, Simulation._npcPrefabs.Length - 1);
                 boatPrefab = Instantiate(Resources.Load("NPCBoats/" + Simulation._npcPrefabs[N]), this.transform.position, this.transform.rotation) as GameObject;
-                setNPCBoat(boatPrefab, N);
+                setNPCBoat(boatPrefab, UnityEngine.Random.Range(0, Simulation._npcSkippers.Length));
                 // The coroutine is started by name and then stopped by StopAllCoroutines on exit.
                 StartCoroutine("moveNPCBoat", 0.0f);
             }

@@ -135,8 +135,9 @@ public class ParkingZone : MonoBehaviour
 		if(hit.gameObject.tag == "parking2")
 			inside2 = true;
 		
-		// Refreshed on each stay so the fade compares against the boat's current drag value.
-		dragForce = Simulation._boat.GetComponent<MoveBoat>().b_DragForce;			
+		// Refreshed on each stay so the fade compares against the boat's current drag value; while the
+		// shop swaps the boat there is none.
+		if (Simulation._boat != null) dragForce = Simulation._boat.GetComponent<MoveBoat>().b_DragForce;			
 		yield return StartCoroutine(LerpLightColor(colorStart, colorEnd));
 	}
 	
@@ -451,7 +452,7 @@ public class ParkingZone : MonoBehaviour
 		int _boatEarnings;
 		for(int _a=0; _a<Simulation._boatOwned3.Count; _a++){	
 		    // Water taxis earn no rent here.
-		    if(Simulation._boatOwned4[_a] != "WATER TAXI"){
+		    if(Simulation._boatOwned4[_a] != StartGame.str_startBoatName){
 				_boatEarnings = Simulation.Functions_inst.calculateBoatPriceForRent(Simulation._boatOwned3[_a]);
 				
 				_boatCompanyEarnings += _boatEarnings;

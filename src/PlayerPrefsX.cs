@@ -24,10 +24,10 @@ public class PlayerPrefsX : MonoBehaviour
 
 	public static bool SetIntArray(string key, int[] intArray)
 	{
-		// An empty array is not stored and returns false, so a key written this way always holds
-		// at least one value.
+		// An empty array is not stored and returns false; its key is removed, so it reads back empty.
 		if (intArray.Length == 0)
 		{
+			PlayerPrefs.DeleteKey(key);
 			return false;
 		}
 		StringBuilder stringBuilder = new StringBuilder();
@@ -144,6 +144,7 @@ public class PlayerPrefsX : MonoBehaviour
 	{
 		if (stringArray.Length == 0)
 		{
+			PlayerPrefs.DeleteKey(key);
 			return false;
 		}
 		try

@@ -72,6 +72,7 @@ public class Ranking : MonoBehaviour {
     public IEnumerator showMyRank() {
         if (Simulation._mode_preview) yield break;
         if (CameraUnderwater._underwater) yield break;
+        this.indicator = 0;
         string skipper;
         if (StartGame._player_hero == 1) {
             this.name_str = StartGame.str_Skipper9;
@@ -105,7 +106,7 @@ public class Ranking : MonoBehaviour {
         // The one-second wait gives sortRanking time to fill rank_str before the popup fades in.
         yield return new WaitForSeconds(1f);
         // show guards against a second popup while one is still fading.
-        if (this.show == false) {
+        if ((this.indicator != 0) && (this.show == false)) {
             this.show = true;
             StartCoroutine(this.showPopUp());
         }

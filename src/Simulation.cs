@@ -379,6 +379,10 @@ public class Simulation : MonoBehaviour {
 			Simulation._currentMessage = string.Empty;
 			Simulation._bid_earnings = 0;
 			Simulation._b_anchor = 0;
+			_missionItems = 0;
+			_missionTaskCost = 0;
+			// Int Random.Range excludes the maximum, giving 3..7.
+			_treasureTimes = UnityEngine.Random.Range(3, 8);
 
 			InitArraysFirstTime();			
 		}
@@ -404,8 +408,6 @@ public class Simulation : MonoBehaviour {
 		_target_speed = 0;
 		_current_speed = 0;
 		
-		_missionItems = 0;
-		_missionTaskCost = 0;
 		_selectedDock = null;
 		_selectedCameraPos = null;
 		_selectedPassenger = null;
@@ -417,8 +419,6 @@ public class Simulation : MonoBehaviour {
 		_hudTopPos = 16;
 		
 		_treasurePosition = Vector3.zero;
-		// Int Random.Range excludes the maximum, giving 3..7.
-		_treasureTimes = UnityEngine.Random.Range(3, 8);
 
 		_swimmer = null;
 		_missionId = -1;

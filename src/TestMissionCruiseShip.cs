@@ -13,9 +13,7 @@ public class TestMissionCruiseShip : MonoBehaviour
 		Simulation._current_port = 2;
 		Simulation._player_time_remaining = 800;
 		Simulation.Countdown_inst.startTimer();
-		// Looks up "Area1" rather than the "MissionArea1" name used in TestAll; it throws if no
-		// object has that name.
-		this.m_controller = GameObject.Find("Area1").GetComponent<MissionController>();
+		this.m_controller = GameObject.Find("MissionArea1").GetComponent<MissionController>();
 		this.m_controller.mission_id = 1;
 	}
 

@@ -111,11 +111,13 @@ public class TimeOfDay : MonoBehaviour
 		LightsOn = false;
 		_weather = 0;
 		StartCoroutine(SetPortDay());
-		// Saved forecast arrays are appended only when static lists already exist. Otherwise a new
-		// 24-hour forecast is generated.
-		if(_weatherForecastAngle!=null){
+		// A resumed career gets back its saved forecast. Otherwise a new 24-hour forecast is
+		// generated.
+		if(!StartGame._new_game){
 			int[] _angle=	PlayerPrefsX.GetIntArray("Weather angle");
 			int[] _speed=	PlayerPrefsX.GetIntArray("Weather speed");
+			_weatherForecastAngle=new List<int>();
+			_weatherForecastSpeed=new List<int>();
 			
 			for(int i=0;i<_angle.Length;i++){
 				_weatherForecastAngle.Add(_angle[i]);
@@ -144,7 +146,7 @@ public class TimeOfDay : MonoBehaviour
 			// forecast changes direction gradually.
 			_old_angle=UnityEngine.Random.Range(_old_angle-30, _old_angle+30);
 			if (_old_angle < 0)
-				_old_angle =360 - _old_angle;
+				_old_angle =360 + _old_angle;
 			if (_old_angle >360)
 				_old_angle -=360;
 			_weatherForecastAngle.Add(_old_angle);
@@ -172,7 +174,7 @@ public class TimeOfDay : MonoBehaviour
 		for (int i=22; i<24; i++){
 			_old_angle=UnityEngine.Random.Range(_old_angle-30, _old_angle+30);
 			if (_old_angle < 0)
-				_old_angle =360 - _old_angle;
+				_old_angle =360 + _old_angle;
 			if (_old_angle >360)
 				_old_angle -=360;
 			_weatherForecastAngle[i]= _old_angle;

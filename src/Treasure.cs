@@ -215,7 +215,7 @@ public class Treasure : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		Simulation.Fader_inst.StartCoroutine_Auto(Simulation.Fader_inst.FadeOutStart());
 		yield return new WaitForSeconds(1f);
-		Simulation.PopUp_inst.StartCoroutine_Auto(Simulation.PopUp_inst.Show_Immediate(StartGame.str_diveAborted));
+		Simulation.PopUp_inst.StartCoroutine_Auto(Simulation.PopUp_inst.Show_Immediate(string.Format(StartGame.str_diveAborted, -rep)));
 	}
 
 	public virtual IEnumerator backToBoatNoOxygen()
@@ -229,7 +229,7 @@ public class Treasure : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		Simulation.Fader_inst.StartCoroutine_Auto(Simulation.Fader_inst.FadeOutStart());
 		yield return new WaitForSeconds(1f);
-		Simulation.PopUp_inst.StartCoroutine_Auto(Simulation.PopUp_inst.Show_Immediate(StartGame.str_outofoxygene));
+		Simulation.PopUp_inst.StartCoroutine_Auto(Simulation.PopUp_inst.Show_Immediate(string.Format(StartGame.str_outofoxygene, -rep)));
 	}
 
 	public virtual IEnumerator backToBoatSuccess()
@@ -246,6 +246,6 @@ public class Treasure : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		Simulation.Fader_inst.StartCoroutine_Auto(Simulation.Fader_inst.FadeOutStart());
 		yield return new WaitForSeconds(1f);
-		Simulation.PopUp_inst.StartCoroutine_Auto(Simulation.PopUp_inst.Show_Immediate(string.Format(StartGame.str_diveSuccess, Simulation._treasureMoney)));
+		Simulation.PopUp_inst.StartCoroutine_Auto(Simulation.PopUp_inst.Show_Immediate(string.Format(StartGame.str_diveSuccess, Simulation._treasureMoney + StartGame.moneySymbol, rep)));
 	}
 }

@@ -238,7 +238,7 @@ public class Mission2 : MonoBehaviour {
 		}else if(Simulation._mode_docking){
 			missionFailed(3);
 			Wrap_Up();
-		}else if(Simulation._player_damage <= 0){
+		}else if(Simulation._player_damage >= 0){
 			missionFailed(0);
 			Wrap_Up();
 		}else{			

@@ -1,8 +1,5 @@
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Xunit;
 
 public class MenuTests
@@ -64,19 +61,10 @@ public class MenuTests
 /// <summary>The version check against the game's server (stubs/GameServer), each test on a port of its own.</summary>
 public class MenuServerTests
 {
-	static int FreePort()
-	{
-		var listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return port;
-	}
-
 	[Fact]
 	public void AnUnreachableServerLetsTheMenuGoOn()
 	{
-		using var player = new PlayerRun { Server = "127.0.0.1:" + FreePort() };
+		using var player = new PlayerRun { Server = "127.0.0.1:" + PlayerRun.FreePort() };
 		MenuTests.Saved(player, "v.1.0.62");
 		string output = player.Run("frames 2", "wait 1.6", "screen");
 		Assert.Contains("WWW Error: ", output);
@@ -86,16 +74,10 @@ public class MenuServerTests
 	[Fact]
 	public void ANewerVersionAsksAndNeverAskAgainIsKept()
 	{
-		int port = FreePort();
-		var info = new ProcessStartInfo("python3") { UseShellExecute = false, RedirectStandardError = true, WorkingDirectory = PlayerRun.Root };
-		foreach (string arg in new[] { "stubs/GameServer/server.py", "--port", port.ToString(), "--current", "v.1.0.63" }) info.ArgumentList.Add(arg);
-		using Process server = Process.Start(info);
-		server.BeginErrorReadLine();
+		using var player = new PlayerRun();
+		using Process server = player.StartServer("--current", "v.1.0.63");
 		try
 		{
-			for (int i = 0; i < 100; i++)
-				try { using var probe = new TcpClient("127.0.0.1", port); break; } catch (SocketException) { Thread.Sleep(50); }
-			using var player = new PlayerRun { Server = "127.0.0.1:" + port };
 			MenuTests.Saved(player, "v.1.0.62");
 			string output = player.Run("frames 2", "wait 1.6", "click bidSkipButton 2", "screen", "send MenuController SavePrefs");
 			Assert.Contains("Game Version NOT up to date", output);

@@ -22,6 +22,8 @@ public sealed class PlayerRun : IDisposable
 		info.ArgumentList.Add(dll);
 		info.ArgumentList.Add("--prefs");
 		info.ArgumentList.Add(PrefsFile);
+		info.ArgumentList.Add("--seed");
+		info.ArgumentList.Add("1");
 		if (Server != null) info.Environment["GAME_SERVER"] = Server;
 		using Process p = Process.Start(info);
 		var error = p.StandardError.ReadToEndAsync();
@@ -33,4 +35,29 @@ public sealed class PlayerRun : IDisposable
 	}
 
 	public void Dispose() { File.Delete(PrefsFile); }
+
+	/// <summary>A free port on this machine (nothing listens there).</summary>
+	public static int FreePort()
+	{
+		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return port;
+	}
+
+	/// <summary>Starts the game server's stand-in (stubs/GameServer) on a free port and points this run at it.</summary>
+	public Process StartServer(params string[] args)
+	{
+		int port = FreePort();
+		var info = new ProcessStartInfo("python3") { UseShellExecute = false, RedirectStandardError = true, WorkingDirectory = Root };
+		foreach (string arg in new[] { "stubs/GameServer/server.py", "--port", port.ToString() }) info.ArgumentList.Add(arg);
+		foreach (string arg in args) info.ArgumentList.Add(arg);
+		Process server = Process.Start(info);
+		server.BeginErrorReadLine();
+		for (int i = 0; i < 100; i++)
+			try { using var probe = new System.Net.Sockets.TcpClient("127.0.0.1", port); break; } catch (System.Net.Sockets.SocketException) { System.Threading.Thread.Sleep(50); }
+		Server = "127.0.0.1:" + port;
+		return server;
+	}
 }

@@ -1415,7 +1415,8 @@ namespace UnityEngine
 			}
 
 			if (isKinematic) {
-				m_Accel = m_DeltaV = m_AngAccel = m_DeltaW = Vector3.zero;
+				// A kinematic body is at rest when it turns dynamic again.
+				m_Accel = m_DeltaV = m_AngAccel = m_DeltaW = velocity = angularVelocity = Vector3.zero;
 				return;
 			}
 
@@ -1824,7 +1825,8 @@ namespace UnityEngine
 
 		// Called by the engine once after every FixedUpdate pass: moves rigidbodies, then sends
 		// OnTriggerEnter/Stay/Exit to both objects of each pair of overlapping colliders where at
-		// least one is a trigger. Colliders of one object or of one rigidbody don't meet.
+		// least one is a trigger (OnCollisionEnter/Stay/Exit for solid pairs, see Moving). Colliders
+		// of one object or of one rigidbody don't meet.
 		public static void Step()
 		{
 			float dt = Time.fixedDeltaTime;
@@ -1843,7 +1845,7 @@ namespace UnityEngine
 			for (int i = 0; i < live.Count; i++) {
 				for (int j = i + 1; j < live.Count; j++) {
 					Collider a = live[i], b = live[j];
-					if (!a.isTrigger && !b.isTrigger) continue;
+					if (!a.isTrigger && !b.isTrigger && !Moving(a) && !Moving(b)) continue;
 					if (a.gameObject == b.gameObject) continue;
 					if (!boxes[i].Intersects(boxes[j])) continue;
 					if (Ignored(a, b)) continue;
@@ -1867,21 +1869,37 @@ namespace UnityEngine
 				if (still) continue;
 				// A destroyed, disabled or deactivated collider is forgotten without a message.
 				if (!p.Key.Live || !p.Value.Live) continue;
-				Send(p.Key, p.Value, "OnTriggerExit");
+				Send(p.Key, p.Value, Kind(p) + "Exit");
 			}
 
 			foreach (KeyValuePair<Collider, Collider> p in now) {
 				bool was = false;
 				foreach (KeyValuePair<Collider, Collider> q in before)
 					if (Same(q, p.Key, p.Value)) { was = true; break; }
-				Send(p.Key, p.Value, was ? "OnTriggerStay" : "OnTriggerEnter");
+				Send(p.Key, p.Value, Kind(p) + (was ? "Stay" : "Enter"));
 			}
 		}
 
 		private static void Send(Collider a, Collider b, string message)
 		{
-			if (a.Live && b.Live) a.gameObject.SendMessage(message, b, SendMessageOptions.DontRequireReceiver);
-			if (a.Live && b.Live) b.gameObject.SendMessage(message, a, SendMessageOptions.DontRequireReceiver);
+			bool hit = message.StartsWith("OnCollision");
+			if (a.Live && b.Live) a.gameObject.SendMessage(message, hit ? (object)Hit(a, b) : b, SendMessageOptions.DontRequireReceiver);
+			if (a.Live && b.Live) b.gameObject.SendMessage(message, hit ? (object)Hit(b, a) : a, SendMessageOptions.DontRequireReceiver);
+		}
+
+		// Solid colliders meet when one of them has a rigidbody that is not kinematic; such a pair
+		// gets OnCollisionEnter/Stay/Exit (with a Collision) instead of the trigger messages.
+		private static bool Moving(Collider c) { return c.attachedRigidbody != null && !c.attachedRigidbody.isKinematic; }
+		private static string Kind(KeyValuePair<Collider, Collider> p) { return p.Key.isTrigger || p.Value.isTrigger ? "OnTrigger" : "OnCollision"; }
+		private static Vector3 Velocity(Collider c) { return Moving(c) ? c.attachedRigidbody.velocity : Vector3.zero; }
+
+		// What self is told about other: other's collider and rigidbody, the speed between them and
+		// one contact at other's bounds nearest to self.
+		private static Collision Hit(Collider self, Collider other)
+		{
+			ContactPoint contact = new ContactPoint { point = other.ClosestPointOnBounds(self.bounds.center), thisCollider = self, otherCollider = other };
+			contact.normal = (self.bounds.center - contact.point).normalized;
+			return new Collision { collider = other, rigidbody = other.attachedRigidbody, relativeVelocity = Velocity(self) - Velocity(other), contacts = new[] { contact } };
 		}
 
 		// Not Unity API: forget the overlapping pairs (the player calls it when a scene is loaded).

@@ -578,6 +578,14 @@ namespace UnityEngine
 		public FontStyle fontStyle { get; set; }
 		public bool richText { get; set; } = true;
 		public Color color { get; set; } = Color.white;
+		// The text's extent at a plain 8 by 16 pixels a character, hanging from its position.
+		public override Rect GetScreenRect()
+		{
+			Vector3 p = transform.position;
+			string[] lines = text.Split('\n');
+			float w = lines.Max(l => l.Length) * 8f, h = lines.Length * 16f;
+			return new Rect(p.x * Screen.width + pixelOffset.x, p.y * Screen.height + pixelOffset.y - h, w, h);
+		}
 	}
 	public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
 
@@ -888,6 +896,7 @@ namespace UnityEngine
 			{
 				string path = name.TrimStart('/');
 				int cut = path.IndexOf('/');
+				if (cut < 0) return LiveObjects().FirstOrDefault(g => g.transform.parent == null && g.name == path && g.activeInHierarchy);
 				string first = path.Substring(0, cut);
 				foreach (GameObject root in LiveObjects().Where(g => g.transform.parent == null && g.name == first))
 				{
@@ -1344,11 +1353,9 @@ namespace UnityEngine
 			finally { BuildingAssets = saved; }
 		}
 
-		internal static void Quit()
-		{
-			foreach (GameObject g in LiveObjects()) Send(g, "OnApplicationQuit", null, false);
-			QuitRequested = true;
-		}
+		// Application.Quit ends the player after the current frame, which still runs to its end.
+		static bool s_QuitPending;
+		internal static void Quit() { s_QuitPending = true; }
 
 		// ------------------------------------------------ the frame
 
@@ -1388,6 +1395,7 @@ namespace UnityEngine
 				s_FixedAccumulator -= Time.fixedDeltaTime;
 				Time.fixedTime += Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
+				RunStarts(); // a script enabled in the last fixed step starts before its first FixedUpdate
 				CallAll("FixedUpdate");
 				Physics.Step();
 				RunCoroutines("fixed");
@@ -1397,6 +1405,7 @@ namespace UnityEngine
 			CallAll("Update");
 			RunInvokes();
 			RunCoroutines("update");
+			RunStarts(); // a script enabled during Update starts before its first LateUpdate
 			CallAll("LateUpdate");
 			var guis = new List<Action>();
 			foreach (MonoBehaviour b in Behaviours())
@@ -1415,6 +1424,13 @@ namespace UnityEngine
 				var loads = s_PendingLoads.ToList();
 				s_PendingLoads.Clear();
 				foreach (var (name, additive, op) in loads) { LoadScene(name, additive); op.m_Done = true; }
+			}
+
+			if (s_QuitPending)
+			{
+				s_QuitPending = false;
+				foreach (GameObject g in LiveObjects()) Send(g, "OnApplicationQuit", null, false);
+				QuitRequested = true;
 			}
 		}
 	}

@@ -1,0 +1,91 @@
+using System.Globalization;
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class TaxiTests
+{
+	// a new career: the tutorial leaves the boat at port 25's berth, its sensors set the port up
+	static readonly string[] ToPort25 = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidAcceptButton", "wait 3" };
+	// the anchor icon, a rope made fast at the bollard, 7 s held in the zone
+	static readonly string[] Dock = { "click b_Anchor", "wait 1", "pick kavos1", "wait 8", "screen" };
+	// the earnings window's OK to the port view, a tourist's booking won, the passenger aboard, the game saved
+	static readonly string[] TakePassenger = { "wait 2", "click bidOK", "wait 3", "pick Fahrgast", "screen", "click bidAcceptButton", "screen", "click bidOK", "wait 2",
+		"find TOURISTBOAT(Clone)", "send HUD SavePrefs" };
+	static readonly string[] Resume = { "frames 5", "send MenuController StartOldGame", "wait 4" };
+
+	static string[] Join(params string[][] parts) { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(parts, p => p)); }
+
+	static string Pref(PlayerRun player, string key)
+	{
+		return Regex.Match(File.ReadAllText(player.PrefsFile), "\t" + Regex.Escape(key) + "\t([^\n]*)").Groups[1].Value;
+	}
+
+	/// <summary>The voyage (driving is not this job's): the saved boat is moved to the destination port's berth, plus ahead metres.</summary>
+	static int SailToDestination(PlayerRun player, float ahead, int secondsLeft = 0)
+	{
+		int port = int.Parse(Pref(player, "Port Destination"));
+		Match at = Regex.Match(File.ReadAllText(Path.Combine(PlayerRun.Root, "src", "Simulation.cs")), @"_portsPosition\[" + port + @"\] = new Vector2\((-?\d+), (-?\d+)\)");
+		float x = float.Parse(at.Groups[1].Value) + Scenes.BerthOffset.x, z = float.Parse(at.Groups[2].Value) + Scenes.BerthOffset.z + ahead;
+		string prefs = Regex.Replace(File.ReadAllText(player.PrefsFile), "(PlayerPosition\t)[^\n]*", "${1}" + string.Format(CultureInfo.InvariantCulture, "{0}|0.5|{1}", x, z));
+		if (secondsLeft > 0) prefs = Regex.Replace(prefs, "(Player Remaining Time\t)[^\n]*", "${1}" + secondsLeft);
+		File.WriteAllText(player.PrefsFile, prefs);
+		return port;
+	}
+
+	[Fact]
+	public void TaxiJobFromPortToPortPaysTheFare()
+	{
+		using var player = new PlayerRun();
+		string output = player.Run(Join(ToPort25, Dock, TakePassenger));
+		Assert.Contains("ENTER PORT: 25", output);
+		Assert.Contains("Window \"\" [bgEarnings]", output);
+		Assert.Contains("Label \"Zielhafen:\"", output);
+		Assert.Contains("Label \"ANGEWORBEN!\"", output);
+		// the base fare by the boat's speed (8: 1750) plus the distance fee
+		int price = int.Parse(Regex.Match(output, "Label \"Mein Ansehen steigt:\".*\nLabel .*\nLabel \"(\\d+)").Groups[1].Value);
+		Assert.InRange(price, 1750, 1900);
+		Assert.Matches("children: .*Tourist\\(Clone\\)", output);
+		Assert.Contains("Label \"1/1\" [topDigital]", output);
+		Assert.DoesNotContain("Exception", output);
+		int money = int.Parse(Pref(player, "Player Money")), fare = int.Parse(Pref(player, "journey earnings"));
+
+		int port = SailToDestination(player, 0f);
+		// there: the fare paid, and, the treasure's countdown run out, the next tourist offers the treasure
+		output = player.Run(Join(Resume, Dock, new[] { "wait 3", "screen", "click bidOK", "wait 3", "set Simulation._treasureTimes -3", "pick Fahrgast", "screen" }));
+		Assert.Contains("ENTER PORT: " + port, output);
+		// the fare, no rent, and no licence fee for the taxi itself
+		Assert.Matches("Label \"\\+" + fare + ".\n0.\n0.\n", output);
+		int total = int.Parse(Regex.Match(output, "Label \"GESAMT:\".*\nLabel \"(-?\\d+)").Groups[1].Value);
+		Assert.Contains("Label \"" + (money + total) + "\" [topDigital]", output);
+		Assert.Contains("Label \"2/2\" [topDigital]", output);
+		Assert.Contains("Window \"\" [bgTreasure]", output);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void OutsideTheZoneNothingIsScoredAndAnExpiredJourneyCostsReputation()
+	{
+		using var player = new PlayerRun();
+		// a property auction in the port rewrites the bidders' list before the passenger's bid
+		string[] take = Join(new[] { "wait 2", "click bidOK", "wait 3", "send HUD showPropertyOnSale", "click bidSkipButton", "wait 1" }, TakePassenger[3..]);
+		string output = player.Run(Join(ToPort25, Dock, take));
+		Assert.Contains("Label \"ANGEWORBEN!\"", output);
+		Assert.DoesNotContain("Exception", output);
+		string money = Pref(player, "Player Money");
+		int reputation = int.Parse(Pref(player, "Player Rep"));
+
+		// in the destination's harbour 40 m past the zone, with 20 s left
+		SailToDestination(player, 40f, 20);
+		output = player.Run(Join(Resume, Dock, new[] { "wait 8", "screen", "send HUD SavePrefs" }));
+		string docked = output.Substring(0, output.LastIndexOf("> wait 8"));
+		Assert.Contains("ROPE MADE FAST", docked);
+		Assert.DoesNotContain("bgEarnings", docked);
+		Assert.Contains("Label \"" + money + "\" [topDigital]", docked);
+		Assert.Contains("Label \"1/1\" [topDigital]", docked);
+		Assert.Contains("Die Reise ist gescheitert!", output);
+		Assert.Contains("Label \"1/2\" [topDigital]", output);
+		Assert.InRange(reputation - int.Parse(Pref(player, "Player Rep")), 9, 18);
+		Assert.DoesNotContain("Exception", output);
+	}
+}

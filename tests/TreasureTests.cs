@@ -1,0 +1,56 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class TreasureTests
+{
+	// a new career without the tutorial, at sea
+	static readonly string[] Start = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidSkipButton", "wait 1" };
+	// what accepting a passenger's offer leaves at sea: the spot placed near the boat and treasure mode on
+	static readonly string[] Hunt = { "send HUD setRandomTreasurePosition", "set Simulation._mode_treasure true", "wait 1" };
+
+	static string[] Cat(params object[] parts)
+	{
+		var list = new System.Collections.Generic.List<string>();
+		foreach (object p in parts) if (p is string s) list.Add(s); else list.AddRange((string[])p);
+		return list.ToArray();
+	}
+
+	[Fact]
+	public void TreasureHuntFromOfferToPayment()
+	{
+		using var player = new PlayerRun();
+		// the tutorial's first port, docked; a fresh passenger there tells the story (the tutorial is left)
+		string output = player.Run(Cat("frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidAcceptButton", "wait 3",
+			"click b_Anchor", "wait 1", "pick kavos1", "wait 10", "click bidOK", "wait 3", "set Simulation._tutorial_mode false", "set Simulation._treasureTimes 1",
+			"pick Fahrgast", "screen", "click bidAcceptButton", "wait 3", "screen", "find TreasureSpot(Clone)", "click b_Dive", "wait 5", "screen", "find SwimGroup",
+			"key up 1.5", "key Mouse0 3", "wait 12", "screen", "find SwimGroup", "wait 3", "screen"));
+		string money = Regex.Match(output, @"Quests bringt dir (\d+)¢ ein").Groups[1].Value;
+		Assert.NotEqual("", money);
+		Assert.Contains("Window \"\" [bgTreasure]", output);
+		Assert.Contains("Schatzsuche! Suche auf dem Radar nach der Tauchstelle", output);
+		Assert.Contains("Button \"\" [b_Dive]", output);
+		Assert.Contains("TreasureSpot(Clone) active=True tag=TreasureSpot", output);
+		Assert.Contains("Diving...", output);
+		Assert.Contains("Button \"\" [b_Dive_On]", output);
+		Assert.Matches(@"SwimGroup active=True .* position=\(5\d\d\d\.\d\d, -\d\.\d\d, \d+\.\d\d\)", output);
+		Assert.Matches("Schatzsuche erfolgreich! Du bist um die Geldsumme " + money + @"¢ und Ansehen steigt um \d+%", output);
+		int paid = int.Parse(Regex.Matches(output, "Label \"(\\d+)\" \\[topDigital\\w*\\] at \\(49,")[^1].Groups[1].Value);
+		int before = int.Parse(Regex.Match(output, "Label \"(\\d+)\" \\[topDigital\\w*\\] at \\(49,").Groups[1].Value);
+		Assert.InRange(paid, before + int.Parse(money) + 20, before + int.Parse(money) + 149);
+		Assert.Contains("components: Transform, Swim (off)", output);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void AbortingOrRunningOutOfOxygenEndsTheDiveWithItsMessage()
+	{
+		using var player = new PlayerRun();
+		string output = player.Run(Cat(Start, "set Simulation._treasureStoriesIndex 6", Hunt, "click b_Dive", "wait 5", "click b_Dive_On", "wait 4", "screen",
+			Hunt, "set Simulation._divingGear 50", "click b_Dive", "wait 60", "screen", "find TOURISTBOAT(Clone)"));
+		Assert.Matches(@"Du hast die Schatzsuche abgebrochen. Ansehen sinkt um (1\d|20) %", output);
+		Assert.Matches(@"Sauerstoff ist aufgebraucht! Ansehen sinkt um \d+ %", output);
+		Assert.DoesNotContain("sinkt um {0}", output);
+		Assert.Matches(@"TOURISTBOAT\(Clone\) active=True .* position=\(-?[1-9]\d\d\.", output);
+		Assert.DoesNotContain("Exception", output);
+	}
+}
