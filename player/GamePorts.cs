@@ -75,8 +75,11 @@ public static partial class Scenes
 		GameObject berth = PortPart("Prop1", dock, Vector3.zero);
 		Add<MeshRenderer>(berth);
 		// the tourists' spots on the quay (the spot's name picks the pose)
-		string[] kinds = { "spawn1", "spawn2", "spawn3", "spawn5", "spawn1", "spawn2", "spawn3" };
+		string[] kinds = { "spawn1", "spawn2", "spawn3", "spawn5", "spawn4", "spawn2", "spawn3" };
 		Transform[] spots = kinds.Select((k, i) => PortPart(k, dock, new Vector3(14f + 3f * i, 1f, 4f)).transform).ToArray();
+		// the walk's path: the spot's children (HumanPath follows its parent's other children)
+		foreach (Vector3 p in new[] { new Vector3(0f, 0f, 8f), new Vector3(-8f, 0f, 8f), new Vector3(-8f, 0f, 0f), Vector3.zero })
+			Point("Path", spots[4], spots[4].position + p);
 
 		PortSensor port = Add<PortSensor>(sensor);
 		port.portNo = no;

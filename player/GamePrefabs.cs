@@ -180,10 +180,12 @@ public static partial class Prefabs
 		return hero;
 	}
 
-	/// <summary>A tourist ("Characters/NAME"): its "Tourist" child with the seats' and spots' clips, and the mark (ClickMan).</summary>
+	/// <summary>A tourist ("Characters/NAME"): its "Tourist" child with the seats' and spots' clips, the mark (ClickMan), and
+	/// the walk (HumanPath, off until the tourist stands on a path spot) that the mark's visibility switches.</summary>
 	static GameObject BuildTouristPrefab(string name)
 	{
 		GameObject root = Scenes.Obj(name);
+		Scenes.Add<HumanPath>(root).enabled = false;
 		Scenes.Anim(Child(root, "Tourist").gameObject, "SitBench1", "SitBench2", "SunBed1", "SunBed2", "SitYacht1", "Stand1", "Stand2", "Stand3", "Stand4",
 			"Walk1", "Walk2", "Dance1", "Dance2", "Dance3", "Dance4");
 		// the clickable mark over the tourist in port (its name is the client's on the booking panel)
@@ -193,6 +195,8 @@ public static partial class Prefabs
 		Scenes.Add<ClickMan>(mark);
 		Scenes.Add<SelfRotateLabel>(mark);
 		Scenes.Add<ScaleToCameraDistance>(mark);
+		// on a child of the root: the boat's passenger copies only the "Tourist" child, whose parent is then none
+		Scenes.Add<visibility_Character>(mark);
 		return root;
 	}
 }

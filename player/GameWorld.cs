@@ -72,7 +72,11 @@ public static partial class Scenes
 		Transform[] fish, gulls;
 		try
 		{
-			fish = new[] { Prefabs.Wanderer<FishPath>("Fish1", "Fish"), Prefabs.Wanderer<FishPath>("Fish2", "Fish") };
+			// a dolphin comes up only over deep ground; a jellyfish (FishMedusa on its root) goes when far from the camera
+			Transform medusa = Obj("Medusa1").transform;
+			Add<MeshRenderer>(Obj("Medusa", medusa));
+			Add<FishMedusa>(medusa.gameObject);
+			fish = new[] { Prefabs.Wanderer<FishPath>("Fish1", "Fish"), Prefabs.Wanderer<FishPath>("Fish2", "Fish"), medusa, Prefabs.Wanderer<FishPath>("Dolphin", "Dolphin") };
 			gulls = new[] { Prefabs.Wanderer<SeagullPath>("Seagulls1", "Seagull") };
 		}
 		finally { Engine.BuildingAssets = saved; }
@@ -103,7 +107,7 @@ public static partial class Scenes
 		Add<Terrain>(Obj(name + "-Terrain", root.transform));
 		Add<TerrainDistance>(root);
 
-		// swimmers off the beach, a bridge that opens for the boat, a vessel that starts near it, the port's labels
+		// swimmers off the beach, a bridge that opens for the boat, a moored boat afloat, a vessel that starts near it, the port's labels
 		GameObject swimmer = Point("Swimmer", root.transform, new Vector3(-560f, 0f, 1500f));
 		Anim(swimmer, "swimsfree", "swimhelp", "swims");
 		Add<AudioSource>(swimmer).clip = Clip("yell");
@@ -115,6 +119,9 @@ public static partial class Scenes
 		AnimatedBridge leaves = Add<AnimatedBridge>(bridge);
 		leaves.bridgeLeft = Obj("BridgeLeft", bridge.transform).transform;
 		leaves.bridgeRight = Obj("BridgeRight", bridge.transform).transform;
+		GameObject moored = Point("Fishingboat", root.transform, new Vector3(-470f, 0f, 1540f));
+		Add<Rigidbody>(moored).drag = 1f;
+		Add<BoyantNPC>(moored);
 		GameObject vessel = Point("Hovercraft", root.transform, new Vector3(-450f, 0f, 1600f));
 		Add<AudioSource>(vessel).clip = Clip("hover");
 		Add<FlythoughController>(vessel);

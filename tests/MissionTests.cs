@@ -87,6 +87,22 @@ public class MissionTests
 		Assert.DoesNotContain("Exception", player.All);
 	}
 
+	[Fact]
+	public void RescueRunsFromTheTriggerToSuccess()
+	{
+		// the five survivors lie on the boat's course west; the rescue view looks west from 30 behind the boat,
+		// and a ring keeps gliding west after it lands, so each is thrown 14 (22 for the harder third) units
+		// before its survivor, the boat coasting through the last three
+		string output = Run("key 5", "key F4", "wait 15", "get Simulation._player_reputation", "key Mouse1", "mouse -60 0", "key up 2",
+			"wait 16", "key Mouse0", "wait 3.5", "key Mouse0", "wait 1.4", "key RightControl", "wait 1", "key Mouse0", "wait 1.9", "key Mouse0", "wait 1.7", "key Mouse0",
+			"wait 8", "get Simulation._player_reputation", "screen");
+		Assert.Contains("Alle Überlebenden gerettet!", output);
+		Missions(output, "1/1");
+		Assert.Contains("Label \"4020\" [topDigital]", output); // 20 for the third ring's charge, none for the taps
+		Assert.Contains("Simulation._player_reputation = 40\n", output.Replace("\r", ""));
+		Assert.Contains("Simulation._player_reputation = 49\n", output.Replace("\r", "")); // 5 to 12
+	}
+
 	static float Distance(string output, string a, string b)
 	{
 		System.Numerics.Vector3 At(string name)
@@ -118,14 +134,21 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void RescueRunsWhileTheBoatIsAfloatAndEndsWithoutLiferings()
+	public void RescueRunsWhileTheBoatIsAfloatAndEndsWithoutLiferingsOrTime()
 	{
 		// afloat, the survivors are still waiting after 30 seconds; then a throw with no liferings ends it
-		string output = Run("key 5", "key F4", "wait 30", "find Survivor(Clone)", "screen", "set Simulation._liferings 0", "key Mouse1", "key Mouse0", "frames 2", "screen");
+		string output = Run("key 5", "key F4", "wait 30", "find Survivor(Clone)", "screen", "set Simulation._liferings 0", "key Mouse1", "key Mouse0", "wait 1", "get Simulation._player_reputation", "screen");
 		string afloat = output.Substring(0, output.IndexOf("> set Simulation._liferings"));
 		Assert.Contains("Survivor(Clone) active=True tag=MissionItem", afloat);
 		Missions(afloat, "0/0");
 		Assert.Contains("Keine Rettungsringe mehr!", output);
+		Missions(output, "0/1");
+		Assert.Matches("Simulation._player_reputation = (2[2-7])\\b", output.Substring(output.IndexOf("> get"))); // 40 less 13 to 18
+
+		// running out of time ends it too, with no reputation lost
+		output = Run("key 5", "key F4", "wait 15", "set Simulation._player_time_remaining 0", "frames 2", "find Survivor(Clone)", "get Simulation._player_reputation", "screen");
+		Assert.Contains("no object: Survivor(Clone)", output);
+		Assert.Contains("Simulation._player_reputation = 40", output);
 		Missions(output, "0/1");
 	}
 

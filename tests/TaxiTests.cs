@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -13,6 +14,10 @@ public class TaxiTests
 	static readonly string[] TakePassenger = { "wait 2", "click bidOK", "wait 3", "pick Fahrgast", "screen", "click bidAcceptButton", "screen", "click bidOK", "wait 2",
 		"find TOURISTBOAT(Clone)", "send HUD SavePrefs" };
 	static readonly string[] Resume = { "frames 5", "send MenuController StartOldGame", "wait 4" };
+	// the voyage to port 49 (1.6 km) on held keys: full ahead and a long left turn out of port 25's harbour, a short
+	// tap to the course, then, in port 49's harbour, neutral and dead slow into the zone, and neutral again
+	static readonly string[] Drive = { "key up 2", "key left 4.7", "wait 30", "screen", "wait 73", "key left 0.11", "wait 76", "screen",
+		"key \"right ctrl\"", "wait 6", "key up 0.1", "wait 11", "key \"right ctrl\"" };
 
 	static string[] Join(params string[][] parts) { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(parts, p => p)); }
 
@@ -21,7 +26,7 @@ public class TaxiTests
 		return Regex.Match(File.ReadAllText(player.PrefsFile), "\t" + Regex.Escape(key) + "\t([^\n]*)").Groups[1].Value;
 	}
 
-	/// <summary>The voyage (driving is not this job's): the saved boat is moved to the destination port's berth, plus ahead metres.</summary>
+	/// <summary>The short way (the voyage is driven in the first test): the saved boat is moved to the destination port's berth, plus ahead metres.</summary>
 	static int SailToDestination(PlayerRun player, float ahead, int secondsLeft = 0)
 	{
 		int port = int.Parse(Pref(player, "Port Destination"));
@@ -50,10 +55,15 @@ public class TaxiTests
 		Assert.DoesNotContain("Exception", output);
 		int money = int.Parse(Pref(player, "Player Money")), fare = int.Parse(Pref(player, "journey earnings"));
 
-		int port = SailToDestination(player, 0f);
+		// out of the harbour the anchor icon is off; the HUD's distance to the destination (in 100 m) runs down
+		output = player.Run(Join(Resume, Drive, Dock, new[] { "wait 3", "screen", "click bidOK", "wait 3", "set Simulation._treasureTimes -3", "pick Fahrgast", "screen" }));
+		Assert.Contains("EXIT PORT: 25", output);
+		string[] screens = output.Split("> screen");
+		Assert.Contains("image b_Anchor_Dis", screens[1]);
+		Assert.DoesNotContain("[b_Anchor]", screens[1]);
+		Assert.Equal(new[] { "13.3", "0.9" }, screens[1..3].Select(s => Regex.Match(s, "Label \"([\\d.]+)\" \\[digitalStyle\\] at \\(905").Groups[1].Value));
 		// there: the fare paid, and, the treasure's countdown run out, the next tourist offers the treasure
-		output = player.Run(Join(Resume, Dock, new[] { "wait 3", "screen", "click bidOK", "wait 3", "set Simulation._treasureTimes -3", "pick Fahrgast", "screen" }));
-		Assert.Contains("ENTER PORT: " + port, output);
+		Assert.Contains("ENTER PORT: " + Pref(player, "Port Destination"), output);
 		// the fare, no rent, and no licence fee for the taxi itself
 		Assert.Matches("Label \"\\+" + fare + ".\n0.\n0.\n", output);
 		int total = int.Parse(Regex.Match(output, "Label \"GESAMT:\".*\nLabel \"(-?\\d+)").Groups[1].Value);
@@ -77,7 +87,8 @@ public class TaxiTests
 
 		// in the destination's harbour 40 m past the zone, with 20 s left
 		SailToDestination(player, 40f, 20);
-		output = player.Run(Join(Resume, Dock, new[] { "wait 8", "screen", "send HUD SavePrefs" }));
+		// then, still docking, the boat leaves the harbour
+		output = player.Run(Join(Resume, Dock, new[] { "wait 8", "screen", "send HUD SavePrefs", "key up 2", "wait 10", "screen" }));
 		string docked = output.Substring(0, output.LastIndexOf("> wait 8"));
 		Assert.Contains("ROPE MADE FAST", docked);
 		Assert.DoesNotContain("bgEarnings", docked);
@@ -86,6 +97,10 @@ public class TaxiTests
 		Assert.Contains("Die Reise ist gescheitert!", output);
 		Assert.Contains("Label \"1/2\" [topDigital]", output);
 		Assert.InRange(reputation - int.Parse(Pref(player, "Player Rep")), 9, 18);
+		string left = output.Substring(output.LastIndexOf("> wait 10"));
+		Assert.Contains("EXIT SENSOR: PortSensor", left);
+		Assert.Contains("Label \"Du befindest dich außerhalb der Anlegezone.\"", left);
+		Assert.DoesNotContain("[b_Undock]", left);
 		Assert.DoesNotContain("Exception", output);
 	}
 }

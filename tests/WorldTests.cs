@@ -36,17 +36,35 @@ public class WorldTests
 	{
 		using var player = new PlayerRun();
 		string output = player.Run(With("find NPCParent0", "find NPCParent1", "find Walker0", "find Walker1", "find Walker2", "find Walker3",
-			"wait 12", "find Fish1(Clone)", "find Fish2(Clone)", "find Seagulls1(Clone)", "send HUD teleportingTasks", "frames 2",
-			"find Fish1(Clone)", "find Fish2(Clone)", "find Seagulls1(Clone)"));
+			"wait 12", "find Fish1(Clone)", "find Fish2(Clone)", "find Medusa1(Clone)", "find Seagulls1(Clone)", "send HUD teleportingTasks", "frames 2",
+			"find Fish1(Clone)", "find Fish2(Clone)", "find Medusa1(Clone)", "find Seagulls1(Clone)"));
 		string teleport = output.Substring(output.IndexOf("> send HUD teleportingTasks"));
 		// two of the four walkers stand at spawn points, the other two are hidden
 		Assert.Equal(2, Regex.Matches(output, @"children: Walker\d\(Clone\)").Count);
 		Assert.Equal(2, Regex.Matches(output, @"Walker\d active=False").Count);
 		Assert.Matches(@"NPCParent0 active=True .* position=\(-(520|510|500|490)\.00, 2\.00, 1530\.00\)", output);
-		Assert.Matches(@"Fish\d\(Clone\) active=True", output.Substring(0, output.Length - teleport.Length));
+		Assert.Matches(@"(Fish\d|Medusa1)\(Clone\) active=True", output.Substring(0, output.Length - teleport.Length));
 		Assert.Contains("Seagulls1(Clone) active=True", output.Substring(0, output.Length - teleport.Length));
-		Assert.DoesNotMatch(@"Fish\d\(Clone\) active", teleport);
+		Assert.DoesNotMatch(@"(Fish\d|Medusa1)\(Clone\) active", teleport);
 		Assert.Contains("no object: Seagulls1(Clone)", teleport);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void APortTouristOnThePathSpotWalksThePath()
+	{
+		using var player = new PlayerRun();
+		// docked at port 25 the port's tourists come out (this seed puts NPCWoman1B on spawn4, the spot whose children are a path)
+		string output = player.Run("frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidAcceptButton", "wait 3",
+			"click b_Anchor", "wait 1", "pick kavos1", "wait 10", "find NPCWoman1B(Clone)", "wait 3", "find NPCWoman1B(Clone)");
+		Assert.Matches(@"NPCWoman1B\(Clone\) active=True .* parent=spawn4\n  components: Transform, HumanPath\n", output);
+		MatchCollection at = Regex.Matches(output, @"NPCWoman1B\(Clone\) active=True .* position=\((-?[\d.]+), 1\.00, (-?[\d.]+)\)");
+		float x1 = float.Parse(at[0].Groups[1].Value, CultureInfo.InvariantCulture), z1 = float.Parse(at[0].Groups[2].Value, CultureInfo.InvariantCulture);
+		float x2 = float.Parse(at[1].Groups[1].Value, CultureInfo.InvariantCulture), z2 = float.Parse(at[1].Groups[2].Value, CultureInfo.InvariantCulture);
+		// 3 s at a metre a second along the square from the spot (-670, 1234) through (-670, 1242), (-678, 1242), (-678, 1234)
+		Assert.InRange(System.Math.Abs(x2 - x1) + System.Math.Abs(z2 - z1), 2.5f, 3.3f);
+		Assert.All(new[] { x1, x2 }, x => Assert.InRange(x, -678.01f, -669.99f));
+		Assert.All(new[] { z1, z2 }, z => Assert.InRange(z, 1233.99f, 1242.01f));
 		Assert.DoesNotContain("Exception", output);
 	}
 }
