@@ -22,11 +22,13 @@ public class TreasureTests
 		// the tutorial's first port, docked; a fresh passenger there tells the story (the tutorial is left)
 		string output = player.Run(Cat("frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidAcceptButton", "wait 3",
 			"click b_Anchor", "wait 1", "pick kavos1", "wait 10", "click bidOK", "wait 3", "set Simulation._tutorial_mode false", "set Simulation._treasureTimes 1",
-			"pick Fahrgast", "screen", "click bidAcceptButton", "wait 3", "screen", "find TreasureSpot(Clone)", "click b_Dive", "wait 5", "screen", "find SwimGroup",
+			"pick Fahrgast", "screen", "click bidAcceptButton", "wait 3", "screen", "find TreasureSpot(Clone)", "key Space", "wait 2", "click Schätze", "screen", "key Space", "wait 2", "click b_Dive", "wait 5", "screen", "find SwimGroup",
 			"key up 1.5", "key Mouse0 3", "wait 12", "screen", "find SwimGroup", "wait 3", "screen"));
 		string money = Regex.Match(output, @"Quests bringt dir (\d+)¢ ein").Groups[1].Value;
 		Assert.NotEqual("", money);
 		Assert.Contains("Window \"\" [bgTreasure]", output);
+		// the hunt's story in the top menu's treasure tab
+		Assert.Contains("Window \"\" [bgTreasure]", output.Split("> click Schätze")[1]);
 		Assert.Contains("Schatzsuche! Suche auf dem Radar nach der Tauchstelle", output);
 		Assert.Contains("Button \"\" [b_Dive]", output);
 		Assert.Contains("TreasureSpot(Clone) active=True tag=TreasureSpot", output);
