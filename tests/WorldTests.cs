@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -56,7 +57,9 @@ public class WorldTests
 		using var player = new PlayerRun();
 		// docked at port 25 the port's tourists come out (this seed puts NPCWoman1B on spawn4, the spot whose children are a path)
 		string output = player.Run("frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidAcceptButton", "wait 3",
-			"click b_Anchor", "wait 1", "pick kavos1", "wait 10", "find NPCWoman1B(Clone)", "wait 3", "find NPCWoman1B(Clone)");
+			"click b_Anchor", "wait 1", "pick kavos1", "wait 10", "find NPCWoman1B(Clone)", "wait 3", "find NPCWoman1B(Clone)",
+			// the earnings' OK shows the marks (portMode); the mark's visibility_Character stops the walk while the camera looks away
+			"click bidOK", "drag 360 0 3", "find NPCWoman1B(Clone)", "wait 2", "find NPCWoman1B(Clone)", "drag -360 0 3", "wait 1", "find NPCWoman1B(Clone)");
 		Assert.Matches(@"NPCWoman1B\(Clone\) active=True .* parent=spawn4\n  components: Transform, HumanPath\n", output);
 		MatchCollection at = Regex.Matches(output, @"NPCWoman1B\(Clone\) active=True .* position=\((-?[\d.]+), 1\.00, (-?[\d.]+)\)");
 		float x1 = float.Parse(at[0].Groups[1].Value, CultureInfo.InvariantCulture), z1 = float.Parse(at[0].Groups[2].Value, CultureInfo.InvariantCulture);
@@ -65,6 +68,11 @@ public class WorldTests
 		Assert.InRange(System.Math.Abs(x2 - x1) + System.Math.Abs(z2 - z1), 2.5f, 3.3f);
 		Assert.All(new[] { x1, x2 }, x => Assert.InRange(x, -678.01f, -669.99f));
 		Assert.All(new[] { z1, z2 }, z => Assert.InRange(z, 1233.99f, 1242.01f));
+		MatchCollection off = Regex.Matches(output, @"NPCWoman1B\(Clone\) active=True .* (position=\S+) .*\n  components: Transform, HumanPath( \(off\))?\n");
+		Assert.Equal(5, off.Count);
+		Assert.Equal(new[] { "", "", " (off)", " (off)", "" }, off.Select(m => m.Groups[2].Value));
+		Assert.Equal(off[2].Groups[1].Value, off[3].Groups[1].Value);
+		Assert.NotEqual(off[3].Groups[1].Value, off[4].Groups[1].Value);
 		Assert.DoesNotContain("Exception", output);
 	}
 }

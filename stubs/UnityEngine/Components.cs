@@ -126,7 +126,28 @@ namespace UnityEngine
 			set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
 		}
 
-		public bool isVisible { get { return m_Enabled && gameObject != null && gameObject.activeInHierarchy; } }
+		// Set after LateUpdate (UpdateVisibility): seen by a camera in the last frame.
+		private bool m_Visible;
+		public bool isVisible { get { return m_Visible; } }
+
+		// As the cameras cull, after LateUpdate: an enabled renderer on an active object is visible while its
+		// bounds reach into the view of an enabled camera whose cullingMask holds its layer; the scripts on its
+		// object hear OnBecameVisible / OnBecameInvisible when that changes.
+		internal static void UpdateVisibility()
+		{
+			Camera[] cameras = Camera.allCameras;
+			foreach (GameObject go in Engine.LiveObjects())
+				foreach (Component c in go.m_Components.ToArray()) {
+					Renderer r = c as Renderer;
+					if (r == null || r.m_Destroyed || go.m_IsAsset) continue;
+					bool seen = false;
+					if (r.m_Enabled && go.activeInHierarchy)
+						foreach (Camera cam in cameras) seen |= cam.Sees(r.bounds, go.layer);
+					if (seen == r.m_Visible) continue;
+					r.m_Visible = seen;
+					Engine.Send(go, seen ? "OnBecameVisible" : "OnBecameInvisible", null, false);
+				}
+		}
 
 		// World box of the mesh (MeshFilter or skinned mesh) or else of a unit cube at the transform.
 		public Bounds bounds
@@ -429,6 +450,26 @@ namespace UnityEngine
 			if (orthographic) return new Vector2(orthographicSize * aspect, orthographicSize);
 			float t = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 			return new Vector2(t * aspect, t);
+		}
+
+		// The box is culled when all its corners lie beyond one of the view's six planes.
+		internal bool Sees(Bounds box, int layer)
+		{
+			if ((cullingMask & (1 << layer)) == 0) return false;
+			Vector2 half = HalfView();
+			int[] outside = new int[6];
+			for (int i = 0; i < 8; i++) {
+				Vector3 corner = box.center + Vector3.Scale(box.extents, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
+				Vector3 p = Quaternion.Inverse(transform.rotation) * (corner - transform.position);
+				float w = orthographic ? 1f : p.z;
+				if (p.z < nearClipPlane) outside[0]++;
+				if (p.z > farClipPlane) outside[1]++;
+				if (p.x > half.x * w) outside[2]++;
+				if (p.x < -half.x * w) outside[3]++;
+				if (p.y > half.y * w) outside[4]++;
+				if (p.y < -half.y * w) outside[5]++;
+			}
+			return Array.IndexOf(outside, 8) < 0;
 		}
 
 		public Vector3 WorldToViewportPoint(Vector3 position)

@@ -1407,6 +1407,7 @@ namespace UnityEngine
 			RunCoroutines("update");
 			RunStarts(); // a script enabled during Update starts before its first LateUpdate
 			CallAll("LateUpdate");
+			Renderer.UpdateVisibility();
 			var guis = new List<Action>();
 			foreach (MonoBehaviour b in Behaviours())
 			{
