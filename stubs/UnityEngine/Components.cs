@@ -141,11 +141,13 @@ namespace UnityEngine
 					Renderer r = c as Renderer;
 					if (r == null || r.m_Destroyed || go.m_IsAsset) continue;
 					bool seen = false;
-					if (r.m_Enabled && go.activeInHierarchy)
-						foreach (Camera cam in cameras) seen |= cam.Sees(r.bounds, go.layer);
+					if (r.m_Enabled && go.activeInHierarchy) {
+						Bounds box = r.bounds;
+						foreach (Camera cam in cameras) if (seen = cam.Sees(box, go.layer)) break;
+					}
 					if (seen == r.m_Visible) continue;
 					r.m_Visible = seen;
-					Engine.Send(go, seen ? "OnBecameVisible" : "OnBecameInvisible", null, false);
+					Engine.Send(go, seen ? "OnBecameVisible" : "OnBecameInvisible", null);
 				}
 		}
 
@@ -457,10 +459,12 @@ namespace UnityEngine
 		{
 			if ((cullingMask & (1 << layer)) == 0) return false;
 			Vector2 half = HalfView();
+			Quaternion toLocal = Quaternion.Inverse(transform.rotation);
+			Vector3 eye = transform.position;
 			int[] outside = new int[6];
 			for (int i = 0; i < 8; i++) {
 				Vector3 corner = box.center + Vector3.Scale(box.extents, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
-				Vector3 p = Quaternion.Inverse(transform.rotation) * (corner - transform.position);
+				Vector3 p = toLocal * (corner - eye);
 				float w = orthographic ? 1f : p.z;
 				if (p.z < nearClipPlane) outside[0]++;
 				if (p.z > farClipPlane) outside[1]++;

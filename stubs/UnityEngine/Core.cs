@@ -200,7 +200,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			if (!Engine.Send(this, methodName, value, true) && options == SendMessageOptions.RequireReceiver)
+			if (!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -209,13 +209,13 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
 		{
 			bool any = false;
-			foreach (GameObject g in Engine.Tree(this)) any |= Engine.Send(g, methodName, parameter, true);
+			foreach (GameObject g in Engine.Tree(this)) any |= Engine.Send(g, methodName, parameter);
 			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			bool any = false;
-			for (Transform t = transform; t != null; t = t.parent) any |= Engine.Send(t.gameObject, methodName, value, true);
+			for (Transform t = transform; t != null; t = t.parent) any |= Engine.Send(t.gameObject, methodName, value);
 			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 
@@ -936,7 +936,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a message method: with the value when it takes one; an IEnumerator result runs as a coroutine.</summary>
-		internal static bool Call(MonoBehaviour b, string name, object value, bool hasValue)
+		internal static bool Call(MonoBehaviour b, string name, object value)
 		{
 			MethodInfo m = FindMethod(b.GetType(), name);
 			if (m == null) return false;
@@ -956,12 +956,12 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static bool Send(GameObject go, string name, object value, bool hasValue)
+		internal static bool Send(GameObject go, string name, object value)
 		{
 			if (go.m_Destroyed || !go.activeInHierarchy) return false;
 			bool any = false;
 			foreach (Component c in go.m_Components.ToList())
-				if (c is MonoBehaviour b && !b.m_Destroyed) any |= Call(b, name, value, hasValue);
+				if (c is MonoBehaviour b && !b.m_Destroyed) any |= Call(b, name, value);
 			return any;
 		}
 
@@ -992,8 +992,8 @@ namespace UnityEngine
 			if (s_DeferredAwake != null) { s_DeferredAwake.Add(b); return; }
 			if (b.m_Awoken || b.m_Destroyed) return;
 			b.m_Awoken = true;
-			Call(b, "Awake", null, false);
-			if (b.m_Enabled && !b.m_Destroyed && b.gameObject.activeInHierarchy) Call(b, "OnEnable", null, false);
+			Call(b, "Awake", null);
+			if (b.m_Enabled && !b.m_Destroyed && b.gameObject.activeInHierarchy) Call(b, "OnEnable", null);
 		}
 
 		/// <summary>Runs the scene building in one step: Awake and OnEnable come after all objects exist.</summary>
@@ -1022,11 +1022,11 @@ namespace UnityEngine
 					if (now)
 					{
 						if (!b.m_Awoken) Wake(b);
-						else if (b.m_Enabled) Call(b, "OnEnable", null, false);
+						else if (b.m_Enabled) Call(b, "OnEnable", null);
 					}
 					else
 					{
-						if (b.m_Awoken && b.m_Enabled) Call(b, "OnDisable", null, false);
+						if (b.m_Awoken && b.m_Enabled) Call(b, "OnDisable", null);
 						StopCoroutines(b, (string)null);
 					}
 				}
@@ -1038,8 +1038,8 @@ namespace UnityEngine
 			if (!(b is MonoBehaviour mb)) return;
 			bool on = IsLive(b);
 			if (on == wasOn) return;
-			if (on) { if (!mb.m_Awoken) Wake(mb); else Call(mb, "OnEnable", null, false); }
-			else if (mb.m_Awoken) Call(mb, "OnDisable", null, false);
+			if (on) { if (!mb.m_Awoken) Wake(mb); else Call(mb, "OnEnable", null); }
+			else if (mb.m_Awoken) Call(mb, "OnDisable", null);
 		}
 
 		// ------------------------------------------------ destroy
@@ -1058,8 +1058,8 @@ namespace UnityEngine
 					foreach (Component c in g.m_Components.ToList())
 						if (c is MonoBehaviour b && b.m_Awoken)
 						{
-							if (live && b.m_Enabled) Call(b, "OnDisable", null, false);
-							Call(b, "OnDestroy", null, false);
+							if (live && b.m_Enabled) Call(b, "OnDisable", null);
+							Call(b, "OnDestroy", null);
 						}
 				}
 				foreach (GameObject g in tree)
@@ -1075,8 +1075,8 @@ namespace UnityEngine
 			{
 				if (c is MonoBehaviour b && b.m_Awoken)
 				{
-					if (IsLive(b)) Call(b, "OnDisable", null, false);
-					Call(b, "OnDestroy", null, false);
+					if (IsLive(b)) Call(b, "OnDisable", null);
+					Call(b, "OnDestroy", null);
 				}
 				c.m_Destroyed = true;
 				c.m_GameObject?.m_Components.Remove(c);
@@ -1293,7 +1293,7 @@ namespace UnityEngine
 				if (inv.owner.m_Destroyed) { s_Invokes.Remove(inv); continue; }
 				if (Time.time < inv.time || !inv.owner.gameObject.activeInHierarchy) continue;
 				if (inv.repeat > 0) inv.time += inv.repeat; else s_Invokes.Remove(inv);
-				Call(inv.owner, inv.method, null, false);
+				Call(inv.owner, inv.method, null);
 			}
 		}
 
@@ -1323,7 +1323,7 @@ namespace UnityEngine
 				Application.loadedLevelName = name;
 				Application.loadedLevel = Math.Max(0, SceneNames.IndexOf(name));
 				s_LevelLoadTime = Time.time;
-				foreach (GameObject g in LiveObjects()) Send(g, "OnLevelWasLoaded", Application.loadedLevel, true);
+				foreach (GameObject g in LiveObjects()) Send(g, "OnLevelWasLoaded", Application.loadedLevel);
 			}
 		}
 
@@ -1368,13 +1368,13 @@ namespace UnityEngine
 		static void CallAll(string name)
 		{
 			foreach (MonoBehaviour b in Behaviours())
-				if (IsLive(b) && FindMethod(b.GetType(), name) != null) Call(b, name, null, false);
+				if (IsLive(b) && FindMethod(b.GetType(), name) != null) Call(b, name, null);
 		}
 
 		static void RunStarts()
 		{
 			foreach (MonoBehaviour b in Behaviours())
-				if (!b.m_Started && b.m_Awoken && IsLive(b)) { b.m_Started = true; Call(b, "Start", null, false); }
+				if (!b.m_Started && b.m_Awoken && IsLive(b)) { b.m_Started = true; Call(b, "Start", null); }
 		}
 
 		/// <summary>Runs one frame of realDelta seconds: fixed steps, Update, coroutines, LateUpdate, OnGUI, destroys, loads.</summary>
@@ -1412,7 +1412,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours())
 			{
 				MethodInfo m = FindMethod(b.GetType(), "OnGUI");
-				if (m != null) { MonoBehaviour owner = b; guis.Add(() => { if (IsLive(owner)) Call(owner, "OnGUI", null, false); }); }
+				if (m != null) { MonoBehaviour owner = b; guis.Add(() => { if (IsLive(owner)) Call(owner, "OnGUI", null); }); }
 			}
 			GUIDriver.RunFrame(guis);
 			RunCoroutines("end");
@@ -1430,7 +1430,7 @@ namespace UnityEngine
 			if (s_QuitPending)
 			{
 				s_QuitPending = false;
-				foreach (GameObject g in LiveObjects()) Send(g, "OnApplicationQuit", null, false);
+				foreach (GameObject g in LiveObjects()) Send(g, "OnApplicationQuit", null);
 				QuitRequested = true;
 			}
 		}
