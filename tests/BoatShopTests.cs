@@ -5,8 +5,8 @@ using Xunit;
 public class BoatShopTests
 {
 	/// <summary>A new career whose tutorial takes the boat to port 25, in port mode, with the shop open.</summary>
-	static readonly string[] InPortShop = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidAcceptButton", "wait 2",
-		"set Simulation._mode_port true", "key Space", "wait 1", "click \"Boot kaufen\"", "wait 1" };
+	static readonly string[] InPortShop = PlayerRun.Join(PlayerRun.NewCareer, "click bidAcceptButton", "wait 2",
+		"set Simulation._mode_port true", "key Space", "wait 1", "click \"Boot kaufen\"", "wait 1");
 
 	static string Run(params string[] commands)
 	{

@@ -5,7 +5,7 @@ using Xunit;
 
 public class CameraTests
 {
-	static readonly string[] Start = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidSkipButton", "wait 1" };
+	static readonly string[] Start = PlayerRun.Join(PlayerRun.NewCareer, "click bidSkipButton", "wait 1");
 
 	/// <summary>The position and yaw of an object from the last `find` of it.</summary>
 	static (float x, float y, float z, float yaw) Pose(string output, string name)

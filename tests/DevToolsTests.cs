@@ -4,13 +4,12 @@ using Xunit;
 
 public class DevToolsTests
 {
-	static readonly string[] NewCareer = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6" };
 
 	[Fact]
 	public void TestAllsNineSinksTheBoat()
 	{
 		using var player = new PlayerRun();
-		string output = player.Run(NewCareer.Concat(new[] { "add HUD TestAll", "key 9", "wait 2", "screen", "get Simulation._player_time_remaining",
+		string output = player.Run(PlayerRun.NewCareer.Concat(new[] { "add HUD TestAll", "key 9", "wait 2", "screen", "get Simulation._player_time_remaining",
 			"wait 14", "find TOURISTBOAT(Clone)", "get Simulation._player_damage", "screen" }).ToArray());
 		// damage 1 sinks the boat: the fee (reputation 40: 1000 + 40 * 20) is paid, with no journey to fail
 		Assert.Contains("Die Reparatur kostet 1800¢.", output);

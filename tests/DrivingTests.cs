@@ -6,7 +6,6 @@ using Xunit;
 
 public class DrivingTests
 {
-	static readonly string[] NewCareer = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6" };
 	const string Boat = "find TOURISTBOAT(Clone)", Sailboat = "find SAILBOAT(Clone)";
 
 	/// <summary>Each `find` line of the object: x, z and yaw, roll.</summary>
@@ -34,7 +33,7 @@ public class DrivingTests
 	public void MotorboatDrivesOnHeldKeysAndStrandsOnTheSandbank()
 	{
 		using var player = new PlayerRun();
-		string output = player.Run(NewCareer.Concat(new[] { "click bidSkipButton", Boat, "key up 2", "wait 3", Boat, "find \"TOURISTBOAT(Clone)/Audio - Motor\"", "screen",
+		string output = player.Run(PlayerRun.NewCareer.Concat(new[] { "click bidSkipButton", Boat, "key up 2", "wait 3", Boat, "find \"TOURISTBOAT(Clone)/Audio - Motor\"", "screen",
 			"key left 1", "wait 1", Boat, "key right 1", "wait 16", "screen", "wait 2", Boat }).ToArray());
 		var p = Poses(output, "TOURISTBOAT(Clone)");
 		Assert.Equal(4, p.Length);
@@ -60,7 +59,7 @@ public class DrivingTests
 	public void SinkingAtDamageZeroChargesTheFeeAndTakesTheBoatToTheYard()
 	{
 		using var player = new PlayerRun();
-		string output = player.Run(NewCareer.Concat(new[] { "set Simulation._player_damage 0", "wait 2", "screen", "wait 14", Boat, "screen" }).ToArray());
+		string output = player.Run(PlayerRun.NewCareer.Concat(new[] { "set Simulation._player_damage 0", "wait 2", "screen", "wait 14", Boat, "screen" }).ToArray());
 		// reputation 40: 1000 + 40 * 20
 		Assert.Contains("Die Reparatur kostet 1800¢.", output);
 		Assert.Contains("Label \"2200\" [topDigital]", output);
@@ -80,7 +79,7 @@ public class DrivingTests
 	{
 		using var player = new PlayerRun();
 		// the new career's boat is a sailboat heading 132: wind from ahead, then (sails trimmed) from astern
-		string output = player.Run(new[] { "frames 5", "set StartGame.str_startBoat SAILBOAT" }.Concat(NewCareer.Skip(1)).Concat(new[] { "click bidSkipButton",
+		string output = player.Run(new[] { "frames 5", "set StartGame.str_startBoat SAILBOAT" }.Concat(PlayerRun.NewCareer.Skip(1)).Concat(new[] { "click bidSkipButton",
 			"set Weather._wind_angle 133", "wait 6", Sailboat, "wait 4", Sailboat, "find \"SAILBOAT(Clone)/Audio - InIrons\"", "screen",
 			"set Weather._wind_angle 313", "key x 5", "wait 4", Sailboat, "wait 4", Sailboat, "screen",
 			"key \"right ctrl\"", "wait 3", Sailboat, "screen", "key \"right ctrl\"", "wait 3", Sailboat, "screen" }).ToArray());
@@ -108,7 +107,7 @@ public class DrivingTests
 	{
 		using var player = new PlayerRun();
 		// forty new forecasts: each hour's wind drifts up to 30 degrees from the last, through north both ways
-		string output = player.Run(NewCareer.Concat(Enumerable.Repeat(new[] { "send TimeOfDay setDailyWind", "send HUD SavePrefs", "prefs" }, 40).SelectMany(c => c)).ToArray());
+		string output = player.Run(PlayerRun.NewCareer.Concat(Enumerable.Repeat(new[] { "send TimeOfDay setDailyWind", "send HUD SavePrefs", "prefs" }, 40).SelectMany(c => c)).ToArray());
 		int[][] days = Regex.Matches(output, @"Weather angle = ([\d|]+)").Select(m => m.Groups[1].Value.Split('|').Select(int.Parse).ToArray()).ToArray();
 		Assert.Equal(40, days.Length);
 		var steps = days.SelectMany(d => d.Zip(d.Skip(1))).ToArray();

@@ -5,7 +5,6 @@ using Xunit;
 
 public class GameStartTests
 {
-	static readonly string[] NewCareer = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6" };
 
 	/// <summary>The x and z of an object from `find`'s line.</summary>
 	static (float x, float z) Position(string output, string name)
@@ -19,7 +18,7 @@ public class GameStartTests
 	public void NewCareerPassesTheIntroAndShowsTheHud()
 	{
 		using var player = new PlayerRun();
-		string output = player.Run(NewCareer[0], NewCareer[1], NewCareer[2], NewCareer[3], NewCareer[4], "screen", "find TOURISTBOAT(Clone)");
+		string output = player.Run(PlayerRun.Join(PlayerRun.NewCareer, "screen", "find TOURISTBOAT(Clone)"));
 		Assert.Contains("SIMULATION. New game", output);
 		Assert.Contains("Label \"4000\" [topDigital]", output);
 		Assert.Matches("Label \"10:0\\d\" \\[topDigital\\]", output);
@@ -37,8 +36,8 @@ public class GameStartTests
 	{
 		using var player = new PlayerRun();
 		// the tutorial takes the boat to port 25 and starts the clock; then an earning and the checkpoint's save
-		player.Run(NewCareer[0], NewCareer[1], NewCareer[2], NewCareer[3], NewCareer[4], "click bidAcceptButton", "wait 2",
-			"send HUD setMoney 5230", "wait 3", "send HUD SavePrefs");
+		player.Run(PlayerRun.Join(PlayerRun.NewCareer, "click bidAcceptButton", "wait 2",
+			"send HUD setMoney 5230", "wait 3", "send HUD SavePrefs"));
 		string resume = string.Join("\n", "frames 5", "send MenuController StartOldGame", "wait 4", "screen");
 		string output = player.Run(resume, "find TOURISTBOAT(Clone)");
 		Assert.Contains("SIMULATION. Loaded existing game", output);

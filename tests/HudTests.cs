@@ -5,7 +5,7 @@ using Xunit;
 public class HudTests
 {
 	// a new career that declines the tutorial: the plain game
-	static readonly string[] PlainGame = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidSkipButton", "wait 1" };
+	static readonly string[] PlainGame = PlayerRun.Join(PlayerRun.NewCareer, "click bidSkipButton", "wait 1");
 
 	static string[] With(params string[] more) { return [.. PlainGame, .. more]; }
 

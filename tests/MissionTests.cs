@@ -9,7 +9,7 @@ using Xunit;
 /// MissionArea1 (or a pirate zone), whose trigger starts the mission after a short wait.</summary>
 public class MissionTests
 {
-	static readonly string[] Start = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidAcceptButton", "wait 2", "add HUD TestAll" };
+	static readonly string[] Start = PlayerRun.Join(PlayerRun.NewCareer, "click bidAcceptButton", "wait 2", "add HUD TestAll");
 
 	static string Run(params string[] commands)
 	{

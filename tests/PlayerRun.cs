@@ -8,6 +8,17 @@ public sealed class PlayerRun : IDisposable
 {
 	public readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "player-test-" + Guid.NewGuid().ToString("N") + ".prefs");
 
+	/// <summary>The menu's new career up to the game's welcome dialog, the intro skipped.</summary>
+	public static readonly string[] NewCareer = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6" };
+
+	/// <summary>A command list from single commands and lists of commands, in order.</summary>
+	public static string[] Join(params object[] parts)
+	{
+		var list = new System.Collections.Generic.List<string>();
+		foreach (object part in parts) if (part is string command) list.Add(command); else list.AddRange((string[])part);
+		return list.ToArray();
+	}
+
 	/// <summary>The project's root, where the player finds its settings and bundles.</summary>
 	public static readonly string Root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
 	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = "") { return path; }

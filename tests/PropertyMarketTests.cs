@@ -5,7 +5,7 @@ using Xunit;
 public class PropertyMarketTests
 {
 	/// <summary>A new career with the tutorial declined: the boat at sea, where offers come.</summary>
-	static readonly string[] AtSea = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidSkipButton", "wait 3" };
+	static readonly string[] AtSea = PlayerRun.Join(PlayerRun.NewCareer, "click bidSkipButton", "wait 3");
 
 	static string Run(params string[] commands)
 	{

@@ -6,11 +6,10 @@ using Xunit;
 public class SaveTests
 {
 	/// <summary>A new career with the tutorial skipped, sailing.</summary>
-	static readonly string[] NewCareer = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidSkipButton", "wait 1" };
+	static readonly string[] NewCareer = PlayerRun.Join(PlayerRun.NewCareer, "click bidSkipButton", "wait 1");
 	static readonly string[] BackToMenu = { "key Escape", "frames 2", "click \"Zurück zum Menü\"", "wait 12" };
 	static readonly string[] Resume = { "send MenuController StartOldGame", "wait 4", "screen" };
 
-	static string[] Join(params string[][] parts) { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(parts, p => p)); }
 
 	[Fact]
 	public void ACareerSavedOnTheWayOutComesBackWithItsValues()
@@ -20,7 +19,7 @@ public class SaveTests
 		using Process server = player.StartServer("--scores", scores);
 		try
 		{
-			string output = player.Run(Join(NewCareer, new[] { "send HUD setMoney 5230", "set Simulation._player_reputation 77", "set Simulation._player_damage -300",
+			string output = player.Run(PlayerRun.Join(NewCareer, new[] { "send HUD setMoney 5230", "set Simulation._player_reputation 77", "set Simulation._player_damage -300",
 				"set Simulation._dayNum 4", "set Simulation._player_missions_completed 2/3", "set Simulation._missionItems 3", "set Simulation._missionTaskCost 50",
 				"set Simulation._treasureTimes 7", "wait 3", "key Escape", "frames 2", "screen", "click \"Zurück zum Menü\"", "wait 12", "screen" }));
 			string[] screens = output.Split("> screen");
@@ -31,7 +30,7 @@ public class SaveTests
 			Assert.Contains("@@ MENUGUI: Back from game", screens[1]);
 			Assert.DoesNotContain("Button", screens[2]);
 
-			output = player.Run(Join(new[] { "frames 5" }, Resume, new[] { "key Escape", "frames 2", "click \"Spiel beenden\"", "wait 5" }));
+			output = player.Run(PlayerRun.Join(new[] { "frames 5" }, Resume, new[] { "key Escape", "frames 2", "click \"Spiel beenden\"", "wait 5" }));
 			Assert.Contains("SIMULATION. Loaded existing game", output);
 			Assert.Contains("Label \"5230\" [topDigital]", output);
 			Assert.Contains("Label \"2/3\" [topDigital]", output);
@@ -52,7 +51,7 @@ public class SaveTests
 	public void APropertyListSoldEmptyStaysEmptyAfterResume()
 	{
 		using var player = new PlayerRun();
-		string[] output = player.Run(Join(NewCareer, new[] { "set Simulation._owned1 3", "set Simulation._owned2 1000", "set Simulation._owned3 25",
+		string[] output = player.Run(PlayerRun.Join(NewCareer, new[] { "set Simulation._owned1 3", "set Simulation._owned2 1000", "set Simulation._owned3 25",
 			"set Simulation._owned5 1200", "set Simulation._owned6 3", "set Simulation._propertiesSimilarOwned 0,0,0,1,0,0,0,0" }, BackToMenu, Resume,
 			new[] { "key Space", "wait 1", "click Verkaufen", "wait 1", "click sellButton", "wait 3" }, BackToMenu, Resume)).Split("> screen");
 		Assert.Contains("Label \"1\" [topDigital] at (271", output[1]);

@@ -7,7 +7,7 @@ using Xunit;
 public class TaxiTests
 {
 	// a new career: the tutorial leaves the boat at port 25's berth, its sensors set the port up
-	static readonly string[] ToPort25 = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidAcceptButton", "wait 3" };
+	static readonly string[] ToPort25 = PlayerRun.Join(PlayerRun.NewCareer, "click bidAcceptButton", "wait 3");
 	// the anchor icon, a rope made fast at the bollard, 7 s held in the zone
 	static readonly string[] Dock = { "click b_Anchor", "wait 1", "pick kavos1", "wait 8", "screen" };
 	// the earnings window's OK to the port view, a tourist's booking won, the passenger aboard, the game saved
@@ -19,7 +19,6 @@ public class TaxiTests
 	static readonly string[] Drive = { "key up 2", "key left 4.7", "wait 30", "screen", "wait 73", "key left 0.11", "wait 76", "screen",
 		"key \"right ctrl\"", "wait 6", "key up 0.1", "wait 11", "key \"right ctrl\"" };
 
-	static string[] Join(params string[][] parts) { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(parts, p => p)); }
 
 	static string Pref(PlayerRun player, string key)
 	{
@@ -42,7 +41,7 @@ public class TaxiTests
 	public void TaxiJobFromPortToPortPaysTheFare()
 	{
 		using var player = new PlayerRun();
-		string output = player.Run(Join(ToPort25, Dock, TakePassenger));
+		string output = player.Run(PlayerRun.Join(ToPort25, Dock, TakePassenger));
 		Assert.Contains("ENTER PORT: 25", output);
 		Assert.Contains("Window \"\" [bgEarnings]", output);
 		Assert.Contains("Label \"Zielhafen:\"", output);
@@ -56,7 +55,7 @@ public class TaxiTests
 		int money = int.Parse(Pref(player, "Player Money")), fare = int.Parse(Pref(player, "journey earnings"));
 
 		// out of the harbour the anchor icon is off; the HUD's distance to the destination (in 100 m) runs down
-		output = player.Run(Join(Resume, Drive, Dock, new[] { "wait 3", "screen", "click bidOK", "wait 3", "set Simulation._treasureTimes -3", "pick Fahrgast", "screen" }));
+		output = player.Run(PlayerRun.Join(Resume, Drive, Dock, new[] { "wait 3", "screen", "click bidOK", "wait 3", "set Simulation._treasureTimes -3", "pick Fahrgast", "screen" }));
 		Assert.Contains("EXIT PORT: 25", output);
 		string[] screens = output.Split("> screen");
 		Assert.Contains("image b_Anchor_Dis", screens[1]);
@@ -78,8 +77,8 @@ public class TaxiTests
 	{
 		using var player = new PlayerRun();
 		// a property auction in the port rewrites the bidders' list before the passenger's bid
-		string[] take = Join(new[] { "wait 2", "click bidOK", "wait 3", "send HUD showPropertyOnSale", "click bidSkipButton", "wait 1" }, TakePassenger[3..]);
-		string output = player.Run(Join(ToPort25, Dock, take));
+		string[] take = PlayerRun.Join(new[] { "wait 2", "click bidOK", "wait 3", "send HUD showPropertyOnSale", "click bidSkipButton", "wait 1" }, TakePassenger[3..]);
+		string output = player.Run(PlayerRun.Join(ToPort25, Dock, take));
 		Assert.Contains("Label \"ANGEWORBEN!\"", output);
 		Assert.DoesNotContain("Exception", output);
 		string money = Pref(player, "Player Money");
@@ -88,7 +87,7 @@ public class TaxiTests
 		// in the destination's harbour 40 m past the zone, with 20 s left
 		SailToDestination(player, 40f, 20);
 		// then, still docking, the boat leaves the harbour
-		output = player.Run(Join(Resume, Dock, new[] { "wait 8", "screen", "send HUD SavePrefs", "key up 2", "wait 10", "screen" }));
+		output = player.Run(PlayerRun.Join(Resume, Dock, new[] { "wait 8", "screen", "send HUD SavePrefs", "key up 2", "wait 10", "screen" }));
 		string docked = output.Substring(0, output.LastIndexOf("> wait 8"));
 		Assert.Contains("ROPE MADE FAST", docked);
 		Assert.DoesNotContain("bgEarnings", docked);

@@ -4,7 +4,7 @@ using Xunit;
 public class TopMenuTests
 {
 	/// <summary>A new career with the tutorial declined: the boat at sea, where the menu may open.</summary>
-	static readonly string[] AtSea = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidSkipButton", "wait 3" };
+	static readonly string[] AtSea = PlayerRun.Join(PlayerRun.NewCareer, "click bidSkipButton", "wait 3");
 
 	static string Run(params string[] commands)
 	{

@@ -4,23 +4,17 @@ using Xunit;
 public class TreasureTests
 {
 	// a new career without the tutorial, at sea
-	static readonly string[] Start = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidSkipButton", "wait 1" };
+	static readonly string[] Start = PlayerRun.Join(PlayerRun.NewCareer, "click bidSkipButton", "wait 1");
 	// what accepting a passenger's offer leaves at sea: the spot placed near the boat and treasure mode on
 	static readonly string[] Hunt = { "send HUD setRandomTreasurePosition", "set Simulation._mode_treasure true", "wait 1" };
 
-	static string[] Cat(params object[] parts)
-	{
-		var list = new System.Collections.Generic.List<string>();
-		foreach (object p in parts) if (p is string s) list.Add(s); else list.AddRange((string[])p);
-		return list.ToArray();
-	}
 
 	[Fact]
 	public void TreasureHuntFromOfferToPayment()
 	{
 		using var player = new PlayerRun();
 		// the tutorial's first port, docked; a fresh passenger there tells the story (the tutorial is left)
-		string output = player.Run(Cat("frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidAcceptButton", "wait 3",
+		string output = player.Run(PlayerRun.Join(PlayerRun.NewCareer, "click bidAcceptButton", "wait 3",
 			"click b_Anchor", "wait 1", "pick kavos1", "wait 10", "click bidOK", "wait 3", "set Simulation._tutorial_mode false", "set Simulation._treasureTimes 1",
 			"pick Fahrgast", "screen", "click bidAcceptButton", "wait 3", "screen", "find TreasureSpot(Clone)", "key Space", "wait 2", "click Schätze", "screen", "key Space", "wait 2", "click b_Dive", "wait 5", "screen", "find SwimGroup",
 			"key up 1.5", "key Mouse0 3", "wait 12", "screen", "find SwimGroup", "wait 3", "screen"));
@@ -47,7 +41,7 @@ public class TreasureTests
 	public void AbortingOrRunningOutOfOxygenEndsTheDiveWithItsMessage()
 	{
 		using var player = new PlayerRun();
-		string output = player.Run(Cat(Start, "set Simulation._treasureStoriesIndex 6", Hunt, "click b_Dive", "wait 5", "click b_Dive_On", "wait 4", "screen",
+		string output = player.Run(PlayerRun.Join(Start, "set Simulation._treasureStoriesIndex 6", Hunt, "click b_Dive", "wait 5", "click b_Dive_On", "wait 4", "screen",
 			Hunt, "set Simulation._divingGear 50", "click b_Dive", "wait 60", "screen", "find TOURISTBOAT(Clone)"));
 		Assert.Matches(@"Du hast die Schatzsuche abgebrochen. Ansehen sinkt um (1\d|20) %", output);
 		Assert.Matches(@"Sauerstoff ist aufgebraucht! Ansehen sinkt um \d+ %", output);

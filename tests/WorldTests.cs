@@ -6,7 +6,7 @@ using Xunit;
 public class WorldTests
 {
 	// a new career that declines the tutorial: the boat waits at port 25, inside the port's zone and walkers' trigger
-	static readonly string[] PlainGame = { "frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidSkipButton", "wait 1" };
+	static readonly string[] PlainGame = PlayerRun.Join(PlayerRun.NewCareer, "click bidSkipButton", "wait 1");
 
 	static string[] With(params string[] more) { return [.. PlainGame, .. more]; }
 
@@ -56,10 +56,10 @@ public class WorldTests
 	{
 		using var player = new PlayerRun();
 		// docked at port 25 the port's tourists come out (this seed puts NPCWoman1B on spawn4, the spot whose children are a path)
-		string output = player.Run("frames 5", "send MenuController StartNewCareer", "wait 1", "key Space", "wait 6", "click bidAcceptButton", "wait 3",
+		string output = player.Run(PlayerRun.Join(PlayerRun.NewCareer, "click bidAcceptButton", "wait 3",
 			"click b_Anchor", "wait 1", "pick kavos1", "wait 10", "find NPCWoman1B(Clone)", "wait 3", "find NPCWoman1B(Clone)",
 			// the earnings' OK shows the marks (portMode); the mark's visibility_Character stops the walk while the camera looks away
-			"click bidOK", "drag 360 0 3", "find NPCWoman1B(Clone)", "wait 2", "find NPCWoman1B(Clone)", "drag -360 0 3", "wait 1", "find NPCWoman1B(Clone)");
+			"click bidOK", "drag 360 0 3", "find NPCWoman1B(Clone)", "wait 2", "find NPCWoman1B(Clone)", "drag -360 0 3", "wait 1", "find NPCWoman1B(Clone)"));
 		Assert.Matches(@"NPCWoman1B\(Clone\) active=True .* parent=spawn4\n  components: Transform, HumanPath\n", output);
 		MatchCollection at = Regex.Matches(output, @"NPCWoman1B\(Clone\) active=True .* position=\((-?[\d.]+), 1\.00, (-?[\d.]+)\)");
 		float x1 = float.Parse(at[0].Groups[1].Value, CultureInfo.InvariantCulture), z1 = float.Parse(at[0].Groups[2].Value, CultureInfo.InvariantCulture);
