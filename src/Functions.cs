@@ -158,7 +158,7 @@ public class Functions : MonoBehaviour
 		int j;
 		for (int i = 0; i < Simulation._owned1.Count; i = j)
 		{
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("@@ ", Simulation._owned1[i]), "  "), Simulation._owned2[i]), "  "), Simulation._owned3[i]), "  "), Simulation._owned5[i]), "  "), Simulation._owned6[i]), "  "), Simulation._propertiesSimilarOwned[i]), "  "), Simulation._ownedProperties));
+			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("@@ ", Simulation._owned1[i]), "  "), Simulation._owned2[i]), "  "), Simulation._owned3[i]), "  "), Simulation._owned5[i]), "  "), Simulation._owned6[i]), "  "), Simulation._propertiesSimilarOwned[Simulation._owned1[i]]), "  "), Simulation._ownedProperties));
 			j = i + 1;
 		}
 	}

@@ -359,6 +359,7 @@ public class MoveBoat : MonoBehaviour {
 			ServiceArea_inst.StartCoroutine(ServiceArea_inst.GoNearestYard());
 			yield return new WaitForSeconds(2f);
 			sinking = false;
+			StartCoroutine("KeepTrack", 1f);
 		}
 	}
 	
@@ -369,7 +370,7 @@ public class MoveBoat : MonoBehaviour {
 		while (true) {
 			yield return new WaitForSeconds(waitTime);
 			// Damage counts up toward zero; reaching zero starts sinking and ends this tracking
-			// loop.
+			// loop until the yard has mended the boat.
 			if (Simulation._player_damage >= 0) {
 				StartCoroutine(Sinking());
 				yield break;

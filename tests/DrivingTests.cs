@@ -56,10 +56,11 @@ public class DrivingTests
 	}
 
 	[Fact]
-	public void SinkingAtDamageZeroChargesTheFeeAndTakesTheBoatToTheYard()
+	public void SinkingAtDamageZeroChargesTheFeeAndTakesTheBoatToTheYardEachTime()
 	{
 		using var player = new PlayerRun();
-		string output = player.Run(PlayerRun.NewCareer.Concat(new[] { "set Simulation._player_damage 0", "wait 2", "screen", "wait 14", Boat, "screen" }).ToArray());
+		string[] sink = { "set Simulation._player_damage 0", "wait 2", "screen", "wait 14", Boat, "screen" };
+		string output = player.Run(PlayerRun.Join(PlayerRun.NewCareer, sink, "click bidSkipButton", "key up 2", "wait 3", Boat, sink));
 		// reputation 40: 1000 + 40 * 20
 		Assert.Contains("Die Reparatur kostet 1800¢.", output);
 		Assert.Contains("Label \"2200\" [topDigital]", output);
@@ -71,6 +72,13 @@ public class DrivingTests
 		string[] screens = output.Split("DrawTexture \"\" [] image bar_bground").Skip(1).ToArray();
 		Assert.Equal(0, DamageBar(screens[0]));
 		Assert.Equal(-350, DamageBar(screens[1]));
+		// driven off and sunk again: the fee (lower with the reputation the yard cost) and the yard once more
+		int fee = int.Parse(Regex.Matches(output, @"Die Reparatur kostet (\d+)¢").Last().Groups[1].Value);
+		Assert.InRange(fee, 1000, 1799);
+		Assert.Contains("Label \"" + (2200 - fee) + "\" [topDigital]", screens[3]);
+		Assert.InRange(Distance(p[0], p[1]), 5f, 30f);
+		Assert.InRange(Distance(p[0], p[2]), 0f, 1f);
+		Assert.Equal(-350, DamageBar(screens[3]));
 		NoException(output);
 	}
 

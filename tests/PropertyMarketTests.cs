@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -64,6 +65,22 @@ public class PropertyMarketTests
 		// two properties won (types 7 and 0); selling the first leaves one similar of type 0 only
 		Assert.Equal(2, Regex.Matches(output, "@@ ADDED. Skipper:ME").Count);
 		Assert.Contains("Properties Similar = 1|0|0|0|0|0|0|0", output);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void SellingOneOfTenPropertiesPaysSixtyPercentOfItsPrice()
+	{
+		string offer = "send HUD Property_Check_Test\nclick propertyButton\nwait 1\nclick bidAcceptButton\nclick bidOK\nwait 10";
+		string output = Run(PlayerRun.Join("set Simulation._player_money 50000", Enumerable.Repeat(offer, 10).ToArray(),
+			"get Simulation._player_money", "key Space", "wait 2", "click Verkaufen", "wait 1", "screen", "click sellButton 1", "wait 3", "key Space", "wait 2", "screen"));
+		string[] views = output.Split("> screen");
+		Assert.Equal(10, Regex.Matches(output, "@@ ADDED. Skipper:ME").Count);
+		int price = Number(views[1], "image sellBanner .*\n.*\n.*\nLabel \"(\\d+)¢\"");
+		int money = Number(views[0], "Simulation._player_money = (\\d+)");
+		Assert.Contains("Label \"" + (int)(price * 0.6f) + "¢\"", views[1]);
+		Assert.Contains("Label \"" + (money + (int)(price * 0.6f)) + "\" [topDigital]", views[2]);
+		Assert.Contains("Label \"9\" [topDigital]", views[2]);
 		Assert.DoesNotContain("Exception", output);
 	}
 }
