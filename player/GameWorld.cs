@@ -112,6 +112,7 @@ public static partial class Scenes
 		Anim(swimmer, "swimsfree", "swimhelp", "swims");
 		Add<AudioSource>(swimmer).clip = Clip("yell");
 		Add<Rigidbody>(swimmer).useGravity = false;
+		Add<CapsuleCollider>(swimmer);
 		Add<SwimmerManager>(swimmer);
 		Add<Swimmer_ouch>(swimmer).ouchSound = Clip("ouch");
 		Add<Swim_Collide>(swimmer);

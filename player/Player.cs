@@ -229,20 +229,20 @@ public class Player
 		{
 			System.Reflection.FieldInfo f = v.Length < 2 ? null : c.GetType().GetField(v[0]);
 			if (f == null) Out.WriteLine("no field: " + v[0]);
-			else f.SetValue(c, Value(f.FieldType, v[1]));
+			else SetField(f, c, v[1]);
 		}
 		Frames(1);
 	}
 
 	/// <summary>Sets a script's static field (TYPE.FIELD), as the game does before it loads a scene; an
 	/// instance field is set on each live component of the type, as the inspector does (a reference by the
-	/// object's name, an array as values joined by commas).</summary>
+	/// object's name, an array as values joined by commas, a Vector3 as three numbers joined by commas).</summary>
 	void Set(string name, string value)
 	{
 		System.Reflection.FieldInfo f = Field(name, out Type type);
 		if (f == null) return;
-		if (f.IsStatic) { f.SetValue(null, Value(f.FieldType, value)); return; }
-		foreach (UnityEngine.Object c in UnityEngine.Object.FindObjectsOfType(type)) f.SetValue(c, Value(f.FieldType, value));
+		if (f.IsStatic) { SetField(f, null, value); return; }
+		foreach (UnityEngine.Object c in UnityEngine.Object.FindObjectsOfType(type)) SetField(f, c, value);
 	}
 
 	/// <summary>Prints a script's static field (TYPE.FIELD), or the field of each live component of the type.</summary>
@@ -266,8 +266,22 @@ public class Player
 
 	static string Show(object value) { return value is IFormattable v ? v.ToString(null, CultureInfo.InvariantCulture) : value?.ToString() ?? "null"; }
 
+	/// <summary>Gives the field the value as `set` and `add` take it, or says in one line that it can't.</summary>
+	void SetField(System.Reflection.FieldInfo f, object target, string value)
+	{
+		try { f.SetValue(target, Value(f.FieldType, value)); }
+		catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException || e is ArgumentException)
+		{ Out.WriteLine("can't take " + value + " for " + f.Name + " (" + f.FieldType.Name + ")"); }
+	}
+
 	static object Value(Type type, string value)
 	{
+		if (type == typeof(Vector3))
+		{
+			float[] n = value.Split(',').Select(p => float.Parse(p, CultureInfo.InvariantCulture)).ToArray();
+			if (n.Length != 3) throw new FormatException();
+			return new Vector3(n[0], n[1], n[2]);
+		}
 		if (type.IsArray)
 		{
 			string[] parts = value.Split(',');

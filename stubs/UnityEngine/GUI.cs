@@ -790,7 +790,7 @@ namespace UnityEngine
 			{
 				if (e.rawType == EventType.MouseDown || e.rawType == EventType.MouseUp)
 				{
-					Input.SetMousePosition(new Vector3(e.screenMouse.x, Screen.height - e.screenMouse.y, 0));
+					Input.PlaceMouse(new Vector3(e.screenMouse.x, Screen.height - e.screenMouse.y, 0));
 					Input.SetMouseButton(e.button, e.rawType == EventType.MouseDown);
 				}
 				else if (e.rawType == EventType.KeyDown && e.character != '\0')

@@ -186,6 +186,13 @@ namespace UnityEngine
 			mouse = p;
 		}
 
+		/// <summary>Puts the mouse on a point before its button goes down: the jump is no movement this frame.</summary>
+		internal static void PlaceMouse(Vector3 p)
+		{
+			mouseLastFrame += p - mouse;
+			mouse = p;
+		}
+
 		/// <summary>Turns the wheel by this many notches (positive: away from the user) for the next frame.</summary>
 		public static void SetScroll(float delta)
 		{
