@@ -29,7 +29,8 @@ public static partial class Scenes
 	static void BuildDiving(Player player)
 	{
 		// the stories' pictures and the spot the boat sails to; the spot lies within 600 of the boat in
-		// a random bearing, its zone (a placeholder size) reaches that far
+		// a random bearing (the radar shows it); its zone (a placeholder size), 40 across, lights the dive button
+		// when the boat sails into it
 		Treasure treasure = GameObject.Find("HUD").GetComponent<Treasure>();
 		treasure.treasurePics = new Texture2D[7];
 		for (int i = 0; i < 7; i++) treasure.treasurePics[i] = Tex("treasure" + i);
@@ -37,14 +38,16 @@ public static partial class Scenes
 		{
 			spot.tag = "TreasureSpot";
 			Obj("TreasureLabel", spot.transform);
-			TriggerBox(spot, new Vector3(1300f, 50f, 1300f));
+			TriggerBox(spot, new Vector3(40f, 10f, 40f));
 			Add<TreasureZone>(spot);
 			return spot;
 		});
 
-		// the underwater world where Treasure.dive takes the boat (x 5100..5900, z 100..900): the coins and the
-		// treasure of stories 0 to 5 lie all over its floor (4.75 below the surface and deeper, just under the
-		// diver), the last story's treasure across its north end
+		// the underwater world where Treasure.dive takes the boat (x 5100..5900, z 100..900, the diver starts 7
+		// south of it, 4 deep): a floor 15 deep (placeholder sizes), the treasure of stories 0 to 5 on it in the
+		// middle with the coins strewn round it, the last story's treasure near the north end; the map points to
+		// the treasure; the area's edges (100 wide, 50 beyond where the boat can be, down to 25 deep) are triggers for
+		// Swim_Bounds
 		GameObject dive = GameObject.FindWithTag("Dive");
 		Dive d = Add<Dive>(dive);
 		d.hudSkin = Skin(player);
@@ -60,16 +63,23 @@ public static partial class Scenes
 		for (int i = 0; i < 7; i++)
 		{
 			GameObject item = Obj("Treasure" + i, dive.transform);
-			item.transform.position = new Vector3(5500f, -27.5f, i < 6 ? 500f : 960f);
+			item.transform.position = new Vector3(5500f, -14.25f, i < 6 ? 500f : 880f);
 			Add<MeshRenderer>(item);
-			TriggerBox(item, new Vector3(1000f, 45.5f, i < 6 ? 1000f : 10f));
+			TriggerBox(item, new Vector3(2f, 1.5f, 1.5f));
 			Add<Treasure_item>(item).foundPrefab = found;
 			under.treasureSpawns[i] = item.transform;
 		}
 		GameObject coins = Obj("Coins", dive.transform);
-		coins.transform.position = new Vector3(5500f, -27.5f, 500f);
-		TriggerBox(coins, new Vector3(1000f, 45.5f, 1000f));
+		coins.transform.position = new Vector3(5500f, -14.75f, 500f);
+		TriggerBox(coins, new Vector3(4f, 0.5f, 4f));
 		Add<Treasure_Coins>(coins).foundPrefab = Effect("particle10_coins");
+		foreach (Vector3 edge in new[] { new Vector3(5000f, -10f, 500f), new Vector3(6000f, -10f, 500f), new Vector3(5500f, -10f, 0f), new Vector3(5500f, -10f, 1000f) })
+		{
+			GameObject bound = Obj("Bounds", dive.transform);
+			bound.transform.position = edge;
+			// the west and east edges run north to south
+			TriggerBox(bound, edge.z == 500f ? new Vector3(100f, 30f, 1100f) : new Vector3(1100f, 30f, 100f));
+		}
 
 		// the diver's group: Dive places it behind the boat and puts the swimmer in it
 		GameObject group = Obj("SwimGroup", null, "SwimGroup");

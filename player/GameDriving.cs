@@ -11,9 +11,11 @@ public static partial class Scenes
 		GameObject rain = GameObject.FindWithTag("MainCamera").transform.Find("Rain").gameObject;
 		Add<Effect_Rain>(rain).waterParticle = Add<ParticleSystem>(Obj("RainSplash", rain.transform));
 		rain.audio.loop = GameObject.Find("Wind-Blowing").audio.loop = true;
-		// land that rises 1 above the sea, some 130 ahead of the start (heading 132)
+		// land that rises from 2 under the sea to 1 above it in its middle, some 160 ahead of the start (heading 132)
 		GameObject sandbank = Obj("Sandbank");
-		sandbank.transform.position = new Vector3(-407f, 0f, 1438f);
-		Add<BoxCollider>(sandbank).size = new Vector3(60f, 2f, 60f);
+		sandbank.transform.position = new Vector3(-435f, -2f, 1432f);
+		TerrainData ground = new TerrainData { size = new Vector3(60f, 3f, 60f) };
+		ground.SetHeights(0, 0, new float[,] { { 0, 0, 0, 0, 0 }, { 0, 1, 1, 1, 0 }, { 0, 1, 1, 1, 0 }, { 0, 1, 1, 1, 0 }, { 0, 0, 0, 0, 0 } });
+		Add<TerrainCollider>(sandbank).terrainData = ground;
 	}
 }

@@ -57,6 +57,11 @@ public static partial class Prefabs
 		// the script's defaults (10000, drag z 0.2) lift the bow past what the buoyancy rights: the boat would flip
 		move.engineForce = 1000f;
 		move.drag = new Vector3(6, 4, 2);
+		// the script's volume (9000) lifts the 3000 mass with a third of the hull under water: the boat would ride 0.5
+		// high, past the 0.3 where KeepTrack counts it out of the water; at 5500 its centre rides a little under the
+		// sea, and a water drag factor of 5 (the script's 8) keeps the deeper hull's drag as it was
+		move.volume = 5500;
+		move.waterDragFactor = 5;
 		move.b_motorFactor = 0.05f;
 		move.heroAnimStand = "Stand";
 		move.heroAnimDrive = "Drive";

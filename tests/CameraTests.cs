@@ -48,7 +48,7 @@ public class CameraTests
 
 		// while diving (camera 9) the hotkeys keep the swim camera
 		output = player.Run(Start[0], Start[1], Start[2], Start[3], Start[4], Start[5], Start[6], "set Simulation._treasureStoriesIndex 0",
-			"send HUD setRandomTreasurePosition", "set Simulation._mode_treasure true", "wait 1", "click b_Dive", "wait 5", "key F1", "key F3", "find \"Main Camera\"");
+			"send HUD setRandomTreasurePosition", "set Simulation._mode_treasure true", "set Simulation._b_dive 1", "wait 1", "click b_Dive", "wait 5", "key F1", "key F3", "find \"Main Camera\"");
 		Assert.Contains("CameraOrbit (off), CameraSkipper (off)", output);
 		Assert.Matches("CameraSwim, CameraPreview \\(off\\)", output);
 		Assert.DoesNotContain("Orbitkamera", output);

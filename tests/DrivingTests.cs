@@ -45,13 +45,14 @@ public class DrivingTests
 		Assert.Matches(@"Audio - Motor active=True .*\n  components: Transform, AudioSource \(playing\)", output);
 		// steering left turns it to port
 		Assert.InRange(p[1].yaw - p[2].yaw, 15f, 90f);
-		// it runs onto the sandbank: the hit costs damage (the HUD's bar moves), the stranded boat is put back
+		// it runs onto the sandbank: the hit costs damage (the HUD's bar moves), the stranded boat is put back where
+		// it left the water, by the sandbank and not at the start
 		Assert.Contains("@@ Collided: Sandbank", output);
 		string[] screens = output.Split("DrawTexture \"\" [] image bar_bground").Skip(1).ToArray();
 		Assert.Equal(-350, DamageBar(screens[0]));
-		Assert.Equal(-331, DamageBar(screens[1]));
+		Assert.InRange(DamageBar(screens[1]), -349, -250);
 		Assert.Contains("Zurück ins Wasser in 1 Sekunden", output);
-		Assert.InRange(Distance(p[0], p[3]), 0f, 5f);
+		Assert.InRange(Distance(p[0], p[3]), 100f, 140f);
 		NoException(output);
 	}
 

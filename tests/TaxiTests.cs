@@ -16,7 +16,7 @@ public class TaxiTests
 	static readonly string[] Resume = { "frames 5", "send MenuController StartOldGame", "wait 4" };
 	// the voyage to port 49 (1.6 km) on held keys: full ahead and a long left turn out of port 25's harbour, a short
 	// tap to the course, then, in port 49's harbour, neutral and dead slow into the zone, and neutral again
-	static readonly string[] Drive = { "key up 2", "key left 4.7", "wait 30", "screen", "wait 73", "key left 0.11", "wait 76", "screen",
+	static readonly string[] Drive = { "key up 2", "key left 4.7", "wait 30", "screen", "wait 73", "key left 0.08", "wait 76", "screen",
 		"key \"right ctrl\"", "wait 6", "key up 0.1", "wait 11", "key \"right ctrl\"" };
 
 

@@ -1091,6 +1091,21 @@ namespace UnityEngine
 	{
 		public Vector3 size = new Vector3(2000f, 600f, 2000f);
 		public int heightmapResolution = 513;
+		private float[,] m_Heights = new float[1, 1];
+
+		// Heights from 0 to 1 of size.y, [row along z, column along x]; the grid spans the whole terrain.
+		public void SetHeights(int xBase, int yBase, float[,] heights) { m_Heights = (float[,])heights.Clone(); }
+
+		// The height at a point given from 0 to 1 across the terrain, between the grid's four nearest heights.
+		public float GetInterpolatedHeight(float x, float y)
+		{
+			int rows = m_Heights.GetLength(0) - 1, cols = m_Heights.GetLength(1) - 1;
+			float fx = Mathf.Clamp01(x) * cols, fy = Mathf.Clamp01(y) * rows;
+			int x0 = Math.Min((int)fx, Math.Max(cols - 1, 0)), y0 = Math.Min((int)fy, Math.Max(rows - 1, 0));
+			int x1 = Math.Min(x0 + 1, cols), y1 = Math.Min(y0 + 1, rows);
+			float near = Mathf.Lerp(m_Heights[y0, x0], m_Heights[y0, x1], fx - x0), far = Mathf.Lerp(m_Heights[y1, x0], m_Heights[y1, x1], fx - x0);
+			return Mathf.Lerp(near, far, fy - y0) * size.y;
+		}
 	}
 
 	public class Terrain : Behaviour
@@ -1614,6 +1629,33 @@ namespace UnityEngine
 		}
 	}
 
+	// Ground shaped by its terrain data, from the object's position (a corner) across the data's size.
+	public class TerrainCollider : Collider
+	{
+		public TerrainData terrainData;
+		internal override Bounds LocalShape() { return terrainData == null ? new Bounds() : new Bounds(terrainData.size * 0.5f, terrainData.size); }
+
+		// The ground's world height under a point, or -infinity beside the terrain.
+		internal float Ground(Vector3 point)
+		{
+			Vector3 local = point - transform.position, size = terrainData.size;
+			if (local.x < 0f || local.z < 0f || local.x > size.x || local.z > size.z) return float.NegativeInfinity;
+			return transform.position.y + terrainData.GetInterpolatedHeight(local.x / size.x, local.z / size.z);
+		}
+
+		// How deep the lowest corner of the collider's box is under the ground (negative: its clearance).
+		internal float Sunk(Collider c)
+		{
+			Bounds shape = c.LocalShape();
+			float sunk = float.NegativeInfinity;
+			for (int i = 0; i < 8; i++) {
+				Vector3 corner = c.transform.TransformPoint(shape.center + Vector3.Scale(shape.extents, new Vector3(i & 1, (i >> 1) & 1, i >> 2) * 2f - Vector3.one));
+				sunk = Math.Max(sunk, Ground(corner) - corner.y);
+			}
+			return sunk;
+		}
+	}
+
 	// ---------------------------------------------------------------- collision records
 
 	public struct ContactPoint
@@ -1696,6 +1738,25 @@ namespace UnityEngine
 			return true;
 		}
 
+		// A ray against terrain: it walks in steps of 0.1 across the terrain's box to the first point at or
+		// under the ground; a ray that starts under the ground does not hit it.
+		static bool RayGround(TerrainCollider c, Ray ray, float maxDistance, ref RaycastHit hit)
+		{
+			Bounds b = c.bounds;
+			float start = 0f;
+			if (ray.origin.y <= c.Ground(ray.origin) || !b.Contains(ray.origin) && !b.IntersectRay(ray, out start)) return false;
+			for (float d = Math.Max(start, 0f); d <= maxDistance && d <= start + b.size.magnitude; d += 0.1f) {
+				Vector3 p = ray.GetPoint(d);
+				if (p.y > c.Ground(p)) continue;
+				hit.collider = c;
+				hit.distance = d;
+				hit.point = p;
+				hit.normal = Vector3.up;
+				return true;
+			}
+			return false;
+		}
+
 		internal static bool RayTest(Collider c, Ray ray, float maxDistance, float radius, out RaycastHit hit)
 		{
 			hit = new RaycastHit();
@@ -1703,6 +1764,7 @@ namespace UnityEngine
 			Bounds b = c.bounds;
 			float d;
 			Vector3 n;
+			if (c is TerrainCollider) return RayGround((TerrainCollider)c, ray, maxDistance, ref hit);
 			if (!RayBox(b, ray, maxDistance, radius, out d, out n)) return false;
 			hit.collider = c;
 			hit.distance = d;
@@ -1883,6 +1945,20 @@ namespace UnityEngine
 			s_Ignored.RemoveAll(p => p.Key == null || p.Value == null);
 
 			List<Collider> live = LiveColliders();
+			// A moving body rests on terrain: its solid collider with a corner sunk into the ground is lifted onto
+			// it and stops falling and turning.
+			foreach (Collider g in live) {
+				if (!(g is TerrainCollider)) continue;
+				foreach (Collider c in live) {
+					if (c.isTrigger || !Moving(c)) continue;
+					float lift = ((TerrainCollider)g).Sunk(c);
+					if (lift <= 0f) continue;
+					Rigidbody r = c.attachedRigidbody;
+					r.transform.position += Vector3.up * lift;
+					if (r.velocity.y < 0f) r.velocity = new Vector3(r.velocity.x, 0f, r.velocity.z);
+					r.angularVelocity = Vector3.zero;
+				}
+			}
 			Bounds[] boxes = new Bounds[live.Count];
 			for (int i = 0; i < live.Count; i++) boxes[i] = live[i].bounds;
 
@@ -1893,6 +1969,7 @@ namespace UnityEngine
 					if (!a.isTrigger && !b.isTrigger && !Moving(a) && !Moving(b)) continue;
 					if (a.gameObject == b.gameObject) continue;
 					if (!boxes[i].Intersects(boxes[j])) continue;
+					if (OverGround(a, b) || OverGround(b, a)) continue;
 					if (Ignored(a, b)) continue;
 					Rigidbody ra = a.attachedRigidbody;
 					if (ra != null && ra == b.attachedRigidbody) continue;
@@ -1935,6 +2012,7 @@ namespace UnityEngine
 		// Solid colliders meet when one of them has a rigidbody that is not kinematic; such a pair
 		// gets OnCollisionEnter/Stay/Exit (with a Collision) instead of the trigger messages.
 		private static bool Moving(Collider c) { return c.attachedRigidbody != null && !c.attachedRigidbody.isKinematic; }
+		private static bool OverGround(Collider g, Collider c) { return g is TerrainCollider && ((TerrainCollider)g).Sunk(c) < -0.01f; }
 		private static string Kind(KeyValuePair<Collider, Collider> p) { return p.Key.isTrigger || p.Value.isTrigger ? "OnTrigger" : "OnCollision"; }
 		private static Vector3 Velocity(Collider c) { return Moving(c) ? c.attachedRigidbody.velocity : Vector3.zero; }
 
