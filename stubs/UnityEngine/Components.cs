@@ -2012,7 +2012,7 @@ namespace UnityEngine
 		// Solid colliders meet when one of them has a rigidbody that is not kinematic; such a pair
 		// gets OnCollisionEnter/Stay/Exit (with a Collision) instead of the trigger messages.
 		private static bool Moving(Collider c) { return c.attachedRigidbody != null && !c.attachedRigidbody.isKinematic; }
-		private static bool OverGround(Collider g, Collider c) { return g is TerrainCollider && ((TerrainCollider)g).Sunk(c) < -0.01f; }
+		private static bool OverGround(Collider g, Collider c) { return g is TerrainCollider && ((TerrainCollider)g).Sunk(c) < -0.1f; }
 		private static string Kind(KeyValuePair<Collider, Collider> p) { return p.Key.isTrigger || p.Value.isTrigger ? "OnTrigger" : "OnCollision"; }
 		private static Vector3 Velocity(Collider c) { return Moving(c) ? c.attachedRigidbody.velocity : Vector3.zero; }
 
