@@ -8,6 +8,9 @@ public class PropertyMarketTests
 	/// <summary>A new career with the tutorial declined: the boat at sea, where offers come.</summary>
 	static readonly string[] AtSea = PlayerRun.Join(PlayerRun.NewCareer, "click bidSkipButton", "wait 3");
 
+	/// <summary>A property offered by the test hook, its auction opened.</summary>
+	const string Offer = "send HUD Property_Check_Test\nclick propertyButton\nwait 1";
+
 	static string Run(params string[] commands)
 	{
 		using var player = new PlayerRun();
@@ -50,10 +53,9 @@ public class PropertyMarketTests
 	[Fact]
 	public void ARivalWinsASkippedAuctionATooHighBidIsRefusedAndSellingLowersItsOwnCount()
 	{
-		string offer = "send HUD Property_Check_Test\nclick propertyButton\nwait 1";
-		string output = Run("set Properties.propertiesTypes 7", "set Simulation._player_money 100", offer, "screen", "click bidAcceptButton", "wait 10",
-			"set Simulation._player_money 50000", offer, "click bidSkipButton", "wait 1", "screen", "click bidOK", "wait 10",
-			offer, "click bidAcceptButton", "click bidOK", "wait 10", "set Properties.propertiesTypes 0", offer, "click bidAcceptButton", "click bidOK",
+		string output = Run("set Properties.propertiesTypes 7", "set Simulation._player_money 100", Offer, "screen", "click bidAcceptButton", "wait 10",
+			"set Simulation._player_money 50000", Offer, "click bidSkipButton", "wait 1", "screen", "click bidOK", "wait 10",
+			Offer, "click bidAcceptButton", "click bidOK", "wait 10", "set Properties.propertiesTypes 0", Offer, "click bidAcceptButton", "click bidOK",
 			"key Space", "wait 2", "click Verkaufen", "wait 1", "click sellButton 1", "wait 3", "send HUD SavePrefs", "prefs");
 		string[] views = output.Split("> screen");
 		// 100 doesn't reach the rivals' 200 or more: refused, and nothing bought
@@ -71,7 +73,7 @@ public class PropertyMarketTests
 	[Fact]
 	public void SellingOneOfTenPropertiesPaysSixtyPercentOfItsPrice()
 	{
-		string offer = "send HUD Property_Check_Test\nclick propertyButton\nwait 1\nclick bidAcceptButton\nclick bidOK\nwait 10";
+		string offer = Offer + "\nclick bidAcceptButton\nclick bidOK\nwait 10";
 		string output = Run(PlayerRun.Join("set Simulation._player_money 50000", Enumerable.Repeat(offer, 10).ToArray(),
 			"get Simulation._player_money", "key Space", "wait 2", "click Verkaufen", "wait 1", "screen", "click sellButton 1", "wait 3", "key Space", "wait 2", "screen"));
 		string[] views = output.Split("> screen");

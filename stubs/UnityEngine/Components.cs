@@ -463,7 +463,7 @@ namespace UnityEngine
 			Vector3 eye = transform.position;
 			int[] outside = new int[6];
 			for (int i = 0; i < 8; i++) {
-				Vector3 corner = box.center + Vector3.Scale(box.extents, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
+				Vector3 corner = box.center + PhysicsShapes.Corner(box.extents, i);
 				Vector3 p = toLocal * (corner - eye);
 				float w = orthographic ? 1f : p.z;
 				if (p.z < nearClipPlane) outside[0]++;
@@ -1649,7 +1649,7 @@ namespace UnityEngine
 			Bounds shape = c.LocalShape();
 			float sunk = float.NegativeInfinity;
 			for (int i = 0; i < 8; i++) {
-				Vector3 corner = c.transform.TransformPoint(shape.center + Vector3.Scale(shape.extents, new Vector3(i & 1, (i >> 1) & 1, i >> 2) * 2f - Vector3.one));
+				Vector3 corner = c.transform.TransformPoint(shape.center + PhysicsShapes.Corner(shape.extents, i));
 				sunk = Math.Max(sunk, Ground(corner) - corner.y);
 			}
 			return sunk;
@@ -1699,6 +1699,12 @@ namespace UnityEngine
 	{
 		internal static Vector3 Abs(Vector3 v) { return new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z)); }
 
+		// The i-th (0 to 7) of the eight corners of a box with these half sizes, from its centre.
+		internal static Vector3 Corner(Vector3 extents, int i)
+		{
+			return new Vector3((i & 1) != 0 ? extents.x : -extents.x, (i & 2) != 0 ? extents.y : -extents.y, (i & 4) != 0 ? extents.z : -extents.z);
+		}
+
 		// The world axis-aligned box around a local box carried by the transform (all eight corners).
 		internal static Bounds WorldBox(Transform t, Vector3 center, Vector3 size)
 		{
@@ -1706,8 +1712,7 @@ namespace UnityEngine
 			Vector3 first = t.TransformPoint(center - h);
 			Vector3 lo = first, hi = first;
 			for (int i = 1; i < 8; i++) {
-				Vector3 corner = new Vector3((i & 1) != 0 ? h.x : -h.x, (i & 2) != 0 ? h.y : -h.y, (i & 4) != 0 ? h.z : -h.z);
-				Vector3 p = t.TransformPoint(center + corner);
+				Vector3 p = t.TransformPoint(center + Corner(h, i));
 				lo = Vector3.Min(lo, p);
 				hi = Vector3.Max(hi, p);
 			}
@@ -1761,10 +1766,10 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			if (!c.Live) return false;
+			if (c is TerrainCollider) return RayGround((TerrainCollider)c, ray, maxDistance, ref hit);
 			Bounds b = c.bounds;
 			float d;
 			Vector3 n;
-			if (c is TerrainCollider) return RayGround((TerrainCollider)c, ray, maxDistance, ref hit);
 			if (!RayBox(b, ray, maxDistance, radius, out d, out n)) return false;
 			hit.collider = c;
 			hit.distance = d;
