@@ -360,7 +360,7 @@ public class Mission0 : MonoBehaviour
         float heightOcean = 200 - hit.distance;
 
         // could not find the terrain, so disable the spawner and wait for next time
-        if (hit.transform.name.IndexOf("Terrain") == -1)
+        if (hit.transform == null || hit.transform.name.IndexOf("Terrain") == -1)
         {
             test_collided = true;
             yield break;

@@ -105,9 +105,9 @@ public class Mission3 : MonoBehaviour {
 	}
 
 	public virtual void  OnTriggerExit (Collider hit){
-		// Leaving the storm zone counts as success only after the boat has entered it and storm
-		// mode is on.
-		if(hit.gameObject.tag == "Boat" && Simulation._mode_storm) WrapUp();
+		// Leaving the storm zone counts as success only after the boat has entered it, storm
+		// mode is on and no ending has run.
+		if(hit.gameObject.tag == "Boat" && Simulation._mode_storm && !done) WrapUp();
 	}
 
 	public virtual  IEnumerator MoveObject (Transform thisTransform, Vector3 startPos, Vector3 endPos, float time) {

@@ -43,9 +43,9 @@ public class SafeZone : MonoBehaviour {
     public IEnumerator ShakeCamera(float magnitude) {
         var cam = UnityEngine.Camera.main.transform;
         var shakeInt = 12f;
-        while (shakeInt > 0) {
-            // Decays shakeInt by about 10x its value per second, so the loop ends once it drops to
-            // zero or below, which a large frame time can cause at once.
+        while (shakeInt > 0.01f) {
+            // Decays shakeInt by about 10x its value per second, so the loop ends once it drops
+            // below 0.01, which a large frame time can cause at once.
             shakeInt -= 10 * shakeInt * Time.deltaTime;
             var rotation = cam.rotation;
             // Adds offsets straight to quaternion components, which Unity stores as given without

@@ -42,7 +42,7 @@ public class Test_Script2 : MonoBehaviour
     public virtual void FixedUpdate()
     {
         Vector3 vector = default(Vector3);
-        Vector3 vector2 = new Vector3(Input.GetAxis("Vertical") * forward_Torque_Multiplier, 1f, (0f - Input.GetAxis("StraffeLeftRight")) * sideways_Torque_Multiplier);
+        Vector3 vector2 = new Vector3(Input.GetAxis("Vertical") * forward_Torque_Multiplier, 0f, (0f - Input.GetAxis("StraffeLeftRight")) * sideways_Torque_Multiplier);
         vector += vector2 * max_Force * swim_Velocity;
         rigidbody.AddRelativeForce(Vector3.up * max_Force * swim_Velocity);
         print(max_Force + "  " + swim_Velocity);
@@ -52,8 +52,6 @@ public class Test_Script2 : MonoBehaviour
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, transform.rotation.eulerAngles.y, 0f), Time.deltaTime * swim_Velocity * 2f);
         }
-        // No tail torque is subtracted here, so the y component of the torque, scaled by lift,
-        // remains unopposed.
         rigidbody.AddRelativeTorque(vector);
     }
 

@@ -21,4 +21,12 @@ public class DevToolsTests
 		Assert.Contains("Simulation._player_damage = -547", output);
 		Assert.DoesNotContain("Exception", output);
 	}
+
+	[Fact]
+	public void TestScript2LiftsTheBodyWithoutSpinningIt()
+	{
+		using var player = new PlayerRun();
+		string output = player.Run("frames 5", "add MenuController Rigidbody", "add MenuController Test_Script2", "wait 2", "find MenuController");
+		Assert.Contains("rotation=(0.0, 0.0, 0.0)", output);
+	}
 }

@@ -169,6 +169,14 @@ public class MissionTests
 		Assert.DoesNotContain("Exception", player.All);
 	}
 
+	[Fact]
+	public void StormSinkingAsTheBoatLeavesTheZoneFailsOnce()
+	{
+		// the boat sinks while it coasts out of the zone: leaving it then is no success
+		string output = Run("key 7", "wait 12", "key up 8", "wait 1", "set Simulation._player_damage 0", "wait 7", "screen");
+		Missions(output, "0/1");
+	}
+
 	/// <summary>The player as a process that takes commands a batch at a time, so a test can look at what it
 	/// printed before it types on (as a user looks at the screen).</summary>
 	sealed class LivePlayer : IDisposable
