@@ -171,9 +171,8 @@ public class Dive : MonoBehaviour
 
 	public virtual IEnumerator oxygeneReserves(float waitTime)
 	{
-		// Each 50 of gear is one gauge step. Integer division runs before the ceiling, so 120
-		// gives index 1.
-		oxygene_ind = Mathf.CeilToInt(Simulation._divingGear / 50) - 1;
+		// Each 50 of gear, or part of it, is one gauge step, so 120 gives index 2.
+		oxygene_ind = Mathf.CeilToInt(Simulation._divingGear / 50f) - 1;
 		oxygene_secs = 50;
 		// Breathing gets louder as oxygen drops. At index 0 this divides by zero.
 		breathing.volume = 3.5f / ((float)oxygene_ind * 1f);

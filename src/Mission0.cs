@@ -36,7 +36,7 @@ public class Mission0 : MonoBehaviour
     float alpha = 0;
     int tex_x = 605;
     int tex_y = 500;
-    int scrolly = 0;
+    float scrolly = 0;
 
     void OnEnable()
     {
@@ -726,7 +726,7 @@ public class Mission0 : MonoBehaviour
             alpha = Mathf.Lerp(start, end, i) * 0.5f;
 
             // The label rises about 130 pixels per second while the overlay fades.
-            scrolly = (int)(scrolly + 130 * Time.deltaTime);
+            scrolly = scrolly + 130 * Time.deltaTime;
             yield return null;
         }
 

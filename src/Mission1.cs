@@ -49,7 +49,7 @@ public class Mission1 : MonoBehaviour {
 	
 	public AudioClip missionSuccessMusic;
 	
-	private int scrolly;
+	private float scrolly;
 	
 	public void Start(){
 		// Screen positions are cached once here, so a resolution change after Start leaves the HUD
@@ -455,7 +455,7 @@ public class Mission1 : MonoBehaviour {
 			i += step * Time.deltaTime;
 			alpha = Mathf.Lerp(start, end, i) * 0.5f;
 			
-			scrolly = (int)(scrolly + 130 * Time.deltaTime);
+			scrolly = scrolly + 130 * Time.deltaTime;
 			yield return null;
 		}
 		

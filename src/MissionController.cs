@@ -15,7 +15,9 @@ public class MissionController : MonoBehaviour {
 		// with under 50 time remaining.
 		if(Simulation._player_damage >= 0 || Simulation._mode_treasure || Simulation._inMission == active_mission  || Simulation._mode_pirate == active_mission || Simulation._player_time_remaining < 50) return;
 			Simulation._missionCollider = transform;
-			StartCoroutine(getMissionDetails());
+			// A re-entry during the wait restarts it, so one mission starts.
+			StopCoroutine("getMissionDetails");
+			StartCoroutine("getMissionDetails");
 		}
 	}
 

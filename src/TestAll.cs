@@ -60,13 +60,11 @@ public class TestAll : MonoBehaviour
 			}
 			else
 			{
-				// This "if" is not chained to the keys below, so pressing 3 and 4 in the same
-				// frame runs both Dock_ and Photo.
 				if (Input.GetKeyDown("3"))
 				{
 					this.Dock_();
 				}
-				if (Input.GetKeyDown("4"))
+				else if (Input.GetKeyDown("4"))
 				{
 					this.Photo();
 				}
@@ -291,9 +289,8 @@ public class TestAll : MonoBehaviour
 	public virtual void getTouristOnBoard()
 	{
 		Transform transform = Simulation._selectedPassenger.transform.parent.Find("Tourist");
-		// Int range excludes the max, so the last spawn in the list is never picked; an empty list
-		// gives a negative index and throws.
-		Simulation._touristSpawnId = UnityEngine.Random.Range(0, Simulation._touristSpawns.Count - 1);
+		// Int range excludes the max, so any spawn in the list can be picked.
+		Simulation._touristSpawnId = UnityEngine.Random.Range(0, Simulation._touristSpawns.Count);
 		string animId = Simulation._touristSpawns[Simulation._touristSpawnId].GetComponent<TouristAnimation>().animId;
 		Simulation._tourist = UnityEngine.Object.Instantiate(transform.gameObject, Simulation._touristSpawns[Simulation._touristSpawnId].position, Simulation._touristSpawns[Simulation._touristSpawnId].rotation) as GameObject;
 		Simulation._tourist.transform.parent = Simulation._boat.transform;

@@ -46,7 +46,7 @@ public class Mission2 : MonoBehaviour {
 	private int tex_y;
 	private int cross_x;
 	private int cross_y;
-	private int scrolly;
+	private float scrolly;
 	
 	
 	private float nativeHorizontalResolution = 1024.0f;
@@ -126,7 +126,8 @@ public class Mission2 : MonoBehaviour {
 		test_collided = true;
 		while(test_collided){
 			if(Simulation._mode_docking){
-				break;
+				Wrap_Up();
+				yield break;
 			}
 			
 			CreateSinkinBoat();
@@ -490,7 +491,7 @@ public class Mission2 : MonoBehaviour {
 			// Alpha goes only up to half opacity. The points text scrolls up about 130 GUI pixels
 			// per second.
 			alpha = Mathf.Lerp(start,end,i)*0.5f;
-			scrolly = (int)(scrolly + 130*Time.deltaTime);
+			scrolly = scrolly + 130*Time.deltaTime;
 			yield return null;
 		}
 		
