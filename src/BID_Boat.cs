@@ -108,8 +108,8 @@ public class BID_Boat : MonoBehaviour {
 		GUI.DrawTexture(new Rect(810,875,102,18), grades[Boat_Luxury]);
 		GUI.DrawTexture(new Rect(810,905,102,18), grades[Boat_Cost]);
 
-		// Browsing is ignored while a bundle is loading. Otherwise a second load would start and
-		// dispose of the preview that is still arriving.
+		// Browsing and buying are ignored while a bundle is loading or a purchase runs. Otherwise a
+		// second load would start and dispose of the preview that is still arriving.
 		if (GUI.Button(new Rect(445, 100, 75, 75), string.Empty, "arrowLeft")) {
 			if (!m_IsLoading) {
 				AudioSource.PlayClipAtPoint(click, Vector3.zero);
@@ -142,8 +142,10 @@ public class BID_Boat : MonoBehaviour {
 			GUI.DrawTexture(new Rect(610,462,388,276), boughtTex);
 		}
 		if (GUI.Button(new Rect(620,1040,82,82), string.Empty, "bidAcceptButton")) {
-			AudioSource.PlayClipAtPoint(click, Vector3.zero);
-			StartCoroutine(buy_Boat(boatNameStr, boatDescrStr));
+			if (!m_IsLoading) {
+				AudioSource.PlayClipAtPoint(click, Vector3.zero);
+				StartCoroutine(buy_Boat(boatNameStr, boatDescrStr));
+			}
 		}
 
         if (GUI.Button(new Rect(880,1040,82,82), string.Empty, "bidSkipButton")) {
@@ -373,7 +375,9 @@ public class BID_Boat : MonoBehaviour {
 	}
 
 	public virtual IEnumerator buy_Boat(string boatName, string boat_Descr) {
-		// Owned boats skip payment and only swap the boat in.
+		// The shop stays blocked until it is enabled again. Owned boats skip payment and only swap
+		// the boat in.
+		m_IsLoading = true;
 		if (priceStr != StartGame.str_owned) {
 			int player_money = int.Parse(Simulation._player_money);
 			if (price <= player_money) {
@@ -399,6 +403,7 @@ public class BID_Boat : MonoBehaviour {
 
 			} else {
 				notEnough = true;
+				m_IsLoading = false;
 				yield break;
 			}
 		}

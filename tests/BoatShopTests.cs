@@ -17,7 +17,9 @@ public class BoatShopTests
 	[Fact]
 	public void BuyingABoatPaysForItAndDrivesIt()
 	{
-		string[] output = Run("send HUD setMoney 20000", "wait 3", "click arrowRight 1", "wait 1", "screen", "click bidAcceptButton", "wait 7", "screen",
+		// during the stamp's fade, the boat arrow and a second buy are ignored
+		string[] output = Run("send HUD setMoney 20000", "wait 3", "click arrowRight 1", "wait 1", "screen", "click bidAcceptButton", "frames 10",
+			"click arrowRight 1", "frames 2", "click bidAcceptButton", "wait 7", "screen",
 			"find SAILBOAT(Clone)", "find TOURISTBOAT(Clone)", "send HUD SavePrefs", "prefs",
 			// the type arrow passes the boat now driven and wraps to the first type
 			"key Space", "wait 1", "click \"Boot kaufen\"", "wait 1", "click arrowRight 1", "wait 1", "screen").Split("> screen");
