@@ -399,8 +399,8 @@ public class BID_Property : MonoBehaviour
 	
 	public void showBidResults_FAIL()
 	{ 
-		// The rival with the highest score wins. Rival 1 is scored 50/50 on bid and reputation,
-		// while rivals 2 and 3 are scored 60/40; the initial -1 scores keep absent rivals out.
+		// The rival with the highest score wins. Each rival is scored 50/50 on bid and reputation,
+		// as in calculateMyBid; the initial -1 scores keep absent rivals out.
 		int bidWinner = default(int);  
 		
 		float b_1 = -1 ;
@@ -416,9 +416,9 @@ public class BID_Property : MonoBehaviour
 			
 		float max = bb_1*0.5f + bidder_rep1*0.5f;  // total of bid amount and bidder reputation
 		if(totalBidders>1)
-			b_1 = bb_2*0.6f + bidder_rep2*0.4f;  // total of bid amount and bidder reputation
+			b_1 = bb_2*0.5f + bidder_rep2*0.5f;  // total of bid amount and bidder reputation
 		if(totalBidders>2)
-			b_2 = bb_3*0.6f + bidder_rep3*0.4f;  // total of bid amount and bidder reputation
+			b_2 = bb_3*0.5f + bidder_rep3*0.5f;  // total of bid amount and bidder reputation
 		
 		bestBidPercent = (int)max;
 		bestBid = bb_1;

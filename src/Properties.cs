@@ -118,12 +118,14 @@ public class Properties : MonoBehaviour
         int tempPort = portId+1;
         if(tempPort==Simulation._totalPorts) {tempPort=0;}
 
-        // This loops forever if every port has reputation 10 or more.
+        // If every port has reputation 10 or more, no captain gets the property.
+        int tries = 0;
         while(true)
         {
             if(Simulation._portsReputation[tempPort]<10) {break;}
             tempPort ++;
             if(tempPort==Simulation._totalPorts) {tempPort = 0;}
+            if(++tries==Simulation._totalPorts) {return;}
         }
 
         // A duplicate (port, captain, property) triple is not added, so reputation and property

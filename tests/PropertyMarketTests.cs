@@ -71,6 +71,22 @@ public class PropertyMarketTests
 	}
 
 	[Fact]
+	public void ASkippedAuctionGoesToTheBestScoredRivalAndFullTownsStillTick()
+	{
+		string tens = string.Join(",", Enumerable.Repeat("10", 52));
+		string output = Run("set Simulation._player_money 50000", "set Simulation._captainsRep 60,60,60,60,60,540,60,60,60", Offer, "screen", "click bidSkipButton", "wait 1", "screen",
+			"click bidOK", "wait 10", "set Simulation._portsReputation " + tens, "send HUD Property_Check_Test", "wait 1");
+		string[] views = output.Split("> screen");
+		// Harry's lower bid with his reputation beats Simon's higher bid, both scored half and half
+		Assert.Contains("Label \"Simon Sinister\" [fntValuesWhite]", views[1]);
+		Assert.Contains("@@ ADDED. Skipper:Harry Gilligan", views[1]);
+		Assert.Contains("Label \"Harry Gilligan\"", views[2]);
+		// every town at reputation 10: no rival gets one more, and the tick ends
+		Assert.Matches("\\d+ is 10!!", views[2]);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
 	public void SellingOneOfTenPropertiesPaysSixtyPercentOfItsPrice()
 	{
 		string offer = Offer + "\nclick bidAcceptButton\nclick bidOK\nwait 10";
