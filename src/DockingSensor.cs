@@ -76,8 +76,8 @@ public class DockingSensor : MonoBehaviour
 			
 		MoveBoat.collisionCount	= 0;			// reset collision count for guidance
 		Simulation._b_anchor				= 0;				// no port activities
-		// Throws if no camera position was selected, which entry only does when not docked.
-		Simulation._selectedCameraPos.active= false;
+		// Entry selects a camera position only when not docked, so there may be none.
+		if (Simulation._selectedCameraPos != null) Simulation._selectedCameraPos.active= false;
 		Simulation._selectedCameraPos		= null;
 		Simulation._mode_sailing			= true;
 

@@ -184,8 +184,8 @@ public class ParkingZone : MonoBehaviour
 			// The anchor label keeps its layer and is not sent resetLabel or removeAnchor.
 			if (_subs1[w1].gameObject.name != "Anchor-Label"){
 				_subs1[w1].gameObject.layer = 2;
-				_subs1[w1].gameObject.BroadcastMessage("resetLabel", 1.0f, SendMessageOptions.DontRequireReceiver); 
-				_subs1[w1].gameObject.BroadcastMessage("removeAnchor", 1.0f, SendMessageOptions.DontRequireReceiver); 
+				_subs1[w1].gameObject.SendMessage("resetLabel", 1.0f, SendMessageOptions.DontRequireReceiver); 
+				_subs1[w1].gameObject.SendMessage("removeAnchor", 1.0f, SendMessageOptions.DontRequireReceiver); 
 			}			
 		}
 		

@@ -83,11 +83,11 @@ public class PortSensor : MonoBehaviour
 			Simulation._parkingZone.renderer.material.color = new UnityEngine.Color(0.5f,0.5f,0.5f,1.0f) ;
 			
 			// now spawn NPC boats
-			StartCoroutine( randomPlaceBoats());
+			StartCoroutine("randomPlaceBoats");
 			
 			// Assigns a number of tourists for this port
 			determineTouristsAndReputation();
-			StartCoroutine( randomPlaceTourists()); // Instantiate Tourists
+			StartCoroutine("randomPlaceTourists"); // Instantiate Tourists
 			
 			
 			
@@ -144,7 +144,9 @@ public class PortSensor : MonoBehaviour
 			parkingLabel.SetActiveRecursively (false);
 			
 			
-			// remove NPC boats -->Garbage Collection
+			// stop the spawning still under way, then remove NPC boats -->Garbage Collection
+			StopCoroutine("randomPlaceBoats");
+			StopCoroutine("randomPlaceTourists");
 			StartCoroutine(removeBoats());
 			// remove tourists -->garbage collection
 			StartCoroutine(removeTourists());
@@ -175,7 +177,9 @@ public class PortSensor : MonoBehaviour
 		parkingLabel.SetActiveRecursively (false);
 		
 		
-		// remove NPC boats -->Garbage Collection
+		// stop the spawning still under way, then remove NPC boats -->Garbage Collection
+		StopCoroutine("randomPlaceBoats");
+		StopCoroutine("randomPlaceTourists");
 		StartCoroutine(removeBoats());
 		// remove tourists -->garbage collection
 		StartCoroutine(removeTourists());
@@ -397,19 +401,18 @@ public class PortSensor : MonoBehaviour
     	
     	
     	
-    	// The upper bound of Length-1 is exclusive, so the last animation in each list is never
-    	// chosen. With a single entry, index 0 is returned.
+    	// The upper bound of Length is exclusive, so any animation in the list can be chosen.
     	if (spawn_name=="spawn1")
-    		animName=Simulation._spotsAnimation1[Random.Range(0,Simulation._spotsAnimation1.Length-1)];
+    		animName=Simulation._spotsAnimation1[Random.Range(0,Simulation._spotsAnimation1.Length)];
     	else if (spawn_name=="spawn2")
-    		animName=Simulation._spotsAnimation2[Random.Range(0,Simulation._spotsAnimation2.Length-1)];
+    		animName=Simulation._spotsAnimation2[Random.Range(0,Simulation._spotsAnimation2.Length)];
     	else if (spawn_name=="spawn3")
-    		animName=Simulation._spotsAnimation3[Random.Range(0,Simulation._spotsAnimation3.Length-1)];
+    		animName=Simulation._spotsAnimation3[Random.Range(0,Simulation._spotsAnimation3.Length)];
     	else if (spawn_name=="spawn5")
-    		animName=Simulation._spotsAnimation5[Random.Range(0,Simulation._spotsAnimation5.Length-1)];
+    		animName=Simulation._spotsAnimation5[Random.Range(0,Simulation._spotsAnimation5.Length)];
     	else if (spawn_name=="spawn4")	//------> additional path, therefore no rotation requested
     	{
-    		animName=Simulation._spotsAnimation4[Random.Range(0,Simulation._spotsAnimation4.Length-1)];
+    		animName=Simulation._spotsAnimation4[Random.Range(0,Simulation._spotsAnimation4.Length)];
     		
     		// Reparenting under the spawn point means removeTourists still destroys it through the
     		// list.
@@ -432,13 +435,14 @@ public class PortSensor : MonoBehaviour
 	public virtual IEnumerator removeBoats () {
 		int i;
 		// Entries are set to null rather than removed, so indices stay stable across the yields.
-		// The list is replaced on the next visit.
-		for (i = 0; i < boatsInstantiated.Count; i++) {
-			if (boatsInstantiated[i]==null)
+		// The list is replaced on the next visit, so this visit's list is kept here.
+		List<GameObject> boats = boatsInstantiated;
+		for (i = 0; i < boats.Count; i++) {
+			if (boats[i]==null)
 				continue;
 			
-			GameObject.Destroy(boatsInstantiated[i]);	// Destroy all boat boats who have been created
-			boatsInstantiated[i]=null;	// although we did destroy and remove the list Object - the system might not have released the memory yet....
+			GameObject.Destroy(boats[i]);	// Destroy all boat boats who have been created
+			boats[i]=null;	// although we did destroy and remove the list Object - the system might not have released the memory yet....
 			yield return null;
 			
 		}
@@ -447,11 +451,12 @@ public class PortSensor : MonoBehaviour
 	
 	public virtual IEnumerator removeTourists() {
 		
-		for (int i = 0; i < touristsInstantiated.Count; i++) {
-			if (touristsInstantiated[i]==null)
+		List<GameObject> tourists = touristsInstantiated;	// this visit's list, as in removeBoats
+		for (int i = 0; i < tourists.Count; i++) {
+			if (tourists[i]==null)
 				continue;
-			GameObject.Destroy(touristsInstantiated[i]);	// Destroy all tourists who have been created
-			touristsInstantiated[i]=null;	// although we did destroy and remove the list Object - the system might not have released the memory yet....
+			GameObject.Destroy(tourists[i]);	// Destroy all tourists who have been created
+			tourists[i]=null;	// although we did destroy and remove the list Object - the system might not have released the memory yet....
 			yield return null;
 		}
 	

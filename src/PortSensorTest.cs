@@ -71,10 +71,10 @@ public class PortSensorTest : MonoBehaviour
 			Simulation._parkingZone.active = true;
 			Simulation._parkingZone.renderer.enabled = true;
 			Simulation._parkingZone.renderer.material.color = new Color(0.5f, 0.5f, 0.5f, 1f);
-			StartCoroutine_Auto(randomPlaceBoats());
+			StartCoroutine("randomPlaceBoats");
 			// Must come before randomPlaceTourists, which reads noOfTourists as it starts.
 			determineTouristsAndReputation();
-			StartCoroutine_Auto(randomPlaceTourists());
+			StartCoroutine("randomPlaceTourists");
 			otherTownsReputation();
 			enableKavous(true);
 			parkingLabel.SetActiveRecursively(true);
@@ -106,6 +106,9 @@ public class PortSensorTest : MonoBehaviour
 			Simulation._selectedDock = null;
 			Simulation._parkingZone.active = false;
 			parkingLabel.SetActiveRecursively(false);
+			// Spawning still under way stops first, so it adds nothing after the removal.
+			StopCoroutine("randomPlaceBoats");
+			StopCoroutine("randomPlaceTourists");
 			StartCoroutine_Auto(removeBoats());
 			StartCoroutine_Auto(removeTourists());
 			enableKavous(false);
@@ -216,18 +219,18 @@ public class PortSensorTest : MonoBehaviour
 			string spawn_name = spotsPrefabs[numSpots[i]].gameObject.name;
 
 			// The spot's object name picks the animation list. The upper bound of Random.Range is
-			// exclusive, so the last entry of each list is never chosen.
+			// exclusive, so any entry of each list can be chosen.
 			if (spawn_name == "spawn1")
-				animName = Simulation._spotsAnimation1[Random.Range(0, Simulation._spotsAnimation1.Length - 1)];
+				animName = Simulation._spotsAnimation1[Random.Range(0, Simulation._spotsAnimation1.Length)];
 			else if (spawn_name == "spawn2")
-				animName = Simulation._spotsAnimation2[Random.Range(0, Simulation._spotsAnimation2.Length - 1)];
+				animName = Simulation._spotsAnimation2[Random.Range(0, Simulation._spotsAnimation2.Length)];
 			else if (spawn_name == "spawn3")
-				animName = Simulation._spotsAnimation3[Random.Range(0, Simulation._spotsAnimation3.Length - 1)];
+				animName = Simulation._spotsAnimation3[Random.Range(0, Simulation._spotsAnimation3.Length)];
 			else if (spawn_name == "spawn5")
-				animName = Simulation._spotsAnimation5[Random.Range(0, Simulation._spotsAnimation5.Length - 1)];
+				animName = Simulation._spotsAnimation5[Random.Range(0, Simulation._spotsAnimation5.Length)];
 			else if (spawn_name == "spawn4")
 			{
-				animName = Simulation._spotsAnimation4[Random.Range(0, Simulation._spotsAnimation4.Length - 1)];
+				animName = Simulation._spotsAnimation4[Random.Range(0, Simulation._spotsAnimation4.Length)];
 				// Tourists on spawn4 are parented to the spot and given a HumanPath to walk.
 				touristPrefab.transform.parent = spotsPrefabs[numSpots[i]];
 				touristPrefab.GetComponent<HumanPath>().enabled = true;
@@ -256,7 +259,8 @@ public class PortSensorTest : MonoBehaviour
 	}
 	public virtual IEnumerator removeBoats()
 	{
-		for (int i = 0; i < boatsInstantiated.Count; i++)
+		// Only the boats listed when the removal starts; a new visit appends its own while this runs.
+		for (int i = 0, count = boatsInstantiated.Count; i < count; i++)
 		{
 			// Entries already destroyed elsewhere read as null and are skipped.
 			if (boatsInstantiated[i] == null)
@@ -271,7 +275,7 @@ public class PortSensorTest : MonoBehaviour
 	}
 	public virtual IEnumerator removeTourists()
 	{
-		for (int i = 0; i < touristsInstantiated.Count; i++)
+		for (int i = 0, count = touristsInstantiated.Count; i < count; i++)
 		{
 			if (touristsInstantiated[i] == null)
 			{
