@@ -22,13 +22,9 @@ public class PortServiceAreaSensor : MonoBehaviour
 		if (hit.transform == null) return;
 		if (hit.transform.tag != "Boat") return;
 
-		// The lights are switched off on exit, but the window glass keeps whatever material it
-		// last had.
+		// The lights are switched off on exit and the window glass goes back to its day material.
 		if (LightsOn)
-		{
-			PortLights.SetActiveRecursively(false);
-			LightsOn = false;
-		}
+			SetPortDay();
 	}
 
 	public virtual void OnTriggerStay(Collider hit)

@@ -64,9 +64,12 @@ public class TestBundles : MonoBehaviour
 			nextboat.GetComponent<MoveBoat>().enabled = false;
 			nextboat.GetComponent<BobbingBoat>().enabled = false;
 			GameObject lodVersion = GameObject.Find("Boat-High");
-			// Only the high detail model stays active; Find returns null if Boat-High is absent,
-			// and this call is not guarded.
-			lodVersion.SetActiveRecursively(true);
+			// Only the high detail model stays active; Find returns null if Boat-High is absent or
+			// inactive.
+			if (lodVersion != null)
+			{
+				lodVersion.SetActiveRecursively(true);
+			}
 			lodVersion = GameObject.Find("Boat-Medium");
 			if (lodVersion != null)
 			{
@@ -85,6 +88,8 @@ public class TestBundles : MonoBehaviour
 		{
 			Debug.Log("Couldnt load Boat");
 		}
+		// The instantiated boat stays; the bundle's own data is released.
+		currentBundle.Unload(false);
 	}
 
 	public virtual void Main()
