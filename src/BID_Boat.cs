@@ -375,8 +375,8 @@ public class BID_Boat : MonoBehaviour {
 	}
 
 	public virtual IEnumerator buy_Boat(string boatName, string boat_Descr) {
-		// The shop stays blocked until it is enabled again. Owned boats skip payment and only swap
-		// the boat in.
+		// The shop stays blocked until it is enabled again or the next preview has loaded. Owned
+		// boats skip payment and only swap the boat in.
 		m_IsLoading = true;
 		if (priceStr != StartGame.str_owned) {
 			int player_money = int.Parse(Simulation._player_money);
