@@ -774,25 +774,24 @@ public class Functions : MonoBehaviour
 		Simulation._bid_earnings = PlayerPrefs.GetInt("journey earnings");
 		Simulation._treasureTimes = PlayerPrefs.GetInt("treasure times");
 		Simulation._treasureStoriesIndex = PlayerPrefs.GetInt("treasure stories");
-		// These comparisons test value types against null, so the defaults in this block are not
-		// applied by them.
-		if (RuntimeServices.EqualityOperator(Simulation._cameraIndex, null)) Simulation._cameraIndex = -1;
-		if (RuntimeServices.EqualityOperator(Simulation._dayNum, null)) Simulation._dayNum = 1;
-		if (RuntimeServices.EqualityOperator(Simulation._current_port, null)) Simulation._current_port = -1;
-		if (RuntimeServices.EqualityOperator(Simulation._destination_port, null)) Simulation._destination_port = -1;
-		// Only the money string falls back when it is empty: new games start with 4000.
+		// Keys missing from the save take the values a new game starts with.
+		if (!PlayerPrefs.HasKey("Camera No")) Simulation._cameraIndex = -1;
+		if (!PlayerPrefs.HasKey("Day No")) Simulation._dayNum = 1;
+		if (!PlayerPrefs.HasKey("Port current")) Simulation._current_port = -1;
+		if (!PlayerPrefs.HasKey("Port Destination")) Simulation._destination_port = -1;
+		// The money string falls back when it is empty: new games start with 4000.
 		if (Simulation._player_money == null || Simulation._player_money == string.Empty) Simulation._player_money = "4000";
-		if (RuntimeServices.EqualityOperator(Simulation._player_reputation, null)) Simulation._player_reputation = 40;
-		if (RuntimeServices.EqualityOperator(Simulation._player_damage, null)) Simulation._player_damage = -547;
-		if (RuntimeServices.EqualityOperator(Simulation._player_time_remaining, null)) Simulation._player_time_remaining = 999;
-		if (Simulation._player_missions_completed == null) Simulation._player_missions_completed = "0/0";
-		if (Simulation._player_journeys_completed == null) Simulation._player_journeys_completed = "0/0";
-		if (RuntimeServices.EqualityOperator(Simulation._treasureStoriesIndex, null)) Simulation._treasureStoriesIndex = -1;
-		if (RuntimeServices.EqualityOperator(Simulation._divingGear, null)) Simulation._divingGear = 300;
-		if (RuntimeServices.EqualityOperator(Simulation._liferings, null)) Simulation._liferings = 15;
-		if (RuntimeServices.EqualityOperator(Simulation._cameraFilm, null)) Simulation._liferings = 18;
-		if (RuntimeServices.EqualityOperator(Simulation._touristSpawnId, null)) Simulation._touristSpawnId = -1;
-		if (RuntimeServices.EqualityOperator(Simulation._missionItems, null)) Simulation._missionItems = 0;
-		if (RuntimeServices.EqualityOperator(Simulation._missionTaskCost, null)) Simulation._missionTaskCost = 0;
+		if (!PlayerPrefs.HasKey("Player Rep")) Simulation._player_reputation = 40;
+		if (!PlayerPrefs.HasKey("Player Damage")) Simulation._player_damage = -547;
+		if (!PlayerPrefs.HasKey("Player Remaining Time")) Simulation._player_time_remaining = -999;
+		if (Simulation._player_missions_completed == null || Simulation._player_missions_completed == string.Empty) Simulation._player_missions_completed = "0/0";
+		if (Simulation._player_journeys_completed == null || Simulation._player_journeys_completed == string.Empty) Simulation._player_journeys_completed = "0/0";
+		if (!PlayerPrefs.HasKey("treasure stories")) Simulation._treasureStoriesIndex = -1;
+		if (!PlayerPrefs.HasKey("Diving Gear")) Simulation._divingGear = 300;
+		if (!PlayerPrefs.HasKey("Liferings")) Simulation._liferings = 15;
+		if (!PlayerPrefs.HasKey("CameraFilm")) Simulation._cameraFilm = 18;
+		if (!PlayerPrefs.HasKey("TouristSpawn")) Simulation._touristSpawnId = -1;
+		if (!PlayerPrefs.HasKey("mission items")) Simulation._missionItems = 0;
+		if (!PlayerPrefs.HasKey("mission cost")) Simulation._missionTaskCost = 0;
 	}
 }

@@ -48,9 +48,14 @@ public class GameStartTests
 		Assert.InRange(z, 1229f, 1231f);
 		Assert.DoesNotContain("Exception", output);
 
-		// the same career on a sailboat: the winch instead of the throttle, the sails up
-		File.WriteAllText(player.PrefsFile, File.ReadAllText(player.PrefsFile).Replace("Player Boat\tTOURISTBOAT", "Player Boat\tSAILBOAT"));
+		// the same career on a sailboat: the winch instead of the throttle, the sails up; saved without its journeys,
+		// reputation and damage, it takes a new career's
+		File.WriteAllText(player.PrefsFile, Regex.Replace(File.ReadAllText(player.PrefsFile).Replace("Player Boat\tTOURISTBOAT", "Player Boat\tSAILBOAT"),
+			"\\w+\t(Complete Journeys|Player Rep|Player Damage)\t.*\n", ""));
 		output = player.Run(resume, "key \"right ctrl\"", "wait 3", "find SAILBOAT(Clone)", "find Winch", "find Throttle");
+		Assert.Contains("Label \"0/0\" [topDigital] at (161", output);
+		Assert.Contains("image bar at (-350,0,350,9)", output);
+		Assert.Contains("image bar at (998,0,350,9)", output);
 		Assert.Matches("Winch active=True", output);
 		Assert.Matches("Throttle active=False", output);
 		Assert.Contains("Label \"Trimm\"", output);
