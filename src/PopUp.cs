@@ -73,6 +73,8 @@ public class PopUp : MonoBehaviour
 			if (GUI.Button(new Rect(640f, messagePos + 10f, 360f, 166f), string.Empty, "propertyButton"))
 			{
 				Simulation.Properties_inst.showPropertyOnSale();
+				// Ends the offer's countdown, so it neither rewrites nor hides a message shown later.
+				StopAllCoroutines();
 				StartCoroutine(HideHover());
 				_labelOn = 0;
 			}
@@ -119,8 +121,12 @@ public class PopUp : MonoBehaviour
 		StartCoroutine(ShowHover());
 		// The message stays up for 10.5 seconds; the slide-in happens during this wait.
 		yield return new WaitForSeconds(10.5f);
-		StartCoroutine(HideHover());
-		_labelOn = 0;
+		// A property offer that took the panel over hides it itself.
+		if (thisMessage == message)
+		{
+			StartCoroutine(HideHover());
+			_labelOn = 0;
+		}
 	}
 
 	public virtual IEnumerator Show_Immediate_Property(string message)
@@ -171,8 +177,11 @@ public class PopUp : MonoBehaviour
 		_labelOn = 1;
 		StartCoroutine(ShowHover());
 		yield return new WaitForSeconds(15f);
-		StartCoroutine(HideHover());
-		_labelOn = 0;
+		if (thisMessage == message)
+		{
+			StartCoroutine(HideHover());
+			_labelOn = 0;
+		}
 	}
 
 	public virtual void Main()

@@ -85,4 +85,14 @@ public class PropertyMarketTests
 		Assert.Contains("Label \"9\" [topDigital]", views[2]);
 		Assert.DoesNotContain("Exception", output);
 	}
+
+	[Fact]
+	public void AnOfferOverAMessageAndAMessageAfterAClickedOfferEachKeepThePanel()
+	{
+		// the message's 10.5 s end within the offer's countdown; then the clicked offer's countdown end within a message
+		string[] views = Run("send HUD Show_Immediate Hallo", "wait 2", "send HUD Property_Check_Test", "wait 9", "screen", "wait 2",
+			Offer, "click bidSkipButton", "wait 1", "click bidOK", "send HUD Show_Immediate Servus", "wait 9", "screen").Split("> screen");
+		Assert.Contains("Button \"\" [propertyButton]", views[1]);
+		Assert.Contains("Label \"Servus\" [PopUp]", views[2]);
+	}
 }
