@@ -371,14 +371,15 @@ public class MenuGUI : MonoBehaviour
 	    {
 			print("WWW Ok: " + www.text);
 			
-		   	if (www.text == "up-to-date")
+		   	// An empty answer names no newer version, so it counts as up to date.
+		   	if (www.text == "up-to-date" || www.text == string.Empty)
 		   	{ 
 		      	Debug.Log("Game Version is up to date");
 		      	
 		      	_warnUser = 2;
 				guiPhase = 1;
 		   	}
-			else if (www.text != string.Empty)
+			else
 		   	{
 		     	Debug.Log("Game Version NOT up to date");
 		     	

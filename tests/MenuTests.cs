@@ -72,6 +72,16 @@ public class MenuServerTests
 	}
 
 	[Fact]
+	public void AnEmptyAnswerLetsTheMenuGoOn()
+	{
+		using var player = new PlayerRun();
+		MenuTests.Saved(player, "v.1.0.62");
+		using Process server = player.StartServer("--current", "");
+		try { Assert.Contains("Label \"Wähle einen Charakter ...\"", player.Run("frames 2", "wait 1.6", "screen")); }
+		finally { server.Kill(); }
+	}
+
+	[Fact]
 	public void ANewerVersionAsksAndNeverAskAgainIsKept()
 	{
 		using var player = new PlayerRun();
