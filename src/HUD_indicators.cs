@@ -205,6 +205,13 @@ public class HUD_indicators : MonoBehaviour
 		}
 	}
 	
+	public virtual void OnEnable ()
+	{
+		// Start has run (guiRatio is set), so a re-enabled HUD refreshes again.
+		if(guiRatio > 0)
+			StartCoroutine("DigitalIndicators", 0.2f);
+	}
+	
 	public virtual void OnDisable ()
     {
 		Simulation._b_info = 0;

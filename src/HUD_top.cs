@@ -88,8 +88,7 @@ public class HUD_top : MonoBehaviour
         ratio_x = UnityEngine.Screen.width / nativeHorizontalResolution;
         ratio_y = UnityEngine.Screen.height / nativeVerticalResolution;
         // Started by name so that StopCoroutine("checkpointCheck") could stop it;
-        // StopAllCoroutines in OnDisable also ends it, and it does not restart until Start runs
-        // again.
+        // StopAllCoroutines in OnDisable also ends it, and OnEnable starts it again.
         StartCoroutine("checkpointCheck", 60f);
         return UnityScript.Lang.UnityRuntimeServices.EmptyEnumerator;
     }
@@ -105,6 +104,10 @@ public class HUD_top : MonoBehaviour
         save_game = false;
         HUD_top._outOfBounds = false;
         only_port = false;
+        // Start has run (rect1 is set), so a re-enabled HUD saves again.
+        if (rect1.width > 0) {
+            StartCoroutine("checkpointCheck", 60f);
+        }
     }
 
     public virtual void OnDisable()

@@ -39,7 +39,7 @@ public class Radar : MonoBehaviour
     
     public void OnEnable()
     {
-        // Without a boat no targets are gathered, so gos stays unset until the next enable.
+        // Without a boat no targets are gathered; OnGUI gathers them once the boat is there.
         if(Simulation._boat==null) return;
         centerObject = Simulation._boat.transform;
         setMissionSettings();
@@ -56,7 +56,7 @@ public class Radar : MonoBehaviour
 
         GUI.depth = 1;
 
-        if(centerObject==null) centerObject = Simulation._boat.transform;
+        if(centerObject==null) OnEnable();
         float mapCenter_x = centerObject.position.x*mapScale;
         float mapCenter_z = centerObject.position.z*mapScale;
 
