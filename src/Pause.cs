@@ -160,8 +160,10 @@ public class Pause : MonoBehaviour {
 						// true, the flag stays set and the next OnGUI pass shows the "are you
 						// sure" dialog. Otherwise the flag is cleared and BackToMenu runs at once,
 						// so it also saves the full preferences.
-						if ( Simulation.Functions_inst.notAllow() )
+						if ( Simulation.Functions_inst.notAllow() ) {
+							GUILayout.EndArea();
 							return;
+						}
 						selected = true;
 						are_sure_menu = false;
 						StartCoroutine( BackToMenu() );
@@ -170,8 +172,10 @@ public class Pause : MonoBehaviour {
 						// Same pattern as the menu button. If notAllow() blocks, the exit
 						// confirmation dialog shows instead of quitting directly.
 						are_sure_exit = true;
-						if ( Simulation.Functions_inst.notAllow() )
+						if ( Simulation.Functions_inst.notAllow() ) {
+							GUILayout.EndArea();
 							return;
+						}
 						selected = true;
 						are_sure_exit = false;
 						StartCoroutine( QuitGame() );	

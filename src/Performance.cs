@@ -260,11 +260,11 @@ public class Performance : MonoBehaviour {
 	     }
 	  else if (level == 1){
 			QualitySettings.SetQualityLevel (1, false);
-			if (Simulation._camera_inner!=null) Camera.main.farClipPlane=1000;
+			if (Simulation._camera_inner!=null) Simulation._camera_inner.GetComponent<Camera>().farClipPlane=1000;
 		 }
    else if (level == 2){
 			QualitySettings.SetQualityLevel (2, true);
-			if (Simulation._camera_inner!=null) Camera.main.farClipPlane=1000;
+			if (Simulation._camera_inner!=null) Simulation._camera_inner.GetComponent<Camera>().farClipPlane=1000;
 		 }
    else if (level == 3){
 			QualitySettings.SetQualityLevel (3, true);

@@ -239,11 +239,11 @@ public class Ranking : MonoBehaviour {
                     this.rankRepArray[j + 1] = this.rankRepArray[j];
                     this.rankRepArray[j] = temp_r;
                 }
-
-                // Yields after every comparison, spreading the sort over many frames; rank_str is
-                // empty until it finishes.
-                yield return null;
             }
+
+            // Yields after every pass, spreading the sort over a few frames; rank_str is empty
+            // until it finishes.
+            yield return null;
         }
 
         for (int i = 0; i < this.rankRepArray.Count; i++) {
