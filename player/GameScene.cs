@@ -204,6 +204,8 @@ public static partial class Scenes
 		PerformanceInGame perf = Add<PerformanceInGame>(sky);
 		perf.dayLight = tod.sun;
 		perf.nightLight = tod.nightlight;
+		// the scene's baked lightmaps, a far and a near map each; Lightmapping loads the nearest zone's at night
+		LightmapSettings.lightmaps = new[] { new LightmapData(), new LightmapData() };
 	}
 
 	// ------------------------------------------------ map

@@ -284,7 +284,7 @@ public class Player
 		}
 		if (type.IsArray)
 		{
-			string[] parts = value.Split(',');
+			string[] parts = value.Split(',', StringSplitOptions.RemoveEmptyEntries);
 			Array a = Array.CreateInstance(type.GetElementType(), parts.Length);
 			for (int i = 0; i < parts.Length; i++) a.SetValue(Value(type.GetElementType(), parts[i]), i);
 			return a;

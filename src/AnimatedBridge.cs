@@ -23,6 +23,7 @@ public class AnimatedBridge : MonoBehaviour {
 			return;
 		}
 
+		StopAllCoroutines();
 		StartCoroutine(BridgeClose());
 	}
 
@@ -34,15 +35,17 @@ public class AnimatedBridge : MonoBehaviour {
 			return;
 		}
 		
+		StopAllCoroutines();
 		StartCoroutine(BridgeOpen());
 	}
 
 	/// <summary>
-	/// Lowers the X angle from 0 to -80 by rotationDamping each frame. At the default 0.3 that
-	/// takes about 267 frames. Y and Z are kept from each leaf's current rotation.
+	/// Lowers the X angle from its current value (0 when closed) to -80 by rotationDamping each
+	/// frame. At the default 0.3 that takes about 267 frames. Y and Z are kept from each leaf's
+	/// current rotation.
 	/// </summary>
 	public virtual IEnumerator BridgeOpen() {
-		float step = 0;
+		float step = Mathf.DeltaAngle(0, bridgeLeft.rotation.eulerAngles.x);
 		while (step > -80f) {
 			yield return null;
 			step -= rotationDamping;
@@ -52,11 +55,11 @@ public class AnimatedBridge : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The reverse of BridgeOpen. It always starts from -80, whatever angle the bridge is at now,
+	/// The reverse of BridgeOpen. It starts from the angle the bridge is at now (-80 when open)
 	/// and steps back up to 0.
 	/// </summary>
 	public virtual IEnumerator BridgeClose() {
-		float step = -80f;
+		float step = Mathf.DeltaAngle(0, bridgeLeft.rotation.eulerAngles.x);
 		while (step < 0) {
 			yield return null;
 			step += rotationDamping;

@@ -33,7 +33,8 @@ public class Effect_Propulsion_Random : MonoBehaviour {
 			if(dist < visibleDistance)
 			{
 				flyController.enabled = true;
-				audio.Play();
+				if (!audio.isPlaying)
+					audio.Play();
 			}
 		}
 		

@@ -16,9 +16,12 @@ public class Lightmapping : MonoBehaviour
 
 	public string terrain_name;
 
+	private int lightmap_count;
+
 	public virtual void Start()
 	{
 		old_terrain_name = string.Empty;
+		lightmap_count = LightmapSettings.lightmaps.Length;
 		disabled = false;
 		// Polls every 2.1 seconds. It is started by name so StopCoroutine("checkLightMaps") can
 		// end it.
@@ -59,8 +62,8 @@ public class Lightmapping : MonoBehaviour
 
 				string terrain_name = pos.gameObject.GetComponent<ZoneCheck>().levelName;
 				print((("terrain_name=" + "") + terrain_name));
-				// The maps are only reloaded when the nearest zone changes, so staying in one zone
-				// costs nothing.
+				// The maps are only reloaded when the nearest zone changes or the night begins, so
+				// staying in one zone costs nothing.
 				if ((old_terrain_name == terrain_name))
 				{
 					continue;
@@ -71,15 +74,15 @@ public class Lightmapping : MonoBehaviour
 			else
 			{
 				LightmapSettings.lightmaps = new LightmapData[] {};
+				old_terrain_name = string.Empty;
 			}
 		}
 	}
 
 	public virtual void SetLightMaps(string pathString)
 	{
-		// Reuses the current lightmap count. If the array is empty, nothing is loaded, so the
-		// count must already be set.
-		LightmapData[] lightmap_value = LightmapSettings.lightmaps;
+		// Loads as many lightmaps as the scene had at start, even after the day has cleared them.
+		LightmapData[] lightmap_value = new LightmapData[lightmap_count];
 		LightmapData lightmap_data = null;
 		for (int i = 0; i < lightmap_value.Length; i++)
 		{

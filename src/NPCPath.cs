@@ -31,7 +31,7 @@ public class NPCPath : MonoBehaviour {
             // colliderRadius is in world units and is measured from this object's position.
             if (Vector3.Distance(Simulation._boat.transform.position, this.transform.position) < colliderRadius)
             {
-                int N = UnityEngine.Random.Range(0, Simulation._npcPrefabs.Length - 1);
+                int N = UnityEngine.Random.Range(0, Simulation._npcPrefabs.Length);
                 boatPrefab = Instantiate(Resources.Load("NPCBoats/" + Simulation._npcPrefabs[N]), this.transform.position, this.transform.rotation) as GameObject;
                 setNPCBoat(boatPrefab, UnityEngine.Random.Range(0, Simulation._npcSkippers.Length));
                 // The coroutine is started by name and then stopped by StopAllCoroutines on exit.

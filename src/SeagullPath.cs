@@ -44,7 +44,8 @@ public class SeagullPath : MonoBehaviour {
 		// Runs only on every 300th frame, about every five seconds at 60 fps. The call plays
 		// before the distance check, so a gull about to be removed still calls once.
 		if(Time.frameCount%300 == 0) {
-			AudioSource.PlayClipAtPoint(sounds[Random.Range(0,sounds.Length)], xform.position, 0.9f);
+			if(sounds.Length > 0)
+				AudioSource.PlayClipAtPoint(sounds[Random.Range(0,sounds.Length)], xform.position, 0.9f);
 			
 			// Gulls tagged MissionItem are never removed, however far from the boat they are.
 			if(tag == "MissionItem") return;

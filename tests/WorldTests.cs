@@ -37,7 +37,7 @@ public class WorldTests
 	{
 		using var player = new PlayerRun();
 		string output = player.Run(With("find NPCParent0", "find NPCParent1", "find Walker0", "find Walker1", "find Walker2", "find Walker3",
-			"wait 12", "find Fish1(Clone)", "find Fish2(Clone)", "find Medusa1(Clone)", "find Seagulls1(Clone)", "send HUD teleportingTasks", "frames 2",
+			"wait 12", "find Fish1(Clone)", "find Fish2(Clone)", "find Medusa1(Clone)", "find Seagulls1(Clone)", "set SeagullPath.sounds \"\"", "wait 10", "send HUD teleportingTasks", "frames 2",
 			"find Fish1(Clone)", "find Fish2(Clone)", "find Medusa1(Clone)", "find Seagulls1(Clone)"));
 		string teleport = output.Substring(output.IndexOf("> send HUD teleportingTasks"));
 		// two of the four walkers stand at spawn points, the other two are hidden
@@ -48,6 +48,22 @@ public class WorldTests
 		Assert.Contains("Seagulls1(Clone) active=True", output.Substring(0, output.Length - teleport.Length));
 		Assert.DoesNotMatch(@"(Fish\d|Medusa1)\(Clone\) active", teleport);
 		Assert.Contains("no object: Seagulls1(Clone)", teleport);
+		// a gull without sounds flies on past its every 300th frame
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void TheBridgeClosesFromWhereItIsAndEachNightLoadsTheZonesLightmaps()
+	{
+		using var player = new PlayerRun();
+		// the boat runs north-west through the bridge's trigger; then night, day and night again
+		string output = player.Run(With("key up 1", "key left 5.3", "wait 13", "find BridgeLeft", "wait 0.5", "find BridgeLeft",
+			"set TimeOfDay.manual true", "set TimeOfDay.Hour 20", "wait 7", "set TimeOfDay.Hour 10", "wait 7", "set TimeOfDay.Hour 20", "wait 7"));
+		Assert.Equal(2, Regex.Matches(output, "Lightmaps/Terrain_Port25/LightmapNear-1\n").Count);
+		// the boat has left while the bridge still opens: it goes back up from there
+		float[] x = Regex.Matches(output, @"BridgeLeft active=True .* rotation=\(([\d.]+),").Select(m => float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)).ToArray();
+		Assert.InRange(x[0], 285f, 300f);
+		Assert.True(x[1] > x[0], x[0] + " then " + x[1]);
 		Assert.DoesNotContain("Exception", output);
 	}
 
