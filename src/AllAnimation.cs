@@ -13,7 +13,7 @@ public class AllAnimation : MonoBehaviour
 		for (int i = 0, j = array.Length; i < j; i++)
 		{
 			if (array[i].GetComponent<Animation>() != null)
-				print(array[i].transform.parent.name + " - " + array[i].name);
+				print((array[i].transform.parent != null ? array[i].transform.parent.name : "") + " - " + array[i].name);
 		}
 	}
 }

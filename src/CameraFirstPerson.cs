@@ -49,9 +49,10 @@ using System.Collections;
 		// Re-placed every frame so the eye keeps the same spot on the moving boat.
 		tr.position = hero_target.TransformPoint( positionCamera );
 		// A press starts a 0.3 s delay. Dragging turns the view only after the button has been
-		// held longer than that, so short clicks leave it still.
+		// held longer than that, so short clicks leave it still. The turn starts from the current view.
 		if (Input.GetMouseButtonDown(0))  {
 			timeleft = 0.3f;
+			rotationX = tr.localEulerAngles.y;
 		}
 		else  {
 			timeleft -= Time.deltaTime;

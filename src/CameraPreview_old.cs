@@ -56,7 +56,7 @@ public class CameraPreview_old : MonoBehaviour
 	{
 		// A picture-in-picture view: a square 35% of the screen in the upper left, following the
 		// target each frame for 10 seconds. It leaves the MainCamera tag alone. Its field of view
-		// is set to 60 afterwards.
+		// is set to 60 afterwards, and its rect back to the full screen.
 		GetComponent<Camera>().rect = new Rect(0.005f, 0.59f, 0.35f, 0.35f);
 		
 		transform.position = targetPos.transform.TransformPoint(-0.1f, 1.4f, -0.6f);
@@ -75,6 +75,7 @@ public class CameraPreview_old : MonoBehaviour
 		}
 		
 		GetComponent<Camera>().fieldOfView = 60;
+		GetComponent<Camera>().rect = new Rect(0, 0, 1, 1);
 		GetComponent<Camera>().enabled = false;
 	}
 

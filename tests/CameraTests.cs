@@ -77,4 +77,15 @@ public class CameraTests
 		Assert.Contains("Camera No = 3 (int)", output);
 		Assert.DoesNotContain("Exception", output);
 	}
+
+	[Fact]
+	public void FirstPersonDragTurnsFromTheBoatsHeading()
+	{
+		using var player = new PlayerRun();
+		string output = player.Run(PlayerRun.Join(Start, "key F4", "drag 20 0 1", "find \"Main Camera\"", "find TOURISTBOAT(Clone)"));
+		// the boat lies at about 132 degrees; a short drag to the right turns the view a little from there
+		float boat = Pose(output, "TOURISTBOAT(Clone)").yaw;
+		Assert.InRange(Pose(output, "Main Camera").yaw, boat, boat + 20);
+		Assert.DoesNotContain("Exception", output);
+	}
 }

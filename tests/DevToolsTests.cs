@@ -21,4 +21,15 @@ public class DevToolsTests
 		Assert.Contains("Simulation._player_damage = -547", output);
 		Assert.DoesNotContain("Exception", output);
 	}
+
+	[Fact]
+	public void AllAnimationListsARootObjectAndGoesOn()
+	{
+		using var player = new PlayerRun();
+		string output = player.Run(PlayerRun.Join(PlayerRun.NewCareer, "add TOURISTBOAT(Clone) Animation", "add HUD AllAnimation"));
+		// the boat has no parent; the scan goes on to the hero on board
+		Assert.Contains("\n - TOURISTBOAT(Clone)\n", output);
+		Assert.Contains("TOURISTBOAT(Clone) - femaleHero(Clone)", output);
+		Assert.DoesNotContain("Exception", output);
+	}
 }
