@@ -342,6 +342,8 @@ public class TimeOfDay : MonoBehaviour
 		if(!sun.enabled){
 			sun.enabled = true;
 			underwaterlight.enabled = false;
+			// The weather is set up again below, as a dive stopped its rain, wind and storm.
+			_weather = -1;
 		}
 		
 		
@@ -502,7 +504,8 @@ public class TimeOfDay : MonoBehaviour
 				_cloudDomeColor2.a=_cloudDomeAlpha2;
 				Cloud_dome.renderer.material.color=_cloudDomeColor2;
 				// Storm loops only while _weather stays 2. Leaving the storm band ends it once its
-				// current wait finishes.
+				// current wait finishes; one still running is stopped first.
+				StopCoroutine("Storm");
 				StartCoroutine("Storm",0f);
 			}
 			

@@ -53,10 +53,13 @@ public class TreasureTests
 	public void AbortingOrRunningOutOfOxygenEndsTheDiveWithItsMessage()
 	{
 		using var player = new PlayerRun();
-		string output = player.Run(PlayerRun.Join(Start, "set Simulation._treasureStoriesIndex 6", Hunt, "click b_Dive", "wait 5", "click b_Dive_On", "wait 4", "screen",
-			Hunt, "set Simulation._divingGear 50", "click b_Dive", "wait 60", "screen", "find TOURISTBOAT(Clone)"));
+		// in a storm, whose rain and wind come back after the dive
+		string output = player.Run(PlayerRun.Join(Start, "set TimeOfDay.manual true", "set TimeOfDay.ind 40", "set Simulation._treasureStoriesIndex 6", Hunt, "click b_Dive", "wait 5",
+			"click b_Dive_On", "wait 4", "screen", "find \"Main Camera/Rain\"", "find Wind-Blowing", Hunt, "set Simulation._divingGear 50", "click b_Dive", "wait 60", "screen", "find TOURISTBOAT(Clone)"));
 		Assert.Matches(@"Du hast die Schatzsuche abgebrochen. Ansehen sinkt um (1\d|20) %", output);
 		Assert.Matches(@"Sauerstoff ist aufgebraucht! Ansehen sinkt um \d+ %", output);
+		Assert.Matches(@"Rain active=True .*\n  components: Transform, AudioSource, Effect_Rain", output);
+		Assert.Matches(@"Wind-Blowing active=True .*\n  components: Transform, AudioSource.* \(playing\)", output);
 		Assert.DoesNotContain("sinkt um {0}", output);
 		Assert.Matches(@"TOURISTBOAT\(Clone\) active=True .* position=\(-?[1-9]\d\d\.", output);
 		Assert.DoesNotContain("Exception", output);
