@@ -285,7 +285,7 @@ public class MoveBoat : MonoBehaviour {
 			else 
 				StartCoroutine(disableWake());
 			if (wake_energy > 5) {
-				wakeLeft.emissionRate = 3 * Simulation._current_speed;
+				wakeLeft.emissionRate = 3 * wake_energy;
 				wakeRight.emissionRate = wakeLeft.emissionRate;
 			}
 			else {
@@ -501,8 +501,9 @@ public class MoveBoat : MonoBehaviour {
 	public virtual IEnumerator  ShakeCamera ( float magnitude  ){
 		Transform cam = Camera.main.transform;
 		float shakeInt = 20f;
-		while (shakeInt > 0) {
-			// Shake intensity decays by 10 times itself per second, approaching zero gradually.
+		while (shakeInt > 0.01f) {
+			// Shake intensity decays by 10 times itself per second, approaching zero gradually, so
+			// the shake ends once it is below 0.01.
 			shakeInt -= 10 * shakeInt * Time.deltaTime;
 			Quaternion rot = cam.rotation;
 			// Quaternion components are jittered directly, so the rotation is no longer unit

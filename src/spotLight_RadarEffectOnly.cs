@@ -58,10 +58,10 @@ public class spotLight_RadarEffectOnly :  UnityEngine.MonoBehaviour {
         UnityEngine.Transform cam = UnityEngine.Camera.main.transform;
         float shakeInt = 15.0f;
         float _xx; 		float _yy; 		float _zz;
-        while (shakeInt > 0)
+        while (shakeInt > 0.01f)
         {
-            // The shake decays in proportion to its own size each frame. It starts at 15, so the
-            // offsets begin near 0.015.
+            // The shake decays in proportion to its own size each frame, so it never reaches zero;
+            // it ends below 0.01. It starts at 15, so the offsets begin near 0.015.
             shakeInt -= 10 * shakeInt * UnityEngine.Time.deltaTime;
             // Raw quaternion components are nudged, not Euler angles.
             _xx = cam.rotation.x + UnityEngine.Random.Range(-magnitude * shakeInt, magnitude * shakeInt);
