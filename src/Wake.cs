@@ -19,13 +19,13 @@ public class Wake : MonoBehaviour
     {
         if (Simulation._boat == null)
             return;
-        // The port check only lowers the wake to y -5000, and the next lines move it back beside
-        // the boat on the same frame.
+        // In port the wake is lowered to y -5000 and left there.
         if (Simulation._mode_port)
         {
             Vector3 position = tr.position;
             position.y = -5000;
             tr.position = position;
+            return;
         }
         Transform boatTransform = Simulation._boat.transform;
         tr.position = boatTransform.TransformPoint(0, 0, -3);

@@ -60,7 +60,7 @@ public class pj : MonoBehaviour
 			Debug.Log("Audio - Motor not found");
 		} else
 		{
-			if(boatType!=(int)BoatType.E_BOAT) {
+			if(GetComponent<BoatValues>().boatType!=(int)BoatType.E_BOAT) {
 				motor_snd.audio.Play();
 			}
 		}
