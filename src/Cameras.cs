@@ -68,8 +68,8 @@ public class Cameras : MonoBehaviour {
             SelectCamera(3);
             cameraView = true;
             cameraLabel = StartGame._orbit_camera;
-            // Each press starts another fade. Earlier fades still write alpha, and the first to
-            // finish hides the label.
+            // Each press stops the earlier fade and starts another, so only the newest label fades.
+            StopAllCoroutines();
             StartCoroutine(FadeOnGUIAlpha(2.0f, Fade.Out));
         }
        if(Input.GetButtonDown("Camera Action") && Simulation._cameraIndex<4) // Switches to Action Camera
@@ -77,6 +77,7 @@ public class Cameras : MonoBehaviour {
         	SelectCamera(2);
             cameraView = true;
             cameraLabel = StartGame._action_camera;
+            StopAllCoroutines();
             StartCoroutine(FadeOnGUIAlpha(2.0f, Fade.Out));
         }
        if(Input.GetButtonDown("Camera On Board") && Simulation._cameraIndex<4) // Switches to Skipper Camera.
@@ -84,6 +85,7 @@ public class Cameras : MonoBehaviour {
         	SelectCamera(1);
             cameraView = true;
             cameraLabel = StartGame._onboard_camera;
+            StopAllCoroutines();
             StartCoroutine(FadeOnGUIAlpha(2.0f, Fade.Out));
         }
         if(Input.GetButtonDown("Camera First Person") && Simulation._cameraIndex<4) // Switches to First Person Camera.
@@ -91,6 +93,7 @@ public class Cameras : MonoBehaviour {
         	SelectCamera(0);
             cameraView = true;
             cameraLabel = StartGame._firstperson_camera;
+            StopAllCoroutines();
             StartCoroutine(FadeOnGUIAlpha(2.0f, Fade.Out));
         }
         
