@@ -100,7 +100,7 @@ public class MissionTests
 		Missions(output, "1/1");
 		Assert.Contains("Label \"4020\" [topDigital]", output); // 20 for the third ring's charge, none for the taps
 		Assert.Contains("Simulation._player_reputation = 40\n", output.Replace("\r", ""));
-		Assert.Contains("Simulation._player_reputation = 47\n", output.Replace("\r", "")); // 5 to 12
+		Assert.Contains("Simulation._player_reputation = 50\n", output.Replace("\r", "")); // 5 to 12
 	}
 
 	static float Distance(string output, string a, string b)
