@@ -29,4 +29,15 @@ public class DevToolsTests
 		string output = player.Run("frames 5", "add MenuController Rigidbody", "add MenuController Test_Script2", "wait 2", "find MenuController");
 		Assert.Contains("rotation=(0.0, 0.0, 0.0)", output);
 	}
+
+	[Fact]
+	public void AllAnimationListsARootObjectAndGoesOn()
+	{
+		using var player = new PlayerRun();
+		string output = player.Run(PlayerRun.Join(PlayerRun.NewCareer, "add TOURISTBOAT(Clone) Animation", "add HUD AllAnimation"));
+		// the boat has no parent; the scan goes on to the hero on board
+		Assert.Contains("\n - TOURISTBOAT(Clone)\n", output);
+		Assert.Contains("TOURISTBOAT(Clone) - femaleHero(Clone)", output);
+		Assert.DoesNotContain("Exception", output);
+	}
 }
