@@ -33,6 +33,14 @@ public class MissionTests
 		Assert.DoesNotContain("AudioSource (playing)", output);
 		Missions(output, "1/1");
 		Assert.DoesNotContain("Label \"4000\" [topDigital]", output);
+
+		// with a passenger aboard the boat sails north-west into MissionArea2, far from any sea floor: each spawn cast
+		// hits nothing, so no animal is placed and the safari ends without an objective
+		output = Run("click b_Anchor", "wait 1", "pick kavos1", "wait 10", "click bidOK", "wait 3", "pick Fahrgast", "click bidAcceptButton", "click bidOK", "wait 2",
+			"set MissionController.mission_id 0", "key up 2", "wait 3", "key left 1", "wait 130", "get Simulation._missionItems", "screen");
+		Assert.Contains("MISSION ALERT", output);
+		Assert.Contains("Simulation._missionItems = 0", output);
+		Assert.DoesNotContain("Fotografiere", output);
 	}
 
 	[Fact]
