@@ -1,8 +1,10 @@
-// Stand-in for Unity 4's built-in components and assets that keep state only: renderers, particles,
-// lights, cameras, GUI elements, audio, legacy animation, rigidbodies, colliders and physics queries,
-// meshes, terrain and the render, lightmap and quality settings. Nothing is drawn or heard.
+// Stand-in for Unity 4's built-in components and assets: renderers, particles, lights, cameras, GUI
+// elements, audio, legacy animation, rigidbodies, colliders and physics queries, meshes, terrain and the
+// render, lightmap and quality settings. Nothing is drawn or heard; most of them keep state only.
 // Physics.Step (called by Engine after each FixedUpdate pass) moves rigidbodies by their velocity and
-// forces and sends OnTriggerEnter/Stay/Exit for overlapping collider bounds; raycasts test bounds.
+// forces, lifts a moving body onto terrain it sinks into, and sends OnTriggerEnter/Stay/Exit (for solid
+// pairs OnCollisionEnter/Stay/Exit) for overlapping collider bounds; raycasts test bounds and the terrain's
+// ground. After LateUpdate, a renderer is visible while an enabled camera sees its bounds.
 using System;
 using System.Collections;
 using System.Collections.Generic;
