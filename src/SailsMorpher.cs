@@ -29,6 +29,8 @@ public class SailsMorpher : MonoBehaviour{
 	public string m_Running;
 	
 	private float m_AutomaticTime = 0;
+	// The inspector's loop length, which Sails goes back to after the one-shot animations set their own.
+	private float m_SailsLoopLength;
 	private int m_SrcMesh = -1;
 	private int m_DstMesh = -1;
 	private float m_Weight = -1;
@@ -121,6 +123,7 @@ public class SailsMorpher : MonoBehaviour{
 	/// Awake this instance.
 	/// </summary>
 	public void Awake(){
+		m_SailsLoopLength = m_OneLoopLength;
 		MeshFilter morphingMesh = (MeshFilter) GetComponent( typeof(MeshFilter) );
 		
 		for ( int i = 0 ; i < m_Meshes.Length ; i++ )
@@ -174,6 +177,7 @@ public class SailsMorpher : MonoBehaviour{
 	/// <returns>The sails.</returns>
 	public IEnumerator Sails(){
 		m_AutomaticTime = 0;
+		m_OneLoopLength = m_SailsLoopLength;
 		
 		while( true ){
 			yield return null;

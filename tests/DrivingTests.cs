@@ -90,7 +90,7 @@ public class DrivingTests
 		// the new career's boat is a sailboat heading 132: wind from ahead, then (sails trimmed) from astern
 		string output = player.Run(new[] { "frames 5", "set StartGame.str_startBoat SAILBOAT" }.Concat(PlayerRun.NewCareer.Skip(1)).Concat(new[] { "click bidSkipButton",
 			"set Weather._wind_angle 133", "wait 6", Sailboat, "wait 4", Sailboat, "find \"SAILBOAT(Clone)/Audio - InIrons\"", "screen",
-			"set Weather._wind_angle 313", "key x 5", "wait 4", Sailboat, "wait 4", Sailboat, "screen",
+			"set Weather._wind_angle 313", "key x 5", "wait 4", Sailboat, "wait 4", Sailboat, "screen", "get SailsMorpher.m_OneLoopLength",
 			"key \"right ctrl\"", "wait 3", Sailboat, "screen", "key \"right ctrl\"", "wait 3", Sailboat, "screen" }).ToArray());
 		var p = Poses(output, "SAILBOAT(Clone)");
 		Assert.Equal(6, p.Length);
@@ -98,6 +98,8 @@ public class DrivingTests
 		Assert.Matches(@"Audio - InIrons active=True .*\n  components: Transform, AudioSource \(playing\)", output);
 		Assert.Contains("Sails to run!", output);
 		Assert.Contains("HorizontalSlider \"18.666655\" [slider_bar1]", output);
+		// after irons (back sail 3 s, front 6 s) both sails loop again in their own time, in step
+		Assert.Contains("SailsMorpher.m_OneLoopLength = 1 on BackSail\nSailsMorpher.m_OneLoopLength = 1 on FrontSail", output);
 		// in irons 3.3 a second at most; running with the sails trimmed full (8) well over that
 		float irons = Distance(p[0], p[1]) / 4, run = Distance(p[2], p[3]) / 4;
 		Assert.InRange(irons, 1.5f, 3.6f);
