@@ -36,7 +36,7 @@ using UnityEngine;
 		// Starts 20 degrees further pitched than the transform's current angle.
 		y = v.x + 20;
 		tr = transform;
-		if ((bool)GetComponent(typeof(Rigidbody))) rigidbody.freezeRotation = true;
+		if (GetComponent(typeof(Rigidbody))) rigidbody.freezeRotation = true;
 	}
 	public virtual void OnEnable() {
 		if (Simulation._boat != null)  {

@@ -70,7 +70,7 @@ public class MoveBoat : MonoBehaviour {
 	
 	public virtual void  OnEnable (){
 		rigidbody.interpolation = RigidbodyInterpolation.None;
-		rigidbody.mass = (float) mass;
+		rigidbody.mass = mass;
 		rigidbody.useGravity = true;
 		rigidbody.detectCollisions = true;
 		rigidbody.angularDrag = angularDrag;
@@ -80,7 +80,7 @@ public class MoveBoat : MonoBehaviour {
 		if (waterSurface == null)
 			Debug.Log("Ocean not found!");
 		Simulation._wakeObject.SetActiveRecursively(true);
-		wakeEmitter = Simulation._wakeObject.GetComponentInChildren<ParticleEmitter>() as ParticleEmitter;
+		wakeEmitter = Simulation._wakeObject.GetComponentInChildren<ParticleEmitter>();
 		boatType = GetComponent<BoatValues>().boatType;
 		splash_snd = transform.Find("Audio - SeaSplash").gameObject;
 		if (splash_snd == null)
@@ -344,7 +344,7 @@ public class MoveBoat : MonoBehaviour {
 			int cost = 1000 + (Simulation._player_reputation * 20);
 			string cost_str = (cost + StartGame.moneySymbol);
 			Simulation.PopUp_inst.StartCoroutine(Simulation.PopUp_inst.Show_Immediate(string.Format(StartGame.str_sinking, cost_str)));
-			int money = ((int.Parse(Simulation._player_money))) - cost;
+			int money = int.Parse(Simulation._player_money) - cost;
 			Simulation.Functions_inst.StartCoroutine(Simulation.Functions_inst.setMoney(money));
 			yield return new WaitForSeconds(8f);
 			// With negative money the boat is not moved to a yard; the flag is cleared so play

@@ -252,7 +252,7 @@ public class SailsMorpher : MonoBehaviour{
 			m_AutomaticTime += deltaTime;
 			float time;    int sailStart = 9;    int sailEnd = 14;
 			// Time clamps at the last key, so the weight settles at 1 and the loop exits.
-			time = (float)(Mathf.Clamp( m_AutomaticTime , 0 , sailEnd - sailStart )) + sailStart ;
+			time = Mathf.Clamp( m_AutomaticTime , 0 , sailEnd - sailStart ) + sailStart ;
 
 			SetMorphOnce(time, sailStart, sailEnd);
 		}
@@ -274,7 +274,7 @@ public class SailsMorpher : MonoBehaviour{
 			float deltaTime = Time.deltaTime * ( m_Meshes.Length - 1 ) / m_OneLoopLength;
 			m_AutomaticTime += deltaTime;
 			float time;   int sailStart = 15;    int sailEnd = 19;
-			time = (float)(Mathf.Clamp( m_AutomaticTime , 0 , sailEnd - sailStart )) + sailStart ;
+			time = Mathf.Clamp( m_AutomaticTime , 0 , sailEnd - sailStart ) + sailStart ;
 
 			SetMorphOnce( time , sailStart, sailEnd);
 		}

@@ -333,10 +333,8 @@ public class pj : MonoBehaviour
 					}
 					Simulation._target_speed=0; // Fake boat has high angle
 					Simulation._current_speed=0; // Fake boat has high angle
-					Vector3 v;
-					float f=v.z=0;
-					v=Simulation._throttleHandle.transform.localEulerAngles;
-					v.z=f;
+					Vector3 v=Simulation._throttleHandle.transform.localEulerAngles;
+					v.z=0;
 					Simulation._throttleHandle.transform.localEulerAngles=v;
 					ThrottleHandler.steerIndicator=0;
 					Simulation.Messages_inst.AddMessage(StartGame.str_backToWater);
@@ -403,9 +401,8 @@ public class pj : MonoBehaviour
 		{
 			t += Time.deltaTime / time;
 			float f=Mathf.Lerp(pointA, dest, t);
-			Vector3 v;
-			v=tr.localEulerAngles;
-			float f2=v.z=f;
+			Vector3 v=tr.localEulerAngles;
+			v.z=f;
 			tr.localEulerAngles=v;
 			yield return null;
 		}
@@ -422,10 +419,8 @@ public class pj : MonoBehaviour
 			rigidbody.useGravity=true;
 			Simulation._current_speed=0;
 			Simulation._target_speed=0;
-			Vector3 v;
-			float f=v.z=0;
-			v=Simulation._throttleHandle.transform.localEulerAngles;
-			v.z=f;
+			Vector3 v=Simulation._throttleHandle.transform.localEulerAngles;
+			v.z=0;
 			Simulation._throttleHandle.transform.localEulerAngles=v;
 			ThrottleHandler.steerIndicator=0;
 			// The repair charge grows with reputation. For example, reputation 5 costs 200+5*20 =
