@@ -62,15 +62,15 @@ using System.Collections;
 						rotationX += Input.GetAxis( "Mouse X" ) * sensitivityX;
 						rotationY += Input.GetAxis( "Mouse Y" ) * sensitivityY;
 						rotationY = Mathf.Clamp( rotationY, minimumY, maximumY );
-						float x;
-						x = Mathf.LerpAngle( tr.localEulerAngles.y, rotationX, Time.smoothDeltaTime * smoothTime );
-						Vector3 y = tr.localEulerAngles;
-						y.y = x;
-						tr.localEulerAngles = y;
-						float z;
-						z = Mathf.LerpAngle( tr.localEulerAngles.x, -rotationY, Time.smoothDeltaTime * smoothTime );
+						float yaw;
+						yaw = Mathf.LerpAngle( tr.localEulerAngles.y, rotationX, Time.smoothDeltaTime * smoothTime );
+						Vector3 v = tr.localEulerAngles;
+						v.y = yaw;
+						tr.localEulerAngles = v;
+						float pitch;
+						pitch = Mathf.LerpAngle( tr.localEulerAngles.x, -rotationY, Time.smoothDeltaTime * smoothTime );
 						Vector3 e = tr.localEulerAngles;
-						e.x = z;
+						e.x = pitch;
 						tr.localEulerAngles = e;
 					}
 				}

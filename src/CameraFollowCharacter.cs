@@ -79,15 +79,15 @@ using UnityEngine;
 			// Zoom is reset to 50 every frame while the camera is catching up.
 			FOV = 50;
 		}
-		float x;
-		x = Mathf.LerpAngle( transform.localEulerAngles.y, rotationX, Time.smoothDeltaTime * smoothTime );
-		Vector3 y = transform.localEulerAngles;
-		y.y = x;
-		transform.localEulerAngles = y;
-		float z;
-		z = Mathf.LerpAngle( transform.localEulerAngles.x, -rotationY, Time.smoothDeltaTime * smoothTime );
+		float yaw;
+		yaw = Mathf.LerpAngle( transform.localEulerAngles.y, rotationX, Time.smoothDeltaTime * smoothTime );
+		Vector3 v = transform.localEulerAngles;
+		v.y = yaw;
+		transform.localEulerAngles = v;
+		float pitch;
+		pitch = Mathf.LerpAngle( transform.localEulerAngles.x, -rotationY, Time.smoothDeltaTime * smoothTime );
 		Vector3 e = transform.localEulerAngles;
-		e.x = z;
+		e.x = pitch;
 		transform.localEulerAngles = e;
 	}
 	public virtual float ClampAngle( float angle, float min, float max ) {

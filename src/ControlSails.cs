@@ -31,12 +31,12 @@ public class ControlSails : MonoBehaviour
 		sail3Irons = false;
 		sail4SailsUp = false;
 		sail5 = false;
-		GameObject gameObject = GameObject.Find("FrontSail");
+		GameObject sailObject = GameObject.Find("FrontSail");
 		// Both morphers are looked up by string and driven through late-bound calls. A renamed
 		// property or method fails only at run time.
-		frontSail = gameObject.GetComponent("SailsMorpher");
-		gameObject = GameObject.Find("BackSail");
-		backSail = gameObject.GetComponent("SailsMorpher");
+		frontSail = sailObject.GetComponent("SailsMorpher");
+		sailObject = GameObject.Find("BackSail");
+		backSail = sailObject.GetComponent("SailsMorpher");
 	}
 
 	// Update is called once per frame

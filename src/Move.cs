@@ -15,8 +15,8 @@ public class Move : MonoBehaviour
   /// </summary>
   public virtual void Update()
   {
-    Vector3 _tmp5 = transform.position;
-    _tmp5.z = transform.position.z + mover * Time.deltaTime;
-    transform.position = _tmp5;
+    Vector3 position = transform.position;
+    position.z = transform.position.z + mover * Time.deltaTime;
+    transform.position = position;
   }
 }
