@@ -39,7 +39,7 @@ public class CameraSkipper : MonoBehaviour {
 		Simulation._camera_inner.nearClipPlane=0.1f;
 		
 		// Boat type 1 uses a higher eye height.
-		if(Simulation._boat_type==1) heightHero=1.76f; else heightHero=1.45f;
+		if(Simulation._boat_type==Simulation.BoatType.SAILBOAT) heightHero=1.76f; else heightHero=1.45f;
 		Simulation._camera.collider.isTrigger=true;
 		
 		// Placed relative to the hero spawn point, then turned to look at the head height above

@@ -93,7 +93,7 @@ public class MoveBoat : MonoBehaviour {
 		{
 			motor_snd.audio.volume = 0;
 			motor_snd.audio.Play();
-			if (Simulation._boat_type == 1 && Simulation._mode_sailing == true)
+			if (Simulation._boat_type == Simulation.BoatType.SAILBOAT && Simulation._mode_sailing == true)
 				motor_snd.audio.Stop();
 		}
 		sinking = false;
@@ -315,7 +315,7 @@ public class MoveBoat : MonoBehaviour {
 			// type 1 ignores damage and adds the weather boost instead.
 			damage_delay = (547 + Simulation._player_damage) * 0.008f;
 			Simulation._max_speed = b_MaxSpeed - damage_delay;
-			if (boatType == 1)
+			if (boatType == Simulation.BoatType.SAILBOAT)
 				Simulation._max_speed = b_MaxSpeed + Weather._weather_boost;
 		}
 	}
