@@ -2,7 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>The property market: offers, auctions, rent and selling (issue 8).</summary>
+/// <summary>The property market: offers, auctions, rent and selling.</summary>
 public class PropertyMarketTests
 {
 	/// <summary>A new career with the tutorial declined: the boat at sea, where offers come.</summary>

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>The top menu (space bar) and the views of its tabs (issue 9).</summary>
+/// <summary>The top menu (space bar) and the views of its tabs.</summary>
 public class TopMenuTests
 {
 	/// <summary>A new career with the tutorial declined: the boat at sea, where the menu may open.</summary>
