@@ -314,8 +314,7 @@ namespace UnityEngine
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			object result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-			IEnumerator routine = result as IEnumerator;
+			IEnumerator routine = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }) as IEnumerator;
 			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
@@ -1244,8 +1243,7 @@ namespace UnityEngine
 
 		static bool Ready(Coroutine c, string phase)
 		{
-			object w = c.m_Wait;
-			switch (w)
+			switch (c.m_Wait)
 			{
 				case WaitForFixedUpdate _: return phase == "fixed";
 				case WaitForEndOfFrame _: return phase == "end";
@@ -1412,7 +1410,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours())
 			{
 				MethodInfo m = FindMethod(b.GetType(), "OnGUI");
-				if (m != null) { MonoBehaviour owner = b; guis.Add(() => { if (IsLive(owner)) Call(owner, "OnGUI", null); }); }
+				if (m != null) guis.Add(() => { if (IsLive(b)) Call(b, "OnGUI", null); });
 			}
 			GUIDriver.RunFrame(guis);
 			RunCoroutines("end");

@@ -765,7 +765,7 @@ namespace UnityEngine
 		{
 			foreach (char c in text)
 			{
-				KeyCode key = (KeyCode)0;
+				KeyCode key = KeyCode.None;
 				if (c == '\n')
 					key = KeyCode.Return;
 				else if (c == '\b')
@@ -1655,8 +1655,7 @@ namespace UnityEngine
 
 		public static void Space(float pixels)
 		{
-			GUIDriver.LayoutGroup g = Group();
-			g.Cursor += pixels;
+			Group().Cursor += pixels;
 		}
 
 		public static void FlexibleSpace()

@@ -73,7 +73,7 @@ namespace UnityEngine
 		{
 			if (button < 0 || button > 6)
 				throw new ArgumentException("Invalid mouse button index " + button + ".");
-			return (KeyCode)((int)KeyCode.Mouse0 + button);
+			return KeyCode.Mouse0 + button;
 		}
 
 		public static bool GetMouseButton(int button) { return GetKey(MouseKey(button)); }
