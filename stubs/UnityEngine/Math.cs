@@ -52,7 +52,7 @@ namespace UnityEngine
 		public void Normalize()
 		{
 			float mag = magnitude;
-			if (mag > 1E-05f) this = this / mag; else this = zero;
+			if (mag > Vector3.kEpsilon) this = this / mag; else this = zero;
 		}
 
 		public void Set(float newX, float newY) { x = newX; y = newY; }
@@ -355,7 +355,7 @@ namespace UnityEngine
 			get
 			{
 				float mag = magnitude;
-				return mag > 1E-05f ? this / mag : zero;
+				return mag > Vector3.kEpsilon ? this / mag : zero;
 			}
 		}
 
