@@ -63,7 +63,7 @@ public class Dive : MonoBehaviour
 	{
 		// Layout is authored for a 3792-pixel-wide screen and scaled by width. For example, at
 		// 1896 wide the ratio is 0.5, so mapWidth is 235.
-		guiRatio = (float)Screen.width * 1f / 3792f;
+		guiRatio = Screen.width / 3792f;
 		pos_x = (float)Screen.width - 634f * guiRatio;
 		pos_y = (float)Screen.height - 596f * guiRatio;
 		mapWidth = 470f * guiRatio;
@@ -175,7 +175,7 @@ public class Dive : MonoBehaviour
 		oxygene_ind = Mathf.CeilToInt(Simulation._divingGear / 50f) - 1;
 		oxygene_secs = 50;
 		// Breathing gets louder as oxygen drops. At index 0 this divides by zero.
-		breathing.volume = 3.5f / ((float)oxygene_ind * 1f);
+		breathing.volume = 3.5f / oxygene_ind;
 		breathless = false;
 		while (Simulation._mode_dive)
 		{
@@ -194,7 +194,7 @@ public class Dive : MonoBehaviour
 			Simulation.Functions_inst.PlayAudioClip(bloop, Vector3.zero, 1f);
 			if (oxygene_ind >= 1)
 			{
-				breathing.volume = 3.5f / ((float)oxygene_ind * 1f);
+				breathing.volume = 3.5f / oxygene_ind;
 			}
 			else
 			{

@@ -44,7 +44,7 @@ public class PirateDetails : MonoBehaviour
 			Character = UnityEngine.Object.Instantiate(pirateCharacter, transform.position, transform.rotation) as GameObject;
 			Character.transform.parent = gameObject.transform;
 			boatValues = Simulation._boat.GetComponent<BoatValues>();
-			steerAgent = gameObject.GetComponent<SteeringAgentComponent>() as SteeringAgentComponent;
+			steerAgent = gameObject.GetComponent<SteeringAgentComponent>();
 			if (Simulation._boat_type == 1)
 			{
 				// Pirate speed follows the player's boat speed. For boat type 1 the offset leans

@@ -49,7 +49,7 @@ public class Swim2 : MonoBehaviour
 		if (Input.GetAxis("Vertical") <= 0 && speed > speed_min)
 			transform.Rotate(Input.GetAxis("Vertical") * Time.deltaTime * rotate_updown * 0.4f, 0, 0);
 		if (Input.GetAxis("Vertical") > 0 && speed > speed_min)
-			transform.Rotate(((float)(0.8f - divesalto)) * (Input.GetAxis("Vertical") * Time.deltaTime * rotate_updown), 0, 0);
+			transform.Rotate((0.8f - divesalto) * (Input.GetAxis("Vertical") * Time.deltaTime * rotate_updown), 0, 0);
 		if (Swim_groundtrigger.triggered == 1)
 			transform.Rotate(0, Input.GetAxis("Horizontal") * Time.deltaTime * rotate_leftright, 0, Space.World);
 		if (Swim_groundtrigger.triggered == 0)
@@ -59,9 +59,9 @@ public class Swim2 : MonoBehaviour
 		// Sets a counter-yaw from the roll: roll 20 gives -0.44, and roll 340 gives 7.92 - 7.48 =
 		// 0.44.
 		if (Input.GetAxis("Horizontal") <= 0 && rotationz > 0 && rotationz < 90)
-			rightleftsoft = (float)((float)rotationz * 2.2f / 100) * -1;
+			rightleftsoft = rotationz * 2.2f / 100 * -1;
 		if (Input.GetAxis("Horizontal") >= 0 && rotationz > 270)
-			rightleftsoft = (float)((float)7.92f - (float)rotationz * 2.2f / 100);
+			rightleftsoft = 7.92f - rotationz * 2.2f / 100;
 		if (rightleftsoft > 1)
 			rightleftsoft = 1;
 		if (rightleftsoft < -1)
@@ -79,23 +79,23 @@ public class Swim2 : MonoBehaviour
 		else
 			diveblocker = 0;
 		if (rotationz < 180 && Input.GetAxis("Horizontal") > 0)
-			transform.Rotate(0, 0, ((float)rightleftsoft) * Time.deltaTime * 40);
+			transform.Rotate(0, 0, rightleftsoft * Time.deltaTime * 40);
 		if (rotationz > 180 && Input.GetAxis("Horizontal") < 0)
-			transform.Rotate(0, 0, ((float)rightleftsoft) * Time.deltaTime * 40);
+			transform.Rotate(0, 0, rightleftsoft * Time.deltaTime * 40);
 		// With no turn key held, the roll eases back toward level.
 		if (!Input.GetButton("Horizontal"))
 		{
 			if (rotationz < 135)
-				transform.Rotate(0, 0, ((float)rightleftsoftabs) * Time.deltaTime * -50);
+				transform.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * -50);
 			if (rotationz > 225)
-				transform.Rotate(0, 0, ((float)rightleftsoftabs) * Time.deltaTime * 50);
+				transform.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * 50);
 		}
 		if (!Input.GetButton("Vertical") && Swim_groundtrigger.triggered == 0)
 		{
 			if (rotationx > 0 && rotationx < 180)
-				transform.Rotate((float)Time.deltaTime * -30, 0, 0);
+				transform.Rotate(Time.deltaTime * -30, 0, 0);
 			if (rotationx > 0 && rotationx > 180)
-				transform.Rotate((float)Time.deltaTime * 30, 0, 0);
+				transform.Rotate(Time.deltaTime * 30, 0, 0);
 		}
 		transform.Translate(0, 0, speed / 20 * Time.deltaTime);
 		if (Swim_groundtrigger.triggered == 0 && Input.GetButton("Fire1") && speed < speed_max)
@@ -105,12 +105,12 @@ public class Swim2 : MonoBehaviour
 		if (speed < 0)
 			speed = 0;
 		if (!Input.GetButton("Fire1") && !Input.GetButton("Fire2") && speed > speed_min && speed < speed_neutral)
-			speed += (float)Time.deltaTime * 10;
+			speed += Time.deltaTime * 10;
 		if (!Input.GetButton("Fire1") && !Input.GetButton("Fire2") && speed > speed_min && speed > speed_neutral)
-			speed -= (float)Time.deltaTime * 10;
+			speed -= Time.deltaTime * 10;
 		transform.Translate(0, uplift * Time.deltaTime / 10, 0);
 		// Applied the frame after it is set, since the lift translation runs before this line.
-		uplift = (float)0.5f * speed;
+		uplift = 0.5f * speed;
 		if (speed <= speed_neutral && Swim_groundtrigger.triggered == 0)
 			transform.Translate(0, pseudogravitation * Time.deltaTime / 10, 0);
 		// Caps the swimmer at y = -3 so it stays under the surface.

@@ -54,16 +54,16 @@ public class Treasure : MonoBehaviour
 		// circle, so actual distance can fall below 450.
 		Vector2 v = UnityEngine.Random.insideUnitCircle * UnityEngine.Random.Range(450, max_range);
 		// Start the probe 200 units up so the 210-unit downward sweep reaches just past sea level.
-		Simulation._treasurePosition = new Vector3(v.x, (float)200, v.y) + Simulation._boat.transform.position;
+		Simulation._treasurePosition = new Vector3(v.x, 200f, v.y) + Simulation._boat.transform.position;
 		RaycastHit result = default(RaycastHit);
 		// A 16-unit sphere sweep: any hit means land or an object is there, so the spot is
 		// rejected.
-		Physics.SphereCast(Simulation._treasurePosition, spawnRay, -Vector3.up, out result, (float)210);
-		if (!(result.transform != (UnityEngine.Object)null))
+		Physics.SphereCast(Simulation._treasurePosition, spawnRay, -Vector3.up, out result, 210f);
+		if (result.transform == null)
 		{
 			found_spot = true;
 			// Flatten to sea level only after the spot passes, so the marker sits on the water.
-			Simulation._treasurePosition.y = (float)0;
+			Simulation._treasurePosition.y = 0f;
 			UnityEngine.Object.Instantiate(treasureSpotPrefab, Simulation._treasurePosition, Quaternion.identity);
 		}
 	}
@@ -114,7 +114,7 @@ public class Treasure : MonoBehaviour
 		Simulation._mode_dive = true;
 		// The spot may already be gone, so the lookup is null-checked before destroying it.
 		GameObject spot = GameObject.FindWithTag("TreasureSpot");
-		if ((UnityEngine.Object)spot != (UnityEngine.Object)null)
+		if (spot != null)
 		{
 			spot.GetComponent<TreasureZone>().destroyMe();
 		}
@@ -126,7 +126,7 @@ public class Treasure : MonoBehaviour
 		Simulation._boat.collider.isTrigger = true;
 		// Saved before the teleport so backToBoat can restore it.
 		current_boat_pos = Simulation._boat.transform.position;
-		Simulation._boat.transform.position = new Vector3((float)UnityEngine.Random.Range(5100, 5900), (float)0, (float)UnityEngine.Random.Range(100, 900));
+		Simulation._boat.transform.position = new Vector3(UnityEngine.Random.Range(5100, 5900), 0f, UnityEngine.Random.Range(100, 900));
 		Simulation._current_speed = 0;
 		Simulation._target_speed = 0;
 		ThrottleHandler.steerIndicator = 0;
@@ -185,7 +185,7 @@ public class Treasure : MonoBehaviour
 		int count = array.Length;
 		while (j < count)
 		{
-			if ((UnityEngine.Object)array[j] != (UnityEngine.Object)null && array[j].name.StartsWith("Water4Example"))
+			if (array[j] != null && array[j].name.StartsWith("Water4Example"))
 			{
 				UnityEngine.Object.Destroy(array[j]);
 			}

@@ -30,7 +30,7 @@ public class TreasureUnderwater : MonoBehaviour
 	public virtual IEnumerator PlayMusic()
 	{
 		// Music starts only on the first movement key or left mouse press.
-		while (Input.GetAxis("Vertical") == (float)0 && (Input.GetAxis("Horizontal") == (float)0 && !Input.GetMouseButton(0)))
+		while (Input.GetAxis("Vertical") == 0f && (Input.GetAxis("Horizontal") == 0f && !Input.GetMouseButton(0)))
 		{
 			yield return null;
 		}
