@@ -38,9 +38,8 @@ public class HeroAnimation : MonoBehaviour
 	}
 
     public void Update () {
-		bool collidedU = true;
         float leanToSet = Input.GetAxis("Horizontal");
-		if (Simulation.HUDTop_inst.collideOn==collidedU) animation.CrossFade("Crash");
+		if (Simulation.HUDTop_inst.collideOn) animation.CrossFade("Crash");
 		// The axis runs from -1 to 1, and the left clip gets the negated value. For example, -0.5
 		// puts turnheadL at 0.5 and turnheadR at -0.5.
 		leanLeft.normalizedTime = -leanToSet;

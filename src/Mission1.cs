@@ -111,9 +111,6 @@ public class Mission1 : MonoBehaviour {
 	}
 	
 	public void Update() {
-		// Compared against HUD_indicators.button_pressed so a left click landing on a HUD button
-		// does not also throw a rope.
-		bool pressed = true;
 		if(Simulation._player_time_remaining < 1){
 			missionFailed(0);
 			Wrap_Up();
@@ -177,7 +174,8 @@ public class Mission1 : MonoBehaviour {
 				
 				// Throw rope
 				if(Input.GetMouseButtonUp(0)){
-					if(HUD_indicators.button_pressed==pressed){
+					// A left click landing on a HUD button does not also throw a rope.
+					if(HUD_indicators.button_pressed){
 						return;
 					}
 					

@@ -8,12 +8,11 @@ public class MissionController : MonoBehaviour {
 	public int mission_id = -1;
 	private int distanceThreshold = 700;
 	public virtual void OnTriggerEnter (Collider hit){
-		var active_mission = true;
 		if(hit.gameObject.layer == LayerMask.NameToLayer("MyBoat")){
 		Debug.Log("@@" + Time.time + " MISSION ALERT. _mode_treasure=" + Simulation._mode_treasure + " _destination_port=" + Simulation._destination_port + " _inMission=" + Simulation._inMission + " _mode_pirate="+Simulation._mode_pirate +" time remains="+Simulation._player_time_remaining);
 		// No mission starts while damaged, in treasure or pirate mode, already in a mission, or
 		// with under 50 time remaining.
-		if(Simulation._player_damage >= 0 || Simulation._mode_treasure || Simulation._inMission == active_mission  || Simulation._mode_pirate == active_mission || Simulation._player_time_remaining < 50) return;
+		if(Simulation._player_damage >= 0 || Simulation._mode_treasure || Simulation._inMission || Simulation._mode_pirate || Simulation._player_time_remaining < 50) return;
 			Simulation._missionCollider = transform;
 			// A re-entry during the wait restarts it, so one mission starts.
 			StopCoroutine("getMissionDetails");

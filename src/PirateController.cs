@@ -121,10 +121,9 @@ if (Simulation._player_damage >= 0)
 		Simulation.PopUp_inst.StartCoroutine(Simulation.PopUp_inst.Show_Immediate(StartGame.str_piratesEnd));
 		StartCoroutine(fadeOutAudio());
 		ParticleSystem[] array = UnityEngine.Object.FindObjectsOfType(typeof(ParticleSystem)) as ParticleSystem[];
-		ParticleSystem[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		for (int i = 0; i < array.Length; i++)
 		{
-			ParticleSystem obj = array2[i];
+			ParticleSystem obj = array[i];
 			if (obj.gameObject.name.IndexOf("particle11") != -1)
 			{
 				UnityEngine.Object.Destroy(obj.gameObject);
@@ -141,10 +140,9 @@ if (Simulation._player_damage >= 0)
 		chase_music.Stop();
 		Simulation.Functions_inst.PlayAudioClip(missionFailedMusic, Vector3.zero, 0.2f);
 		ParticleSystem[] effects = UnityEngine.Object.FindObjectsOfType(typeof(ParticleSystem)) as ParticleSystem[];
-		ParticleSystem[] array = effects;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < effects.Length; i++)
 		{
-			ParticleSystem obj = array[i];
+			ParticleSystem obj = effects[i];
 			if (obj.gameObject.name.IndexOf("particle11") != -1)
 			{
 				UnityEngine.Object.Destroy(obj.gameObject);

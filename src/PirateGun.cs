@@ -44,14 +44,12 @@ public class PirateGun : MonoBehaviour
 		}
 		tr.LookAt(Simulation._boat.transform, Vector3.up);
 		// After aiming at the boat, x is forced to -90 and z to 0, so only yaw follows the boat.
-		int num = -90;
 		Vector3 eulerAngles = tr.eulerAngles;
-		float num2 = (eulerAngles.x = num);
-		Vector3 vector = (tr.eulerAngles = eulerAngles);
-		int num3 = 0;
+		eulerAngles.x = -90f;
+		tr.eulerAngles = eulerAngles;
 		Vector3 eulerAngles2 = tr.eulerAngles;
-		float num4 = (eulerAngles2.z = num3);
-		Vector3 vector2 = (tr.eulerAngles = eulerAngles2);
+		eulerAngles2.z = 0f;
+		tr.eulerAngles = eulerAngles2;
 	}
 
 	public virtual void Main()

@@ -24,8 +24,7 @@ public class SafeZone : MonoBehaviour {
     public void Update() {
         // Until a boat exists, the zone stays where it is.
         if (Simulation._boat == null) return;
-        var tr2 = Simulation._boat.transform;
-        tr.position = tr2.position;
+        tr.position = Simulation._boat.transform.position;
     }
     public void OnTriggerStay(Collider hit) {
         if (hit.gameObject.layer == LayerMask.NameToLayer("PirateActor")) {

@@ -347,12 +347,11 @@ public class TestAll : MonoBehaviour
 		// Sets every MissionController in the scene to -1, the "no mission" id used throughout
 		// this class.
 		MissionController[] array = UnityEngine.Object.FindObjectsOfType(typeof(MissionController)) as MissionController[];
-		MissionController[] array2 = array;
 		int num = 0;
-		int length = array2.Length;
+		int length = array.Length;
 		while (num < length)
 		{
-			MissionController missionController = array2[num];
+			MissionController missionController = array[num];
 			missionController.mission_id = -1;
 			num++;
 		}

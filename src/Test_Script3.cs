@@ -35,7 +35,6 @@ public class Test_Script3 : MonoBehaviour
 	{
 		Quaternion quaternion = Quaternion.identity;
 		float num = 0f;
-		float num2 = 0f;
 		float num3 = 0f;
 		Vector3 vector = Vector3.forward;
 		if (Input.GetAxis("Mouse X") != 0f)

@@ -11,11 +11,10 @@ public class TreasureUnderwater : MonoBehaviour
 	{
 		// Hide every spawn first so only the current story's treasure is shown.
 		int i = 0;
-		Transform[] spawns = treasureSpawns;
-		int count = spawns.Length;
+		int count = treasureSpawns.Length;
 		while (i < count)
 		{
-			spawns[i].gameObject.active = false;
+			treasureSpawns[i].gameObject.active = false;
 			i++;
 		}
 		// Story index must be within treasureSpawns or this throws.
