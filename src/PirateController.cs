@@ -120,10 +120,10 @@ if (Simulation._player_damage >= 0)
 	{
 		Simulation.PopUp_inst.StartCoroutine(Simulation.PopUp_inst.Show_Immediate(StartGame.str_piratesEnd));
 		StartCoroutine(fadeOutAudio());
-		ParticleSystem[] array = UnityEngine.Object.FindObjectsOfType(typeof(ParticleSystem)) as ParticleSystem[];
-		for (int i = 0; i < array.Length; i++)
+		ParticleSystem[] effects = UnityEngine.Object.FindObjectsOfType(typeof(ParticleSystem)) as ParticleSystem[];
+		for (int i = 0; i < effects.Length; i++)
 		{
-			ParticleSystem obj = array[i];
+			ParticleSystem obj = effects[i];
 			if (obj.gameObject.name.IndexOf("particle11") != -1)
 			{
 				UnityEngine.Object.Destroy(obj.gameObject);

@@ -33,18 +33,18 @@ public class PirateDetails : MonoBehaviour
 	/// </summary>
 	public virtual void OnEnable()
 	{
-		// The size of 4 must match spawnPoints; num wraps after 3.
-		int[] array = new int[4] { 0, 1, 2, 3 };
-		RandFuncs.Shuffle(array);
-		int num = 0;
+		// The size of 4 must match spawnPoints; spawnIndex wraps after 3.
+		int[] spawnOrder = new int[4] { 0, 1, 2, 3 };
+		RandFuncs.Shuffle(spawnOrder);
+		int spawnIndex = 0;
 		for (int i = 0; i < Actors.Length; i++)
 		{
-			GameObject gameObject = Actors[i];
-			Transform transform = gameObject.transform.Find("SpawnPoint");
-			Character = UnityEngine.Object.Instantiate(pirateCharacter, transform.position, transform.rotation) as GameObject;
-			Character.transform.parent = gameObject.transform;
+			GameObject actor = Actors[i];
+			Transform actorSpawn = actor.transform.Find("SpawnPoint");
+			Character = UnityEngine.Object.Instantiate(pirateCharacter, actorSpawn.position, actorSpawn.rotation) as GameObject;
+			Character.transform.parent = actor.transform;
 			boatValues = Simulation._boat.GetComponent<BoatValues>();
-			steerAgent = gameObject.GetComponent<SteeringAgentComponent>();
+			steerAgent = actor.GetComponent<SteeringAgentComponent>();
 			if (Simulation._boat_type == 1)
 			{
 				// Pirate speed follows the player's boat speed. For boat type 1 the offset leans
@@ -58,19 +58,19 @@ public class PirateDetails : MonoBehaviour
 			Vector3 position = Simulation._boat.transform.position;
 			// If no spawn point is farther than maxAllowedDistance from the boat, this loop never
 			// ends.
-			while (Vector3.Distance(position, spawnPoints[array[num]].position) <= maxAllowedDistance)
+			while (Vector3.Distance(position, spawnPoints[spawnOrder[spawnIndex]].position) <= maxAllowedDistance)
 			{
-				num++;
-				if (num > 3)
+				spawnIndex++;
+				if (spawnIndex > 3)
 				{
-					num = 0;
+					spawnIndex = 0;
 				}
 			}
-			Actors[i].transform.position = spawnPoints[array[num]].position;
-			num++;
-			if (num > 3)
+			Actors[i].transform.position = spawnPoints[spawnOrder[spawnIndex]].position;
+			spawnIndex++;
+			if (spawnIndex > 3)
 			{
-				num = 0;
+				spawnIndex = 0;
 			}
 		}
 		StartCoroutine(showCameraPreview());

@@ -288,11 +288,11 @@ public class TestAll : MonoBehaviour
 
 	public virtual void getTouristOnBoard()
 	{
-		Transform transform = Simulation._selectedPassenger.transform.parent.Find("Tourist");
+		Transform tourist = Simulation._selectedPassenger.transform.parent.Find("Tourist");
 		// Int range excludes the max, so any spawn in the list can be picked.
 		Simulation._touristSpawnId = UnityEngine.Random.Range(0, Simulation._touristSpawns.Count);
 		string animId = Simulation._touristSpawns[Simulation._touristSpawnId].GetComponent<TouristAnimation>().animId;
-		Simulation._tourist = UnityEngine.Object.Instantiate(transform.gameObject, Simulation._touristSpawns[Simulation._touristSpawnId].position, Simulation._touristSpawns[Simulation._touristSpawnId].rotation) as GameObject;
+		Simulation._tourist = UnityEngine.Object.Instantiate(tourist.gameObject, Simulation._touristSpawns[Simulation._touristSpawnId].position, Simulation._touristSpawns[Simulation._touristSpawnId].rotation) as GameObject;
 		Simulation._tourist.transform.parent = Simulation._boat.transform;
 		Simulation._tourist.layer = LayerMask.NameToLayer("MyBoat");
 		// Toggling inactive then active restarts the clone's components after its layer and parent
@@ -346,12 +346,12 @@ public class TestAll : MonoBehaviour
 	{
 		// Sets every MissionController in the scene to -1, the "no mission" id used throughout
 		// this class.
-		MissionController[] array = UnityEngine.Object.FindObjectsOfType(typeof(MissionController)) as MissionController[];
+		MissionController[] controllers = UnityEngine.Object.FindObjectsOfType(typeof(MissionController)) as MissionController[];
 		int num = 0;
-		int length = array.Length;
+		int length = controllers.Length;
 		while (num < length)
 		{
-			MissionController missionController = array[num];
+			MissionController missionController = controllers[num];
 			missionController.mission_id = -1;
 			num++;
 		}

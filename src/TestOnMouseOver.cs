@@ -4,20 +4,20 @@ using UnityEngine;
 [Serializable]
 public class TestOnMouseOver : MonoBehaviour
 {
-	private GUILayer test;
+	private GUILayer guiLayer;
 
 	public virtual void Start()
 	{
-		this.test = (GUILayer)this.GetComponent(typeof(GUILayer));
+		this.guiLayer = (GUILayer)this.GetComponent(typeof(GUILayer));
 	}
 
 	public virtual void Update()
 	{
 		// HitTest returns the GUI element under the mouse or null; the second call repeats the
 		// test for logging.
-		if (this.test.HitTest(Input.mousePosition) != null)
+		if (this.guiLayer.HitTest(Input.mousePosition) != null)
 		{
-			Debug.Log(this.test.HitTest(Input.mousePosition).name);
+			Debug.Log(this.guiLayer.HitTest(Input.mousePosition).name);
 		}
 	}
 

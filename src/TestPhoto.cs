@@ -40,22 +40,22 @@ public class TestPhoto : MonoBehaviour
 		{
 			// Offset between the hit point and the object's pivot; smaller means a more centred
 			// shot.
-			float num = Vector3.Distance(raycastHit.point, raycastHit.transform.position);
+			float offset = Vector3.Distance(raycastHit.point, raycastHit.transform.position);
 			// Tolerance grows with the collider's face area, e.g. bounds of 13 by 2 give 2.
-			float num2 = raycastHit.collider.bounds.size.x * raycastHit.collider.bounds.size.y / 13f;
-			int num3;
-			if (num > 0.4f && num < num2)
+			float tolerance = raycastHit.collider.bounds.size.x * raycastHit.collider.bounds.size.y / 13f;
+			int shotPercent;
+			if (offset > 0.4f && offset < tolerance)
 			{
 				// A centred shot earns 50 plus 0.075 per unit of range, e.g. 400 units adds 30.
-				num3 = 50 + Mathf.CeilToInt(raycastHit.distance * 0.075f);
+				shotPercent = 50 + Mathf.CeilToInt(raycastHit.distance * 0.075f);
 			}
 			else
 			{
 				// Off-centre shots scale range by 1.5 over the offset; the result is then clamped
 				// to 0 to 100.
-				num3 = Mathf.CeilToInt(raycastHit.distance * (1.5f / num));
+				shotPercent = Mathf.CeilToInt(raycastHit.distance * (1.5f / offset));
 			}
-			num3 = Mathf.Clamp(num3, 0, 100);
+			shotPercent = Mathf.Clamp(shotPercent, 0, 100);
 			Debug.Log(raycastHit.collider.bounds.size.x + "  " + raycastHit.collider.bounds.size.y);
 			Debug.Log(string.Concat(new object[]
 			{
@@ -64,13 +64,13 @@ public class TestPhoto : MonoBehaviour
 				"  ",
 				raycastHit.transform.tag,
 				"...accuracy:",
-				num,
+				offset,
 				" dist:",
 				raycastHit.distance,
 				" shotPercent:",
-				num3,
+				shotPercent,
 				" bounds:",
-				num2
+				tolerance
 			}));
 		}
 	}

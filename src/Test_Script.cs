@@ -45,11 +45,11 @@ public class Test_Script : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        Vector3 vector = default(Vector3);
-        Vector3 vector2 = new Vector3(Input.GetAxis("Vertical") * forward_Torque_Multiplier, 1f, (0f - Input.GetAxis("StraffeLeftRight")) * sideways_Torque_Multiplier);
+        Vector3 torque = default(Vector3);
+        Vector3 steering = new Vector3(Input.GetAxis("Vertical") * forward_Torque_Multiplier, 1f, (0f - Input.GetAxis("StraffeLeftRight")) * sideways_Torque_Multiplier);
         // The torque vector carries a constant 1 on its y axis, so it yaws in proportion to lift
         // even with no stick input.
-        vector += vector2 * max_Force * swim_Velocity;
+        torque += steering * max_Force * swim_Velocity;
         rigidbody.AddRelativeForce(Vector3.up * max_Force * swim_Velocity);
         print(max_Force + "  " + swim_Velocity);
         // Self-levelling only applies while tilt stays under 80 degrees, so a steep roll or pitch
@@ -62,18 +62,18 @@ public class Test_Script : MonoBehaviour
         }
         // Subtracts tail torque on y, which offsets that lift-driven yaw and adds Horizontal
         // steering.
-        vector -= Vector3.up * max_tail_Force * tail_Velocity;
-        rigidbody.AddRelativeTorque(vector);
+        torque -= Vector3.up * max_tail_Force * tail_Velocity;
+        rigidbody.AddRelativeTorque(torque);
     }
 
     public virtual void Update()
     {
         // Ratio of gravity force to max_Force: the swim_Velocity at which upward thrust cancels
         // gravity, used as the hover target when no SwimUpDown input is given.
-        float num = rigidbody.mass * Mathf.Abs(Physics.gravity.y) / max_Force;
+        float hoverVelocity = rigidbody.mass * Mathf.Abs(Physics.gravity.y) / max_Force;
         // Tail torque needed to match the current lift, expressed in units of max_tail_Force;
         // Horizontal input is subtracted from it below.
-        float num2 = max_Force * swim_Velocity / max_tail_Force;
+        float tailBalance = max_Force * swim_Velocity / max_tail_Force;
         if (Input.GetAxis("SwimUpDown") != 0f)
         {
             swim_Velocity += Input.GetAxis("SwimUpDown") * 0.001f;
@@ -82,9 +82,9 @@ public class Test_Script : MonoBehaviour
         {
             // Squaring deltaTime makes the drift toward hover very slow and dependent on frame
             // rate; the clamp below still bounds the result to 0..1.
-            swim_Velocity = Mathf.Lerp(swim_Velocity, num, Time.deltaTime * Time.deltaTime * 5f);
+            swim_Velocity = Mathf.Lerp(swim_Velocity, hoverVelocity, Time.deltaTime * Time.deltaTime * 5f);
         }
-        tail_Velocity = num2 - turn_Velocity * Input.GetAxis("Horizontal");
+        tail_Velocity = tailBalance - turn_Velocity * Input.GetAxis("Horizontal");
         if (swim_Velocity > 1f)
         {
             swim_Velocity = 1f;

@@ -41,9 +41,9 @@ public class Test_Script2 : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        Vector3 vector = default(Vector3);
-        Vector3 vector2 = new Vector3(Input.GetAxis("Vertical") * forward_Torque_Multiplier, 0f, (0f - Input.GetAxis("StraffeLeftRight")) * sideways_Torque_Multiplier);
-        vector += vector2 * max_Force * swim_Velocity;
+        Vector3 torque = default(Vector3);
+        Vector3 steering = new Vector3(Input.GetAxis("Vertical") * forward_Torque_Multiplier, 0f, (0f - Input.GetAxis("StraffeLeftRight")) * sideways_Torque_Multiplier);
+        torque += steering * max_Force * swim_Velocity;
         rigidbody.AddRelativeForce(Vector3.up * max_Force * swim_Velocity);
         print(max_Force + "  " + swim_Velocity);
         // Levelling is skipped beyond 80 degrees of tilt, so a steep attitude is not forced back
@@ -52,14 +52,14 @@ public class Test_Script2 : MonoBehaviour
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, transform.rotation.eulerAngles.y, 0f), Time.deltaTime * swim_Velocity * 2f);
         }
-        rigidbody.AddRelativeTorque(vector);
+        rigidbody.AddRelativeTorque(torque);
     }
 
     public virtual void Update()
     {
         // Hover point: swim_Velocity at which upward thrust equals weight. For example, mass 1000
         // with gravity 9.81 gives about 0.44.
-        float num = rigidbody.mass * Mathf.Abs(Physics.gravity.y) / max_Force;
+        float hoverVelocity = rigidbody.mass * Mathf.Abs(Physics.gravity.y) / max_Force;
         if (Input.GetAxis("SwimUpDown") != 0f)
         {
             swim_Velocity += Input.GetAxis("SwimUpDown") * 0.001f;
@@ -68,7 +68,7 @@ public class Test_Script2 : MonoBehaviour
         {
             // With no input, lift eases toward hover very slowly because the rate uses deltaTime
             // squared.
-            swim_Velocity = Mathf.Lerp(swim_Velocity, num, Time.deltaTime * Time.deltaTime * 5f);
+            swim_Velocity = Mathf.Lerp(swim_Velocity, hoverVelocity, Time.deltaTime * Time.deltaTime * 5f);
         }
         if (swim_Velocity > 1f)
         {

@@ -34,26 +34,26 @@ public class Test_Script3 : MonoBehaviour
 	public virtual void Update()
 	{
 		Quaternion quaternion = Quaternion.identity;
-		float num = 0f;
-		float num3 = 0f;
+		float tilt = 0f;
+		float turn = 0f;
 		Vector3 vector = Vector3.forward;
 		if (Input.GetAxis("Mouse X") != 0f)
 		{
-			num = Input.GetAxis("Mouse X") * (Time.deltaTime * (float)straffeSpeed);
-			num3 = Input.GetAxis("Mouse X") * (Time.deltaTime * (float)RotationSpeed);
+			tilt = Input.GetAxis("Mouse X") * (Time.deltaTime * (float)straffeSpeed);
+			turn = Input.GetAxis("Mouse X") * (Time.deltaTime * (float)RotationSpeed);
 			// Clamp keeps the roll angle within one degree per frame however fast the mouse moves.
-			num = Mathf.Clamp(num, -1f, 1f);
-			quaternion.eulerAngles = new Vector3(0f, num3, 0f - num);
+			tilt = Mathf.Clamp(tilt, -1f, 1f);
+			quaternion.eulerAngles = new Vector3(0f, turn, 0f - tilt);
 			// Multiplying on the right applies the turn in the body's local frame.
 			rigidbody.rotation = rigidbody.rotation * quaternion;
 		}
 		if (Input.GetAxis("Mouse Y") != 0f)
 		{
 			// Pitch uses twice the straffe factor of roll, then the same one-degree clamp.
-			num = Input.GetAxis("Mouse Y") * (Time.deltaTime * (float)straffeSpeed * 2f);
-			num = Mathf.Clamp(num, -1f, 1f);
-			num3 = Input.GetAxis("Mouse Y") * (Time.deltaTime * (float)RotationSpeed);
-			quaternion.eulerAngles = new Vector3(0f - num, num3, 0f);
+			tilt = Input.GetAxis("Mouse Y") * (Time.deltaTime * (float)straffeSpeed * 2f);
+			tilt = Mathf.Clamp(tilt, -1f, 1f);
+			turn = Input.GetAxis("Mouse Y") * (Time.deltaTime * (float)RotationSpeed);
+			quaternion.eulerAngles = new Vector3(0f - tilt, turn, 0f);
 			rigidbody.rotation = rigidbody.rotation * quaternion;
 		}
 		if (Input.GetKey(KeyCode.W))

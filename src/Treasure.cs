@@ -181,13 +181,13 @@ public class Treasure : MonoBehaviour
 		int j = 0;
 		// Removes every Water4Example object left from the dive scene; the null check skips
 		// objects already destroyed earlier in this pass.
-		GameObject[] array = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
-		int count = array.Length;
+		GameObject[] objects = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
+		int count = objects.Length;
 		while (j < count)
 		{
-			if (array[j] != null && array[j].name.StartsWith("Water4Example"))
+			if (objects[j] != null && objects[j].name.StartsWith("Water4Example"))
 			{
-				UnityEngine.Object.Destroy(array[j]);
+				UnityEngine.Object.Destroy(objects[j]);
 			}
 			j++;
 		}
