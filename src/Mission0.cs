@@ -46,7 +46,7 @@ public class Mission0 : MonoBehaviour
 
         // Only boat type 1 has a front sail. It is looked up once here and later hidden in photo
         // mode so it cannot block the view.
-        if (Simulation._boat_type == 1)
+        if (Simulation._boat_type == Simulation.BoatType.SAILBOAT)
             sailFRONT = Simulation._boat.transform.Find("FrontSail").gameObject;
 
         // at first, the player does not see the Cameras
@@ -143,7 +143,7 @@ public class Mission0 : MonoBehaviour
                     Simulation._camera_inner.depth = 0.0f;
                     Simulation._camera.GetComponent<Camera>().fieldOfView = 80;
                     Simulation._camera.GetComponent<Collider>().isTrigger = true;
-                    if (Simulation._boat_type == 1)
+                    if (Simulation._boat_type == Simulation.BoatType.SAILBOAT)
                         sailFRONT.SetActive(false);
                     Cameras.SelectCamera(5);
                 }
@@ -153,7 +153,7 @@ public class Mission0 : MonoBehaviour
                     Simulation._camera_inner.depth = -1.0f;
                     Simulation._camera.GetComponent<Camera>().fieldOfView = 70;
                     Simulation._camera.GetComponent<Collider>().isTrigger = false;
-                    if (Simulation._boat_type == 1)
+                    if (Simulation._boat_type == Simulation.BoatType.SAILBOAT)
                         sailFRONT.SetActive(true);
                     Cameras.SelectCamera(3);
                 }
@@ -303,7 +303,7 @@ public class Mission0 : MonoBehaviour
         Simulation._camera.GetComponent<Camera>().fieldOfView = 70;
         Simulation._camera.GetComponent<Collider>().isTrigger = false;
 
-        if (Simulation._boat_type == 1)
+        if (Simulation._boat_type == Simulation.BoatType.SAILBOAT)
             sailFRONT.SetActive(true);
 
         // turn OFF mission HELPERS

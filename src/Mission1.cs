@@ -88,7 +88,7 @@ public class Mission1 : MonoBehaviour {
 		
 		// Only boat type 1 has a front sail; every later sailFRONT use repeats this check, because
 		// it stays null otherwise.
-		if(Simulation._boat_type==1)sailFRONT = Simulation._boat.transform.Find("FrontSail").gameObject;
+		if(Simulation._boat_type==Simulation.BoatType.SAILBOAT)sailFRONT = Simulation._boat.transform.Find("FrontSail").gameObject;
 		
 		StartCoroutine(showCameraPreview());
 	}
@@ -159,7 +159,7 @@ public class Mission1 : MonoBehaviour {
 								// disableStuff restores it.
 								Simulation._camera.collider.isTrigger = true;
 								
-								if(Simulation._boat_type==1)sailFRONT.active = false;
+								if(Simulation._boat_type==Simulation.BoatType.SAILBOAT)sailFRONT.active = false;
 								Cameras.SelectCamera(6);
 								
 							}else disableStuff();
@@ -436,7 +436,7 @@ public class Mission1 : MonoBehaviour {
 		
 		Cameras.SelectCamera(3);
 		Simulation._camera.collider.isTrigger = false;
-		if(Simulation._boat_type==1)sailFRONT.active = true;
+		if(Simulation._boat_type==Simulation.BoatType.SAILBOAT)sailFRONT.active = true;
 		
 	}
 	

@@ -45,7 +45,7 @@ public class PirateDetails : MonoBehaviour
 			Character.transform.parent = actor.transform;
 			boatValues = Simulation._boat.GetComponent<BoatValues>();
 			steerAgent = actor.GetComponent<SteeringAgentComponent>();
-			if (Simulation._boat_type == 1)
+			if (Simulation._boat_type == Simulation.BoatType.SAILBOAT)
 			{
 				// Pirate speed follows the player's boat speed. For boat type 1 the offset leans
 				// slower (-0.5 to +0.2); otherwise it is ±0.3.
