@@ -88,7 +88,7 @@ public class Mission1 : MonoBehaviour {
 		
 		// Only boat type 1 has a front sail; every later sailFRONT use repeats this check, because
 		// it stays null otherwise.
-		if(Simulation._boat_type==1)sailFRONT = Simulation._boat.transform.Find("FrontSail").gameObject;
+		if(Simulation._boat_type==Simulation.BoatType.SAILBOAT)sailFRONT = Simulation._boat.transform.Find("FrontSail").gameObject;
 		
 		StartCoroutine(showCameraPreview());
 	}
@@ -111,9 +111,6 @@ public class Mission1 : MonoBehaviour {
 	}
 	
 	public void Update() {
-		// Compared against HUD_indicators.button_pressed so a left click landing on a HUD button
-		// does not also throw a rope.
-		bool pressed = true;
 		if(Simulation._player_time_remaining < 1){
 			missionFailed(0);
 			Wrap_Up();
@@ -162,7 +159,7 @@ public class Mission1 : MonoBehaviour {
 								// disableStuff restores it.
 								Simulation._camera.collider.isTrigger = true;
 								
-								if(Simulation._boat_type==1)sailFRONT.active = false;
+								if(Simulation._boat_type==Simulation.BoatType.SAILBOAT)sailFRONT.active = false;
 								Cameras.SelectCamera(6);
 								
 							}else disableStuff();
@@ -177,7 +174,8 @@ public class Mission1 : MonoBehaviour {
 				
 				// Throw rope
 				if(Input.GetMouseButtonUp(0)){
-					if(HUD_indicators.button_pressed==pressed){
+					// A left click landing on a HUD button does not also throw a rope.
+					if(HUD_indicators.button_pressed){
 						return;
 					}
 					
@@ -438,7 +436,7 @@ public class Mission1 : MonoBehaviour {
 		
 		Cameras.SelectCamera(3);
 		Simulation._camera.collider.isTrigger = false;
-		if(Simulation._boat_type==1)sailFRONT.active = true;
+		if(Simulation._boat_type==Simulation.BoatType.SAILBOAT)sailFRONT.active = true;
 		
 	}
 	

@@ -11,11 +11,10 @@ public class TreasureUnderwater : MonoBehaviour
 	{
 		// Hide every spawn first so only the current story's treasure is shown.
 		int i = 0;
-		Transform[] spawns = treasureSpawns;
-		int count = spawns.Length;
+		int count = treasureSpawns.Length;
 		while (i < count)
 		{
-			spawns[i].gameObject.active = false;
+			treasureSpawns[i].gameObject.active = false;
 			i++;
 		}
 		// Story index must be within treasureSpawns or this throws.
@@ -30,7 +29,7 @@ public class TreasureUnderwater : MonoBehaviour
 	public virtual IEnumerator PlayMusic()
 	{
 		// Music starts only on the first movement key or left mouse press.
-		while (Input.GetAxis("Vertical") == (float)0 && (Input.GetAxis("Horizontal") == (float)0 && !Input.GetMouseButton(0)))
+		while (Input.GetAxis("Vertical") == 0f && (Input.GetAxis("Horizontal") == 0f && !Input.GetMouseButton(0)))
 		{
 			yield return null;
 		}
