@@ -20,7 +20,7 @@ public class CountdownTimer : MonoBehaviour
 	public virtual void startTimer()
 	{
 		// For example, 30 s since load plus 90 s remaining gives a deadline of 120.
-		countDownSeconds = (int)(UnityEngine.Time.timeSinceLevelLoad + (float)Simulation._player_time_remaining);
+		countDownSeconds = (int)(UnityEngine.Time.timeSinceLevelLoad + Simulation._player_time_remaining);
 		StartCoroutine("countDown", 0.1f);
 	}
 

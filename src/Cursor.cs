@@ -60,7 +60,7 @@ public class Cursor : MonoBehaviour
 		}
 		GUI.depth = -2;
 		// GUI y runs from the top and mouse y from the bottom, hence the flip.
-		GUI.DrawTexture(new Rect(Input.mousePosition.x, (float)Screen.height - Input.mousePosition.y, 32f, 32f), cursorImage);
+		GUI.DrawTexture(new Rect(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 32f, 32f), cursorImage);
 	}
 
 	public virtual void Update()

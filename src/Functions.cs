@@ -120,7 +120,7 @@ public class Functions : MonoBehaviour
 		Simulation._increaseByTownStr = RuntimeServices.op_Addition(townRep.ToString(), StartGame.moneySymbol);
 		int similarOwnedProps = 0;
 		int countSimilarProps = Simulation._propertiesSimilarOwned[propertyId];
-		if (countSimilarProps > 0) similarOwnedProps = Mathf.CeilToInt((float)(number * 0.01f * countSimilarProps));
+		if (countSimilarProps > 0) similarOwnedProps = Mathf.CeilToInt(number * 0.01f * countSimilarProps);
 		Simulation._increaseBySimilarStr = RuntimeServices.op_Addition(similarOwnedProps.ToString(), StartGame.moneySymbol);
 		return number + similarOwnedProps + townRep;
 	}
@@ -530,22 +530,22 @@ public class Functions : MonoBehaviour
 	{
 		Navigate._boat_animation = 10;
 		Simulation._boat.GetComponent<Sailboat>().adjust_sails();
-		((Navigate)Simulation._boat.GetComponent<Navigate>()).enabled = false;
+		Simulation._boat.GetComponent<Navigate>().enabled = false;
 		// The audio switch waits one frame after the animation and navigation change.
 		yield return null;
-		((Component)Simulation._boat.transform.Find("Audio - InIrons")).audio.Stop();
-		((Component)Simulation._boat.transform.Find("Audio - Sails")).audio.Stop();
-		((Component)Simulation._boat.transform.Find("Audio - Motor")).audio.Play();
+		Simulation._boat.transform.Find("Audio - InIrons").audio.Stop();
+		Simulation._boat.transform.Find("Audio - Sails").audio.Stop();
+		Simulation._boat.transform.Find("Audio - Motor").audio.Play();
 	}
 
 	public virtual System.Collections.IEnumerator bringSailsUp()
 	{
 		Navigate._boat_animation = 11;
 		Simulation._boat.GetComponent<Sailboat>().adjust_sails();
-		((Navigate)Simulation._boat.GetComponent<Navigate>()).enabled = true;
+		Simulation._boat.GetComponent<Navigate>().enabled = true;
 		yield return null;
-		((Component)Simulation._boat.transform.Find("Audio - Sails")).audio.Play();
-		((Component)Simulation._boat.transform.Find("Audio - Motor")).audio.Stop();
+		Simulation._boat.transform.Find("Audio - Sails").audio.Play();
+		Simulation._boat.transform.Find("Audio - Motor").audio.Stop();
 		Simulation.Functions_inst.Message_Help_Always(StartGame.str_tutorial_AlwaysH);
 	}
 

@@ -54,7 +54,7 @@ public class PopUp : MonoBehaviour
 		}
 		// The GUI is laid out for 1600x1200 and scaled to the screen; for example, at 800x600
 		// everything is drawn at half size.
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width * 1f / (float)nativeHorizontalResolution, (float)Screen.height * 1f / (float)nativeVerticalResolution, 1f));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width * 1f / nativeHorizontalResolution, Screen.height * 1f / nativeVerticalResolution, 1f));
 		GUI.skin = hudSkin;
 		switch (_labelOn)
 		{

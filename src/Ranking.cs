@@ -51,18 +51,18 @@ public class Ranking : MonoBehaviour {
         UnityEngine.GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(this.ratio_x, this.ratio_y, 1f));
         UnityEngine.GUI.skin = this.hudSkin;
         if (this.show) {
-            UnityEngine.GUI.color = new UnityEngine.Color((float) 1, (float) 1, (float) 1, this.alpha);
-            UnityEngine.GUI.DrawTexture(new Rect((float) 1289, (float) 132, (float) 310, (float) 96), this.rankPopUp);
-            UnityEngine.GUI.DrawTexture(new Rect((float) 1280, (float) 77, (float) 146, (float) 146), this.skipperImg);
-            UnityEngine.GUI.Label(new Rect((float) 1410, (float) 138, (float) 190, (float) 30), this.name_str, "fntWhiteLeft");
-            UnityEngine.GUI.Label(new Rect((float) 1435, (float) 180, (float) 120, (float) 40), this.percent_str, "fntWhiteBoldCenter");
-            UnityEngine.GUI.Label(new Rect((float) 1510, (float) 180, (float) 120, (float) 40), this.rank_str, "fntWhiteBoldCenter");
+            UnityEngine.GUI.color = new UnityEngine.Color(1, 1, 1, this.alpha);
+            UnityEngine.GUI.DrawTexture(new Rect(1289, 132, 310, 96), this.rankPopUp);
+            UnityEngine.GUI.DrawTexture(new Rect(1280, 77, 146, 146), this.skipperImg);
+            UnityEngine.GUI.Label(new Rect(1410, 138, 190, 30), this.name_str, "fntWhiteLeft");
+            UnityEngine.GUI.Label(new Rect(1435, 180, 120, 40), this.percent_str, "fntWhiteBoldCenter");
+            UnityEngine.GUI.Label(new Rect(1510, 180, 120, 40), this.rank_str, "fntWhiteBoldCenter");
             // 1 marks a loss and 2 a gain; 0 draws no arrow.
             if (this.indicator == 1)
-                UnityEngine.GUI.DrawTexture(new Rect((float) 1413, (float) 175, (float) 45, (float) 45), this.b_down);
+                UnityEngine.GUI.DrawTexture(new Rect(1413, 175, 45, 45), this.b_down);
             else {
                 if (this.indicator == 2)
-                    UnityEngine.GUI.DrawTexture(new Rect((float) 1413, (float) 175, (float) 45, (float) 45), this.b_up);
+                    UnityEngine.GUI.DrawTexture(new Rect(1413, 175, 45, 45), this.b_up);
             }
         }
     }
