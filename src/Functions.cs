@@ -155,11 +155,9 @@ public class Functions : MonoBehaviour
 		// The count never goes below zero.
 		if (Simulation._propertiesSimilarOwned[id] > 0) Simulation._propertiesSimilarOwned[id] = Simulation._propertiesSimilarOwned[id] - 1;
 		Simulation._ownedProperties = Simulation._owned1.Count.ToString();
-		int j;
-		for (int i = 0; i < Simulation._owned1.Count; i = j)
+		for (int i = 0; i < Simulation._owned1.Count; i++)
 		{
 			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("@@ ", Simulation._owned1[i]), "  "), Simulation._owned2[i]), "  "), Simulation._owned3[i]), "  "), Simulation._owned5[i]), "  "), Simulation._owned6[i]), "  "), Simulation._propertiesSimilarOwned[Simulation._owned1[i]]), "  "), Simulation._ownedProperties));
-			j = i + 1;
 		}
 	}
 
@@ -480,8 +478,7 @@ public class Functions : MonoBehaviour
 
 	public virtual void setDockingMode()
 	{
-		bool tmp = true;
-		if (Simulation._winch.active == tmp)
+		if (Simulation._winch.active)
 		{
 			Simulation._winch.active = false;
 			Simulation._winchBase.active = false;

@@ -224,10 +224,9 @@ public class MenuGUI : MonoBehaviour
 	/// </summary>
 	public IEnumerator SetOldGame()
 	{
-		string _player_boat = string.Empty;
-		_player_boat = PlayerPrefs.GetString("Player Boat");
+		string savedBoat = PlayerPrefs.GetString("Player Boat");
 		
-		if(_player_boat != string.Empty)
+		if(savedBoat != string.Empty)
 		{
 			SavePrefs();
 			StartGame._new_game = false;

@@ -198,9 +198,8 @@ public class Pause : MonoBehaviour {
 		
 		Simulation._target_speed = 0;
 		Simulation._current_speed = 0;
-		var num = 0;
-		var local = new Vector3(Simulation._throttleHandle.transform.localEulerAngles.x, Simulation._throttleHandle.transform.localEulerAngles.y, num);
-		Simulation._throttleHandle.transform.localEulerAngles = local;
+		var throttleAngles = new Vector3(Simulation._throttleHandle.transform.localEulerAngles.x, Simulation._throttleHandle.transform.localEulerAngles.y, 0);
+		Simulation._throttleHandle.transform.localEulerAngles = throttleAngles;
 		ThrottleHandler.steerIndicator=0;
 		
 		// Adds seconds since this scene loaded to the running total.

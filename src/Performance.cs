@@ -427,8 +427,7 @@ public class Performance : MonoBehaviour {
       /// </summary>
       public virtual void setCameras (){          
         
-        bool _backFromGame=StartGame._backFromGame;
-        if (_backFromGame == true){
+        if (StartGame._backFromGame == true){
              cam_inner.GetComponent<DepthOfField>().enabled=false;
              cam_inner.camera.fieldOfView=82;
         }

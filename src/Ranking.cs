@@ -250,8 +250,7 @@ public class Ranking : MonoBehaviour {
             // Matching is by display name, so two entries with the same name give the first one's
             // rank.
             if (this.rankNamesArray[i] == name) {
-                var temp = i + 1;
-                this.rank_str = temp.ToString();
+                this.rank_str = (i + 1).ToString();
                 break;
             }
         }

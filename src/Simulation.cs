@@ -599,8 +599,6 @@ public class Simulation : MonoBehaviour {
 	/// first-time and back-from-game flags and fade in.
 	/// </summary>
 	public virtual IEnumerator StartTheGame() {
-		bool t = true;
-		
 		yield return new WaitForSeconds(2);
 		
 		while(_zonesLoading != 0) yield return null;
@@ -612,7 +610,7 @@ public class Simulation : MonoBehaviour {
 		Fader_inst.StartCoroutine(Fader_inst.FadeOutStart());
 		// The tutorial appears 2 seconds after the fade starts. In normal play, messages that
 		// Awake disabled are switched back on instead.
-		if(_tutorial_mode == t) {
+		if(_tutorial_mode) {
 			yield return new WaitForSeconds(2);
 			_tutorial.active = true;
 		}
@@ -1164,9 +1162,8 @@ public class Simulation : MonoBehaviour {
 		// simulate mode the scene boat keeps its own transform.
 		if(!simulate) {
 			boat.transform.position = pos;
-			float wh = -0.5f;
 			Vector3 vectorH = boat.transform.position;
-			vectorH.y = wh;
+			vectorH.y = -0.5f;
 			boat.transform.position = vectorH;
 			boat.transform.localRotation = rot;
 		}
