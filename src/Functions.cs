@@ -452,7 +452,7 @@ public class Functions : MonoBehaviour
 		{
 			setControlAllOff();
 		}
-		else if (Simulation._boat_type == 1)
+		else if (Simulation._boat_type == Simulation.BoatType.SAILBOAT)
 		{
 			setSailingMode();
 		}

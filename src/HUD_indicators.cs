@@ -385,7 +385,7 @@ public class HUD_indicators : MonoBehaviour
 			else
 				GUI.HorizontalSlider(new Rect(slider1_x, slider_y, slider_width, slider_height),ThrottleHandler.steerIndicator, -50f, 50f, slider_bar1, slider_orange_style);	
 		}
-		else if(Simulation._boat_type == 1 && Simulation._mode_sailing)
+		else if(Simulation._boat_type == Simulation.BoatType.SAILBOAT && Simulation._mode_sailing)
 		{
 			GUI.DrawTexture(new Rect(slider1_x,0,slider_width,slider_bar_height),bgBar, ScaleMode.ScaleToFit);
 			GUI.Label(new Rect(slider1_x,0,slider_width,sliderTxt_height),StartGame.str_Trimming,"str_Bar");

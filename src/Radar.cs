@@ -80,10 +80,10 @@ public class Radar : MonoBehaviour
 
         // Converts the world bearing to degrees and subtracts the boat heading so the radar turns
         // with the ship.
-        float rotationAngle = Mathf.Atan2(deltaX, deltaY)*57.29578f - 270 - centerObject.eulerAngles.y;
+        float rotationAngle = Mathf.Atan2(deltaX, deltaY)*Mathf.Rad2Deg - 270 - centerObject.eulerAngles.y;
 
-        float mapDifX = distanceToCenter * Mathf.Cos(rotationAngle*0.017453292f);
-        float mapDifY = distanceToCenter * Mathf.Sin(rotationAngle*0.017453292f);
+        float mapDifX = distanceToCenter * Mathf.Cos(rotationAngle*Mathf.Deg2Rad);
+        float mapDifY = distanceToCenter * Mathf.Sin(rotationAngle*Mathf.Deg2Rad);
         mapDifX*=mapScale;
         mapDifY*=mapScale;
 

@@ -1094,7 +1094,7 @@ public class Simulation : MonoBehaviour {
 		_boat_type = boat.GetComponent<BoatValues>().boatType;
 		
 		boat.GetComponent<MoveBoat>().enabled = true;
-		if(_boat_type == 1) {
+		if(_boat_type == BoatType.SAILBOAT) {
 			boat.GetComponent<Sailboat>().enabled = true;
 			boat.GetComponent<Navigate>().enabled = true;
 		}
@@ -1146,7 +1146,7 @@ public class Simulation : MonoBehaviour {
 		_boatCameraSpawn = boat.transform.Find("BoatCameraSpawn");
 		if(_boatCameraSpawn == null) Debug.Log("Boat Camera Spawn Point not found");
 		
-		if(_boat_type == 1) {
+		if(_boat_type == BoatType.SAILBOAT) {
 			Transform mazemenoBack = boat.transform.Find("MazemenoBack");
 			if(mazemenoBack != null) mazemenoBack.renderer.enabled = false;
 			else Debug.Log("_mazemenoBack not found");
@@ -1169,7 +1169,7 @@ public class Simulation : MonoBehaviour {
 		}
 
 		if(_mode_buyBoat) {
-			if(_boat_type == 1) Functions_inst.StartCoroutine(Functions_inst.bringSailsDown());
+			if(_boat_type == BoatType.SAILBOAT) Functions_inst.StartCoroutine(Functions_inst.bringSailsDown());
 		}
 		else {
 			// Starts the camera 30 units behind and 4 above the boat, looking at it.
