@@ -50,10 +50,10 @@ public class CountdownTimer : MonoBehaviour
 			{
 				// Converting to int truncates, so the loop exits once fewer than 1 s remain.
 				Simulation._player_time_remaining = (int)(countDownSeconds - UnityEngine.Time.timeSinceLevelLoad);
-				int num = Mathf.CeilToInt(Simulation._player_time_remaining);
-				int num2 = num % 60;
-				int num3 = num / 60;
-				_Timer_text = string.Format("{0:00}:{1:00}", num3, num2);
+				int remaining = Mathf.CeilToInt(Simulation._player_time_remaining);
+				int seconds = remaining % 60;
+				int minutes = remaining / 60;
+				_Timer_text = string.Format("{0:00}:{1:00}", minutes, seconds);
 			}
 		}
 		if (Simulation._player_time_remaining < 1)
@@ -69,8 +69,8 @@ public class CountdownTimer : MonoBehaviour
 	{
 		stopTimer();
 		// Costs 9 to 18 reputation, since Range's int upper bound is exclusive.
-		int num = UnityEngine.Random.Range(-18, -9);
-		Simulation.Functions_inst.StartCoroutine_Auto(Simulation.Functions_inst.playerReputation(num));
+		int points = UnityEngine.Random.Range(-18, -9);
+		Simulation.Functions_inst.StartCoroutine_Auto(Simulation.Functions_inst.playerReputation(points));
 		if (str != string.Empty)
 		{
 			Simulation.PopUp_inst.StartCoroutine_Auto(Simulation.PopUp_inst.Show_Immediate(str));
