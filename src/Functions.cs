@@ -113,16 +113,16 @@ public class Functions : MonoBehaviour
 	/// </summary>
 	public virtual int calculatePriceForRent(int propertyId, int townrep)
 	{
-		int number = Simulation._propertiesRentCost[propertyId];
-		int townRep = 0;
+		int baseRent = Simulation._propertiesRentCost[propertyId];
+		int townIncrease = 0;
 		// Example: base 1000 and townrep 2 gives ceil(60) = 60.
-		if (townrep > 0) townRep = Mathf.CeilToInt(number * 0.03f * townrep);
-		Simulation._increaseByTownStr = RuntimeServices.op_Addition(townRep.ToString(), StartGame.moneySymbol);
+		if (townrep > 0) townIncrease = Mathf.CeilToInt(baseRent * 0.03f * townrep);
+		Simulation._increaseByTownStr = RuntimeServices.op_Addition(townIncrease.ToString(), StartGame.moneySymbol);
 		int similarOwnedProps = 0;
 		int countSimilarProps = Simulation._propertiesSimilarOwned[propertyId];
-		if (countSimilarProps > 0) similarOwnedProps = Mathf.CeilToInt(number * 0.01f * countSimilarProps);
+		if (countSimilarProps > 0) similarOwnedProps = Mathf.CeilToInt(baseRent * 0.01f * countSimilarProps);
 		Simulation._increaseBySimilarStr = RuntimeServices.op_Addition(similarOwnedProps.ToString(), StartGame.moneySymbol);
-		return number + similarOwnedProps + townRep;
+		return baseRent + similarOwnedProps + townIncrease;
 	}
 
 	/// <summary>
@@ -196,11 +196,11 @@ public class Functions : MonoBehaviour
 	{
 		// The integer division happens before rounding. Example: 30 points at reputation 200 gives
 		// 15.
-		int teampts = (int)Mathf.Round((float)(Mathf.Abs(points) * 100 / Simulation._player_reputation));
+		int percent = (int)Mathf.Round((float)(Mathf.Abs(points) * 100 / Simulation._player_reputation));
 		// The result is kept within 1..100, so even a tiny change shows as 1%.
-		if (teampts == 0)	teampts = 1;
-		if (teampts > 100)	teampts = 100;
-		return teampts;
+		if (percent == 0)	percent = 1;
+		if (percent > 100)	percent = 100;
+		return percent;
 	}
 
 	public virtual int skipperReputation(int id, int rep, int points)
@@ -570,8 +570,8 @@ public class Functions : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator loadArea(string areaName)
 	{
-		string areaname = RuntimeServices.op_Addition(RuntimeServices.op_Addition(GetBaseUrl(), areaName), ".assetbundle");
-		WWW download = new WWW(areaname);
+		string url = RuntimeServices.op_Addition(RuntimeServices.op_Addition(GetBaseUrl(), areaName), ".assetbundle");
+		WWW download = new WWW(url);
 		yield return download;
 		// On a download error nothing is instantiated and no field is set.
 		if (download.error != null)
@@ -663,18 +663,18 @@ public class Functions : MonoBehaviour
 		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("@@", Time.time), " Started saving PREFS"));
 		PlayerPrefs.SetInt("Time Of Day", TimeOfDay._TimeOfDay_Hour);
 		PlayerPrefs.SetInt("Weather", TimeOfDay._weather);
-		int[] weather = new int[TimeOfDay._weatherForecastAngle.Count];
-		int[] wweather = new int[TimeOfDay._weatherForecastSpeed.Count];
+		int[] angles = new int[TimeOfDay._weatherForecastAngle.Count];
+		int[] speeds = new int[TimeOfDay._weatherForecastSpeed.Count];
 		int i = 0;
 		// Assumes the angle and speed forecast lists have equal length, since both arrays are
 		// filled by one loop.
 		for (; i < TimeOfDay._weatherForecastAngle.Count; i++)
 		{
-			weather[i] = TimeOfDay._weatherForecastAngle[i];
-			wweather[i] = TimeOfDay._weatherForecastSpeed[i];
+			angles[i] = TimeOfDay._weatherForecastAngle[i];
+			speeds[i] = TimeOfDay._weatherForecastSpeed[i];
 		}
-		PlayerPrefsX.SetIntArray("Weather angle", weather);
-		PlayerPrefsX.SetIntArray("Weather speed", wweather);
+		PlayerPrefsX.SetIntArray("Weather angle", angles);
+		PlayerPrefsX.SetIntArray("Weather speed", speeds);
 		PlayerPrefs.SetString("Player Level", Simulation._player_tutorial_level);
 		PlayerPrefs.SetFloat("PlayTime", Simulation._play_time);
 		PlayerPrefs.SetInt("Camera No", Simulation._cameraIndex);
@@ -705,20 +705,20 @@ public class Functions : MonoBehaviour
 		PlayerPrefs.SetInt("treasure times", Simulation._treasureTimes);
 		PlayerPrefs.SetInt("treasure stories", Simulation._treasureStoriesIndex);
 		PlayerPrefsX.SetIntArray("Captains Properties", Simulation._captainsProps);
-		weather = new int[Simulation._portsCaptainsProperties.Count];
-		wweather = new int[Simulation._portsCaptainsProperties.Count];
-		int[] idsweather = new int[Simulation._portsCaptainsProperties.Count];
+		int[] ports = new int[Simulation._portsCaptainsProperties.Count];
+		int[] captains = new int[Simulation._portsCaptainsProperties.Count];
+		int[] ids = new int[Simulation._portsCaptainsProperties.Count];
 		i = 0;
 		// Each vector is split into three arrays (port, captain, id) under separate keys.
 		for (; i < Simulation._portsCaptainsProperties.Count; i++)
 		{
-			weather[i] = (int)Simulation._portsCaptainsProperties[i].x;
-			wweather[i] = (int)Simulation._portsCaptainsProperties[i].y;
-			idsweather[i] = (int)Simulation._portsCaptainsProperties[i].z;
+			ports[i] = (int)Simulation._portsCaptainsProperties[i].x;
+			captains[i] = (int)Simulation._portsCaptainsProperties[i].y;
+			ids[i] = (int)Simulation._portsCaptainsProperties[i].z;
 		}
-		PlayerPrefsX.SetIntArray("Captains-Ports", weather);
-		PlayerPrefsX.SetIntArray("Captains-Captains", wweather);
-		PlayerPrefsX.SetIntArray("Captains-ids", idsweather);
+		PlayerPrefsX.SetIntArray("Captains-Ports", ports);
+		PlayerPrefsX.SetIntArray("Captains-Captains", captains);
+		PlayerPrefsX.SetIntArray("Captains-ids", ids);
 		PlayerPrefsX.SetIntArray("Captains Reputation", Simulation._captainsRep);
 		PlayerPrefsX.SetIntArray("Captains Ranking", Simulation._old_captains);
 		PlayerPrefsX.SetIntArray("Towns Reputation", Simulation._portsReputation);

@@ -1272,9 +1272,9 @@ public class Simulation : MonoBehaviour {
 	/// </summary>
 	public virtual void setCaptainsProperties(int captainId, int captainRep) {
 		// Uses CeilToInt, so any positive reputation gets at least one property.
-		int rep = Mathf.CeilToInt(captainRep * 0.02f); // 2% props
-		_captainsProps[captainId] = rep;
-		for(int i=0; i<rep; i++) {
+		int propertyCount = Mathf.CeilToInt(captainRep * 0.02f); // 2% props
+		_captainsProps[captainId] = propertyCount;
+		for(int i=0; i<propertyCount; i++) {
 			int w = UnityEngine.Random.Range(0, _properties.Length);
 			int p = UnityEngine.Random.Range(0, _totalPorts);
 			// A port holding 10 or more properties is skipped by walking forward and wrapping to
