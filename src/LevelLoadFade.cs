@@ -11,7 +11,7 @@ public class LevelLoadFade : MonoBehaviour
 	/// </summary>
 	public static void FadeAndLoadLevel(string level, Texture2D fadeTexture, float fadeLength)
 	{
-		if ((fadeTexture == null))
+		if (fadeTexture == null)
 		{
 			FadeAndLoadLevel(level, Color.white, fadeLength);
 			return;
@@ -51,7 +51,7 @@ public class LevelLoadFade : MonoBehaviour
 		startColor.a = 0;
 		guiTexture.color = startColor;
 		float time = 0;
-		while ((time < fadeLength))
+		while (time < fadeLength)
 		{
 			time += Time.deltaTime;
 			float fadeInAlpha = Mathf.InverseLerp(0, fadeLength, time);
@@ -67,7 +67,7 @@ public class LevelLoadFade : MonoBehaviour
 		yield return null;
 		Application.LoadLevel(level);
 		time = 0;
-		while ((time < fadeLength))
+		while (time < fadeLength)
 		{
 			time += Time.deltaTime;
 			// Reversed bounds make alpha fall from 1 at time 0 to 0 at fadeLength.

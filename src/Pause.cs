@@ -205,7 +205,7 @@ public class Pause : MonoBehaviour {
 		// Adds seconds since this scene loaded to the running total.
 		var playseconds = Time.timeSinceLevelLoad;
 		Simulation._play_time += playseconds ;
-		Debug.Log ((Time.timeSinceLevelLoad + " secs | Total: " + Simulation._play_time));
+		Debug.Log (Time.timeSinceLevelLoad + " secs | Total: " + Simulation._play_time);
 		
 		// Taking the confirmation route leaves are_sure_menu true, which terminateGame also does.
 		// Then only play time is written, and the full SavePrefs is skipped.
@@ -273,7 +273,7 @@ public class Pause : MonoBehaviour {
 		
 		var playseconds = Time.timeSinceLevelLoad;
 		Simulation._play_time += playseconds ;
-		Debug.Log ((Time.timeSinceLevelLoad + " secs | Total: " + Simulation._play_time));
+		Debug.Log (Time.timeSinceLevelLoad + " secs | Total: " + Simulation._play_time);
 		
 		if (!are_sure_exit) {
 			gui_text = StartGame.str_savingPreferences;
