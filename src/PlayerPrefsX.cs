@@ -58,13 +58,13 @@ public class PlayerPrefsX : MonoBehaviour
 		}
 		// Each "|"-separated piece is parsed back to an int; a stored value without "|" gives a
 		// single-element array.
-		string[] array = PlayerPrefs.GetString(key).Split("|"[0]);
-		int[] array2 = new int[array.Length];
-		for (int i = 0; i < array.Length; i++)
+		string[] stringArray = PlayerPrefs.GetString(key).Split("|"[0]);
+		int[] intArray = new int[stringArray.Length];
+		for (int i = 0; i < stringArray.Length; i++)
 		{
-			array2[i] = global::UnityScript.Lang.UnityBuiltins.parseInt(array[i]);
+			intArray[i] = global::UnityScript.Lang.UnityBuiltins.parseInt(stringArray[i]);
 		}
-		return array2;
+		return intArray;
 	}
 
 	/// <summary>
@@ -117,13 +117,13 @@ public class PlayerPrefsX : MonoBehaviour
 		{
 			return new float[0];
 		}
-		string[] array = PlayerPrefs.GetString(key).Split("|"[0]);
-		float[] array2 = new float[array.Length];
-		for (int i = 0; i < array.Length; i++)
+		string[] stringArray = PlayerPrefs.GetString(key).Split("|"[0]);
+		float[] floatArray = new float[stringArray.Length];
+		for (int i = 0; i < stringArray.Length; i++)
 		{
-			array2[i] = global::UnityScript.Lang.UnityBuiltins.parseFloat(array[i]);
+			floatArray[i] = global::UnityScript.Lang.UnityBuiltins.parseFloat(stringArray[i]);
 		}
-		return array2;
+		return floatArray;
 	}
 
 	public static float[] GetFloatArray(string key, float defaultValue, int defaultSize)
