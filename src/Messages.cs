@@ -158,9 +158,8 @@ public class Messages : MonoBehaviour {
 				}
 				else
 				{
-					var alpha3 = 1.0f;
 					var col3 = GUI.color;
-					col3.a = alpha3;
+					col3.a = 1.0f;
 					GUI.color = col3;
 				}
 			GUI.DrawTexture(position2, iconTexture, ScaleMode.ScaleToFit, true);
