@@ -198,15 +198,14 @@ public class Pause : MonoBehaviour {
 		
 		Simulation._target_speed = 0;
 		Simulation._current_speed = 0;
-		var num = 0;
-		var local = new Vector3(Simulation._throttleHandle.transform.localEulerAngles.x, Simulation._throttleHandle.transform.localEulerAngles.y, num);
-		Simulation._throttleHandle.transform.localEulerAngles = local;
+		var throttleAngles = new Vector3(Simulation._throttleHandle.transform.localEulerAngles.x, Simulation._throttleHandle.transform.localEulerAngles.y, 0);
+		Simulation._throttleHandle.transform.localEulerAngles = throttleAngles;
 		ThrottleHandler.steerIndicator=0;
 		
 		// Adds seconds since this scene loaded to the running total.
 		var playseconds = Time.timeSinceLevelLoad;
 		Simulation._play_time += playseconds ;
-		Debug.Log ((Time.timeSinceLevelLoad + " secs | Total: " + Simulation._play_time));
+		Debug.Log (Time.timeSinceLevelLoad + " secs | Total: " + Simulation._play_time);
 		
 		// Taking the confirmation route leaves are_sure_menu true, which terminateGame also does.
 		// Then only play time is written, and the full SavePrefs is skipped.
@@ -274,7 +273,7 @@ public class Pause : MonoBehaviour {
 		
 		var playseconds = Time.timeSinceLevelLoad;
 		Simulation._play_time += playseconds ;
-		Debug.Log ((Time.timeSinceLevelLoad + " secs | Total: " + Simulation._play_time));
+		Debug.Log (Time.timeSinceLevelLoad + " secs | Total: " + Simulation._play_time);
 		
 		if (!are_sure_exit) {
 			gui_text = StartGame.str_savingPreferences;

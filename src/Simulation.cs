@@ -599,8 +599,6 @@ public class Simulation : MonoBehaviour {
 	/// first-time and back-from-game flags and fade in.
 	/// </summary>
 	public virtual IEnumerator StartTheGame() {
-		bool t = true;
-		
 		yield return new WaitForSeconds(2);
 		
 		while(_zonesLoading != 0) yield return null;
@@ -612,7 +610,7 @@ public class Simulation : MonoBehaviour {
 		Fader_inst.StartCoroutine(Fader_inst.FadeOutStart());
 		// The tutorial appears 2 seconds after the fade starts. In normal play, messages that
 		// Awake disabled are switched back on instead.
-		if(_tutorial_mode == t) {
+		if(_tutorial_mode) {
 			yield return new WaitForSeconds(2);
 			_tutorial.active = true;
 		}
@@ -1096,7 +1094,7 @@ public class Simulation : MonoBehaviour {
 		_boat_type = boat.GetComponent<BoatValues>().boatType;
 		
 		boat.GetComponent<MoveBoat>().enabled = true;
-		if(_boat_type == 1) {
+		if(_boat_type == BoatType.SAILBOAT) {
 			boat.GetComponent<Sailboat>().enabled = true;
 			boat.GetComponent<Navigate>().enabled = true;
 		}
@@ -1148,7 +1146,7 @@ public class Simulation : MonoBehaviour {
 		_boatCameraSpawn = boat.transform.Find("BoatCameraSpawn");
 		if(_boatCameraSpawn == null) Debug.Log("Boat Camera Spawn Point not found");
 		
-		if(_boat_type == 1) {
+		if(_boat_type == BoatType.SAILBOAT) {
 			Transform mazemenoBack = boat.transform.Find("MazemenoBack");
 			if(mazemenoBack != null) mazemenoBack.renderer.enabled = false;
 			else Debug.Log("_mazemenoBack not found");
@@ -1164,15 +1162,14 @@ public class Simulation : MonoBehaviour {
 		// simulate mode the scene boat keeps its own transform.
 		if(!simulate) {
 			boat.transform.position = pos;
-			float wh = -0.5f;
 			Vector3 vectorH = boat.transform.position;
-			vectorH.y = wh;
+			vectorH.y = -0.5f;
 			boat.transform.position = vectorH;
 			boat.transform.localRotation = rot;
 		}
 
 		if(_mode_buyBoat) {
-			if(_boat_type == 1) Functions_inst.StartCoroutine(Functions_inst.bringSailsDown());
+			if(_boat_type == BoatType.SAILBOAT) Functions_inst.StartCoroutine(Functions_inst.bringSailsDown());
 		}
 		else {
 			// Starts the camera 30 units behind and 4 above the boat, looking at it.
@@ -1275,9 +1272,9 @@ public class Simulation : MonoBehaviour {
 	/// </summary>
 	public virtual void setCaptainsProperties(int captainId, int captainRep) {
 		// Uses CeilToInt, so any positive reputation gets at least one property.
-		int rep = Mathf.CeilToInt(captainRep * 0.02f); // 2% props
-		_captainsProps[captainId] = rep;
-		for(int i=0; i<rep; i++) {
+		int propertyCount = Mathf.CeilToInt(captainRep * 0.02f); // 2% props
+		_captainsProps[captainId] = propertyCount;
+		for(int i=0; i<propertyCount; i++) {
 			int w = UnityEngine.Random.Range(0, _properties.Length);
 			int p = UnityEngine.Random.Range(0, _totalPorts);
 			// A port holding 10 or more properties is skipped by walking forward and wrapping to
