@@ -71,14 +71,14 @@ public class BID_Property : MonoBehaviour
 	
 	
 	
-	public new IEnumerator Start ()
+	public IEnumerator Start ()
 	{
 		ratio_x = Screen.width / nativeHorizontalResolution;
 		ratio_y = Screen.height / nativeVerticalResolution;
 		yield break;
 	}
 	
-	public new void OnGUI()
+	public void OnGUI()
 	{	
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(ratio_x, ratio_y, 1f));
 		GUI.skin = hudSkin;
