@@ -100,13 +100,13 @@ public class BID_Property : MonoBehaviour
 		}
 	}
 	
-	public void showInfo(int var1, Texture2D var2, int var3, int var4, int var5)
+	public void showInfo(int property, Texture2D picture, int pictureFile, int owner, int port)
 	{ 
-		propertyId = var1;
-		propertyPic = var2;
-		propertyFile = var3;
-		captainId = var4;
-		portId = var5;
+		propertyId = property;
+		propertyPic = picture;
+		propertyFile = pictureFile;
+		captainId = owner;
+		portId = port;
 		 
 		dayNum = StartGame.str_Day+Simulation._dayNum;
 		totalBidders = Random.Range(1,5);  // number of skippers bidding
