@@ -221,11 +221,8 @@ public class BID_Other : MonoBehaviour
 	{
 		string name;
 		int rep;
-		rep = default(int);
 		string count;
-		count = default(string);
 		int change;
-		change = default(int);
 		rankNamesArray = new List<string>();
 		for (int i = 0; i < Simulation._captains.length; i++)
 			rankNamesArray.Add(Simulation._captains[i].ToString());
@@ -275,7 +272,7 @@ public class BID_Other : MonoBehaviour
 					rep = rankRepArray[j + 1];
 					rankRepArray[j + 1] = rankRepArray[j];
 					rankRepArray[j] = rep;
-					count = rankCountArray[j + 1] as string;
+					count = rankCountArray[j + 1];
 					rankCountArray[j + 1] = rankCountArray[j];
 					rankCountArray[j] = count;
 					change = (int)(rankChange[j + 1]);

@@ -65,8 +65,8 @@ public class BID_Passenger : MonoBehaviour
 	
 	public IEnumerator Start() 
 	{
-		ratio_x = (float)Screen.width / nativeHorizontalResolution;
-		ratio_y = (float)Screen.height / nativeVerticalResolution;
+		ratio_x = Screen.width / nativeHorizontalResolution;
+		ratio_y = Screen.height / nativeVerticalResolution;
 		yield break;
 	}
 	

@@ -401,7 +401,7 @@ public class BID_Property : MonoBehaviour
 	{ 
 		// The rival with the highest score wins. Each rival is scored 50/50 on bid and reputation,
 		// as in calculateMyBid; the initial -1 scores keep absent rivals out.
-		int bidWinner = default(int);  
+		int bidWinner;
 		
 		float b_1 = -1 ;
 		float b_2 = -1 ;

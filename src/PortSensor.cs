@@ -245,17 +245,17 @@ public class PortSensor : MonoBehaviour
 		GameObject target=parkingLabel.transform.Find("PortReputation").gameObject;
 		int rep=Simulation._portsReputation[Simulation._current_port];
 		if (rep<2)
-			target.renderer.material.SetTexture("_MainTex",(rankTitles[0] as Texture));
+			target.renderer.material.SetTexture("_MainTex",rankTitles[0]);
 		else if (rep<4)
-			target.renderer.material.SetTexture("_MainTex",(rankTitles[1] as Texture));
+			target.renderer.material.SetTexture("_MainTex",rankTitles[1]);
 		else if (rep<6)
-			target.renderer.material.SetTexture("_MainTex",(rankTitles[2] as Texture));
+			target.renderer.material.SetTexture("_MainTex",rankTitles[2]);
 		else if (rep<8)
-			target.renderer.material.SetTexture("_MainTex",(rankTitles[3] as Texture));
+			target.renderer.material.SetTexture("_MainTex",rankTitles[3]);
 		else if (rep<10)
-			target.renderer.material.SetTexture("_MainTex",(rankTitles[4] as Texture));
+			target.renderer.material.SetTexture("_MainTex",rankTitles[4]);
 		else
-			target.renderer.material.SetTexture("_MainTex",(rankTitles[5] as Texture));
+			target.renderer.material.SetTexture("_MainTex",rankTitles[5]);
 		
 	}
 	

@@ -315,7 +315,7 @@ public class PortSensorTest : MonoBehaviour
 			Vector3 po = _npcboat.transform.position;
 			po.y = sd;
 			_npcboat.transform.position = po;
-			AudioSource[] _audios = _npcboat.GetComponentsInChildren<AudioSource>() as AudioSource[];
+			AudioSource[] _audios = _npcboat.GetComponentsInChildren<AudioSource>();
 			foreach (AudioSource _audio in _audios)
 			{
 				_audio.enabled = false;
