@@ -101,8 +101,7 @@ public class BID_Passenger : MonoBehaviour
 		// The undock and camera buttons stay available even without a selected passenger. The
 		// bidding panels need one.
 		if (Simulation._selectedPassenger == null) return;		
-		Tab1 switchTab1 = currentTab;		
-		switch(switchTab1)
+		switch(currentTab)
 		{
 			case Tab1.None:
 			return;

@@ -33,19 +33,17 @@ public class ParkingLabel : MonoBehaviour
             // moves.
             float new_y = start_y + Mathf.PingPong(Time.time * 2, distance_units);
             Vector3 temp_pos = tr.position;
-            tr.position = temp_pos = new Vector3(temp_pos.x, new_y, temp_pos.z);  
+            tr.position = new Vector3(temp_pos.x, new_y, temp_pos.z);
         }
         tr.LookAt(Simulation._camera.transform, Vector3.up);
 
         // After LookAt the rotation is forced to x=90 and z=0 so the label stays flat and only
         // yaws toward the camera.
-        int new_x = 90;
         Vector3 temp_angle_0 = tr.eulerAngles;
-        tr.eulerAngles = temp_angle_0 = new Vector3(new_x, temp_angle_0.y, temp_angle_0.z);
+        tr.eulerAngles = new Vector3(90, temp_angle_0.y, temp_angle_0.z);
 
-        int new_z = 0;
         Vector3 temp_angle_1 = tr.eulerAngles;
-        tr.eulerAngles = temp_angle_1 = new Vector3(temp_angle_1.x, temp_angle_1.y, new_z);
+        tr.eulerAngles = new Vector3(temp_angle_1.x, temp_angle_1.y, 0);
     }
 
     public void Main()
