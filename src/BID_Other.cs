@@ -1122,11 +1122,11 @@ public class BID_Other : MonoBehaviour
 	/// </param>
 	public virtual int getPercent(int id, int total)
 	{
-		int xx = int.Parse(rankCountArray[id]);
-		if (xx > 8)
+		int skipper = int.Parse(rankCountArray[id]);
+		if (skipper > 8)
 			return Mathf.CeilToInt(int.Parse(Simulation._ownedProperties) * 100 / total);
 		else
-			return Mathf.CeilToInt(Simulation._captainsProps[xx] * 100 / total);
+			return Mathf.CeilToInt(Simulation._captainsProps[skipper] * 100 / total);
 	}
 	
 	/// <summary>
@@ -1140,7 +1140,7 @@ public class BID_Other : MonoBehaviour
 	/// </param>
 	public virtual void showPropertiesForSkipper(string skipperId, Color col)
 	{
-		int xx = int.Parse(skipperId);
+		int skipper = int.Parse(skipperId);
 		List<Vector3> portsPos = new List<Vector3>();
 		Simulation._click_snd.GetComponent<AudioSource>().Play();
 		if (propsInstantiated != null)
@@ -1155,7 +1155,7 @@ public class BID_Other : MonoBehaviour
 			}
 		}
 		propsInstantiated = new List<GameObject>();
-		if (xx > 8)
+		if (skipper > 8)
 		{
 			for (int i = 0; i < Simulation._owned3.Count; i++)
 			{
@@ -1175,7 +1175,7 @@ public class BID_Other : MonoBehaviour
 			{
 				// Each entry of _portsCaptainsProperties stores the port index in x and the
 				// captain id in y.
-				if (Simulation._portsCaptainsProperties[i].y == xx)
+				if (Simulation._portsCaptainsProperties[i].y == skipper)
 				{
 					Vector3 targetPos = Simulation.MapSignControl_inst.portSigns[(int)Simulation._portsCaptainsProperties[i].x].transform.position;
 					targetPos.y = -405;

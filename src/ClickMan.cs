@@ -59,11 +59,11 @@ public class ClickMan : MonoBehaviour
 				CameraFollowCharacter.cameraTarget = transform.parent;
 				// Shows every other character marker again before hiding this one, so only the
 				// selected passenger is hidden.
-				GameObject[] array = GameObject.FindGameObjectsWithTag("character");
+				GameObject[] characters = GameObject.FindGameObjectsWithTag("character");
 				int i = 0;
-				for (int length = array.Length; i < length; i++)
+				for (int length = characters.Length; i < length; i++)
 				{
-					array[i].renderer.enabled = true;
+					characters[i].renderer.enabled = true;
 				}
 				renderer.enabled = false;
 				if (_charData[0] == 999)
@@ -119,26 +119,26 @@ public class ClickMan : MonoBehaviour
 	{
 		// Sets the state slot to 1, 2 or 3, so later clicks skip generation.
 		_charData[0] = UnityEngine.Random.Range(1, 4);
-		float num = 2500f;
+		float maxDistance = 2500f;
 		if (Simulation._boat_type > 1)
 		{
-			num = 3200f;
+			maxDistance = 3200f;
 		}
-		int num2;
+		int destination;
 		// Retries until a port other than the current one lies closer than the range limit. This
 		// never ends if no such port exists, for example with one port.
 		while (true)
 		{
-			num2 = UnityEngine.Random.Range(0, Simulation._totalPorts);
-			if (!(Vector2.Distance(Simulation._portsPosition[Simulation._current_port], Simulation._portsPosition[num2]) >= num))
+			destination = UnityEngine.Random.Range(0, Simulation._totalPorts);
+			if (!(Vector2.Distance(Simulation._portsPosition[Simulation._current_port], Simulation._portsPosition[destination]) >= maxDistance))
 			{
-				if (num2 != Simulation._current_port)
+				if (destination != Simulation._current_port)
 				{
 					break;
 				}
 			}
 		}
-		_charData.Add(num2);
+		_charData.Add(destination);
 		// Appends five values after the destination; showInfo receives six entries in all.
 		_charData.Add(UnityEngine.Random.Range(150, 420));
 		_charData.Add(UnityEngine.Random.Range(-300, 300));

@@ -55,13 +55,13 @@ public class CruiseDock : MonoBehaviour
 	public virtual void OnMouseUp()
 	{
 		// Tears down all rope links before the marker disables itself.
-		GameObject[] array = GameObject.FindGameObjectsWithTag("ropeLink");
+		GameObject[] ropes = GameObject.FindGameObjectsWithTag("ropeLink");
 		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		for (int length = ropes.Length; i < length; i++)
 		{
-			Rope2 component = array[i].GetComponent<Rope2>();
-			component.DestroyRope();
-			UnityEngine.Object.Destroy(array[i]);
+			Rope2 rope = ropes[i].GetComponent<Rope2>();
+			rope.DestroyRope();
+			UnityEngine.Object.Destroy(ropes[i]);
 		}
 		UnityEngine.Object.Destroy(GetComponent<LineRenderer>());
 		Wrap_Up();

@@ -57,8 +57,8 @@ public class CruisePath : MonoBehaviour
 				return;
 			}
 			// Distance is measured from the camera, not the boat.
-			float num = Vector3.Distance(transform.position, Simulation._camera.transform.position);
-			if (!(num <= visibleDistance))
+			float distance = Vector3.Distance(transform.position, Simulation._camera.transform.position);
+			if (!(distance <= visibleDistance))
 			{
 				_cruiseNear = false;
 				wakeEmitter.active = false;

@@ -294,17 +294,17 @@ public class PortSensor : MonoBehaviour
 		parkingLabel.transform.position=Simulation._parkingZone.transform.position;// label is moved to zone
 
 
-		int hhh;	// height of label
-		int jjj;
-		Vector3 vvv;
+		int labelHeight;	// height of label
+		int prefabIndex;
+		Vector3 labelPos;
 		
 
 		
 		// The label's height is fixed at y = 26 in world units.
-		hhh=26;
-		vvv=parkingLabel.transform.position;
-		vvv.y=hhh;
-		parkingLabel.transform.position=vvv;
+		labelHeight=26;
+		labelPos=parkingLabel.transform.position;
+		labelPos.y=labelHeight;
+		parkingLabel.transform.position=labelPos;
 		
 		
 		// spawn random boat(type and rotation) at random prop of current port
@@ -323,15 +323,15 @@ public class PortSensor : MonoBehaviour
 			// get a boat.
 			int mightNotBeEmpty=Random.Range(0,3);
 			
-			jjj= Random.Range(0,Simulation._boatPrefabs.Length);
+			prefabIndex= Random.Range(0,Simulation._boatPrefabs.Length);
 			// If the random prefab matches the player's boat, that prop is simply left empty and
 			// no other type is tried.
-			if (name!=Simulation._boatPrefabs[jjj])
+			if (name!=Simulation._boatPrefabs[prefabIndex])
 			{
 				if (mightNotBeEmpty>0)
 				{
 					
-					boatSpawn = Instantiate(Resources.Load("NPCBoats/"+Simulation._boatPrefabs[jjj]),Props[ind].position,Props[ind].rotation) as GameObject;
+					boatSpawn = Instantiate(Resources.Load("NPCBoats/"+Simulation._boatPrefabs[prefabIndex]),Props[ind].position,Props[ind].rotation) as GameObject;
 					
 					
 					// add this NPC Boats to a list

@@ -311,10 +311,10 @@ public class PortSensorTest : MonoBehaviour
 			_npcboat.GetComponent<BobbingBoat>().enabled = true;
 			// Lowered 0.4 so the hull sits in the water; boat type 1 is lowered a further 0.5, 0.9
 			// in all.
-			float sd = _npcboat.transform.position.y - 0.4f;
-			Vector3 po = _npcboat.transform.position;
-			po.y = sd;
-			_npcboat.transform.position = po;
+			float loweredY = _npcboat.transform.position.y - 0.4f;
+			Vector3 pos = _npcboat.transform.position;
+			pos.y = loweredY;
+			_npcboat.transform.position = pos;
 			AudioSource[] _audios = _npcboat.GetComponentsInChildren<AudioSource>();
 			foreach (AudioSource _audio in _audios)
 			{
@@ -323,10 +323,10 @@ public class PortSensorTest : MonoBehaviour
 			if (boatType == 1)
 			{
 				_npcboat.rigidbody.mass = 5000;
-				sd = _npcboat.transform.position.y - 0.5f;
-				po = _npcboat.transform.position;
-				po.y = sd;
-				_npcboat.transform.position = po;
+				loweredY = _npcboat.transform.position.y - 0.5f;
+				pos = _npcboat.transform.position;
+				pos.y = loweredY;
+				_npcboat.transform.position = pos;
 				_npcboat.transform.Find("MainSail/BackSail").renderer.enabled = false;
 				_npcboat.transform.Find("FrontSail").renderer.enabled = false;
 				_npcboat.transform.Find("MazemenoBack").renderer.enabled = true;
