@@ -71,14 +71,14 @@ public class BID_Property : MonoBehaviour
 	
 	
 	
-	public new IEnumerator Start ()
+	public IEnumerator Start ()
 	{
 		ratio_x = Screen.width / nativeHorizontalResolution;
 		ratio_y = Screen.height / nativeVerticalResolution;
 		yield break;
 	}
 	
-	public new void OnGUI()
+	public void OnGUI()
 	{	
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(ratio_x, ratio_y, 1f));
 		GUI.skin = hudSkin;
@@ -100,13 +100,13 @@ public class BID_Property : MonoBehaviour
 		}
 	}
 	
-	public void showInfo(int var1, Texture2D var2, int var3, int var4, int var5)
+	public void showInfo(int property, Texture2D picture, int pictureFile, int owner, int port)
 	{ 
-		propertyId = var1;
-		propertyPic = var2;
-		propertyFile = var3;
-		captainId = var4;
-		portId = var5;
+		propertyId = property;
+		propertyPic = picture;
+		propertyFile = pictureFile;
+		captainId = owner;
+		portId = port;
 		 
 		dayNum = StartGame.str_Day+Simulation._dayNum;
 		totalBidders = Random.Range(1,5);  // number of skippers bidding
@@ -401,7 +401,7 @@ public class BID_Property : MonoBehaviour
 	{ 
 		// The rival with the highest score wins. Each rival is scored 50/50 on bid and reputation,
 		// as in calculateMyBid; the initial -1 scores keep absent rivals out.
-		int bidWinner = default(int);  
+		int bidWinner;
 		
 		float b_1 = -1 ;
 		float b_2 = -1 ;
