@@ -206,7 +206,7 @@ public class BID_Boat : MonoBehaviour {
 
 	        // For type 1 boats the two named parts are hidden and Sailboat is disabled on the
 	        // preview.
-	        if (bv.boatType == 1) {
+	        if (bv.boatType == Simulation.BoatType.SAILBOAT) {
 				nextboat.transform.Find("MazemenoBack").renderer.enabled = false;
 				nextboat.transform.Find("MazemenoFront").renderer.enabled = false;
 	        	nextboat.GetComponent<Sailboat>().enabled = false;

@@ -339,7 +339,7 @@ public class BID_Passenger : MonoBehaviour
 		else {msg += StartGame.str_suggest3;}
 		msg += "\n";
 		float boat_maxspeed = Simulation._boat.GetComponent<MoveBoat>().b_MaxSpeed;
-		if (Simulation._boat_type == 1)
+		if (Simulation._boat_type == Simulation.BoatType.SAILBOAT)
 		{
 			if (Weather._weather_boost > 0)
 			{

@@ -22,7 +22,7 @@ public class DockingMode : MonoBehaviour
 		Simulation._mode_docking	= true;					// enable port interactions
 		Simulation._mode_sailing	= false;				// disable sailing keys, go to docking mode
 
-		if (Simulation._boat_type == 1)						// bring sails down
+		if (Simulation._boat_type == Simulation.BoatType.SAILBOAT)						// bring sails down
 		{
 			Simulation.Functions_inst.StartCoroutine_Auto(Simulation.Functions_inst.bringSailsDown());
 			Simulation._target_speed = 0;
@@ -65,7 +65,7 @@ public class DockingMode : MonoBehaviour
 		 Debug.Log(Time.time + " buttonAnchorCancel");
 		 
 		Simulation._b_anchor		= 1;								// mooring but moving
-		if (Simulation._boat_type == 1)
+		if (Simulation._boat_type == Simulation.BoatType.SAILBOAT)
 		{
 			Simulation.Functions_inst.StartCoroutine_Auto(Simulation.Functions_inst.bringSailsUp());
 			Simulation.Functions_inst.setSailingMode();					// re-enable sailing keys

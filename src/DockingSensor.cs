@@ -91,7 +91,7 @@ public class DockingSensor : MonoBehaviour
 		Simulation._max_speed							= b.b_MaxSpeed;	// restore boat to previous speed
 		Simulation._drag_force							= b.b_DragForce;
 
-		if (Simulation._boat_type == 1)
+		if (Simulation._boat_type == Simulation.BoatType.SAILBOAT)
 		{
 			Simulation.Functions_inst.StartCoroutine_Auto(Simulation.Functions_inst.bringSailsUp());
 			Simulation.Functions_inst.setSailingMode();					// re-enable sailing keys

@@ -45,7 +45,7 @@ public class PortServiceAreaController : MonoBehaviour
 		pos.position = spawnPosition;
 		Simulation._boat.transform.position = pos.position;
 		Simulation._boat.transform.rotation = pos.rotation;
-		if (Simulation._boat_type == 1) // Puckel
+		if (Simulation._boat_type == Simulation.BoatType.SAILBOAT) // Puckel
 		{
 			Simulation.Functions_inst.StartCoroutine(Simulation.Functions_inst.bringSailsDown());
 			Simulation.Functions_inst.setControls();
