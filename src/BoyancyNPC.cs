@@ -43,16 +43,14 @@ using UnityScript.Lang;
 		// When neither renderer is visible, the body is pinned to y = 0 and no buoyancy is
 		// computed.
 		if (!objectRenderer1.isVisible && !objectRenderer2.isVisible)  {
-			int m;
 			Vector3 v = transform.position;
-			v.y = m = 0;
+			v.y = 0;
 			transform.position = v;
 			return  ;
 		}
 		if (rigidbody.isKinematic)  {
-			int a;
 			Vector3 v = transform.position;
-			v.y = a = 0;
+			v.y = 0;
 			transform.position = v;
 			return  ;
 		}
@@ -81,9 +79,8 @@ using UnityScript.Lang;
 	public virtual void OnCollisionExit( Collision collision ) {
 		rigidbody.isKinematic = false;
 		if (transform.position.y < 0)  {
-			int y;
 			Vector3 v = transform.position;
-			v.y = y = 0;
+			v.y = 0;
 			transform.position = v;
 		}
 	}

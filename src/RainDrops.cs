@@ -26,17 +26,15 @@ public class RainDrops : MonoBehaviour
         tr.position = camera_tr.position;
         
         // The emitter follows the camera horizontally but stays at sea level.
-        float h = 0;
         Vector3 v = tr.position;
-        v.y = h;
+        v.y = 0;
         tr.position = v;
 
         // For camera index 1 the emitter drops to -200.
         if(Simulation._cameraIndex==1)
         {
-            int HHH = -200;
             var v02 = tr.position;
-            v02.y = HHH;
+            v02.y = -200;
             tr.position = v02;
         }
     }
