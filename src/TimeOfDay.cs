@@ -78,9 +78,8 @@ public class TimeOfDay : MonoBehaviour
 	
 	
 	public virtual void  Start (){
-		float _cloudDomeAlpha=0;
 		Color _cloudDomeColor=Cloud_dome.renderer.material.color;
-		_cloudDomeColor.a=_cloudDomeAlpha;
+		_cloudDomeColor.a=0;
 		Cloud_dome.renderer.material.color=_cloudDomeColor;
 		
 		
@@ -451,9 +450,8 @@ public class TimeOfDay : MonoBehaviour
 				_weather=1;
 				Simulation._windZoneCalm.active =true;
 				Simulation._windZoneStorm.active =false;
-				float _cloudDomeAlpha=0;
 				Color _cloudDomeColor=Cloud_dome.renderer.material.color;
-				_cloudDomeColor.a=_cloudDomeAlpha;
+				_cloudDomeColor.a=0;
 				Cloud_dome.renderer.material.color=_cloudDomeColor;
 				
 				wind.audio.volume = 0f;
@@ -469,14 +467,12 @@ public class TimeOfDay : MonoBehaviour
 				StartCoroutine(LerpClouds(cloud_Low.GetComponent<ParticleRenderer>(),_cloudTime));
 			
 			if(ind>30){
-				float _cloudDomeAlpha=0.8f;
 				Color _cloudDomeColor=Cloud_dome.renderer.material.color;
-				_cloudDomeColor.a=_cloudDomeAlpha;
+				_cloudDomeColor.a=0.8f;
 				Cloud_dome.renderer.material.color=_cloudDomeColor;
 			}else{
-				float _cloudDomeAlpha=0.2f;
 				Color _cloudDomeColor=Cloud_dome.renderer.material.color;
-				_cloudDomeColor.a=_cloudDomeAlpha;
+				_cloudDomeColor.a=0.2f;
 				Cloud_dome.renderer.material.color=_cloudDomeColor;
 			}
 		}
@@ -492,16 +488,14 @@ public class TimeOfDay : MonoBehaviour
 				wind.audio.Play ();
 				if(Simulation._camera_inner.renderingPath ==RenderingPath.DeferredLighting)
 					Simulation.RainDrops_inst.enabled = true;
-				float _cloudDomeAlpha=0.9f;
 				Color _cloudDomeColor=Cloud_dome.renderer.material.color;
-				_cloudDomeColor.a=_cloudDomeAlpha;
+				_cloudDomeColor.a=0.9f;
 				Cloud_dome.renderer.material.color=_cloudDomeColor;
 				StartCoroutine(LerpClouds(cloud_High.GetComponent<ParticleRenderer>(),0.35f));
 				StartCoroutine(LerpClouds(cloud_Low.GetComponent<ParticleRenderer>(),0.35f));
 				
-				float _cloudDomeAlpha2=0.9f;
 				Color _cloudDomeColor2=Cloud_dome.renderer.material.color;
-				_cloudDomeColor2.a=_cloudDomeAlpha2;
+				_cloudDomeColor2.a=0.9f;
 				Cloud_dome.renderer.material.color=_cloudDomeColor2;
 				// Storm loops only while _weather stays 2. Leaving the storm band ends it once its
 				// current wait finishes; one still running is stopped first.
@@ -515,16 +509,14 @@ public class TimeOfDay : MonoBehaviour
 				Simulation._windZoneCalm.active =true;
 				Simulation._windZoneStorm.active =false;
 				_weather=0;
-				float _cloudDomeAlpha=0;
 				Color _cloudDomeColor=Cloud_dome.renderer.material.color;
-				_cloudDomeColor.a=_cloudDomeAlpha;
+				_cloudDomeColor.a=0;
 				Cloud_dome.renderer.material.color=_cloudDomeColor;
 				StartCoroutine(LerpClouds(cloud_High.GetComponent<ParticleRenderer>(),0));
 				StartCoroutine(LerpClouds(cloud_Low.GetComponent<ParticleRenderer>(),0));
 				
-				float _cloudDomeAlpha2=0;
 				Color _cloudDomeColor2=Cloud_dome.renderer.material.color;
-				_cloudDomeColor2.a=_cloudDomeAlpha2;
+				_cloudDomeColor2.a=0;
 				Cloud_dome.renderer.material.color=_cloudDomeColor2;
 				
 				rain.audio.volume = 0f;
