@@ -228,7 +228,7 @@ public class SeaBehavior : MonoBehaviour
 	public virtual float parseColorValues(int incomingColorValue)
 	{
 		// Maps 0-255 to 0-1, so 51 gives 0.2.
-		return (float)incomingColorValue/255f;
+		return incomingColorValue/255f;
 	}
 	
 }

@@ -262,7 +262,7 @@ public class TimeOfDay : MonoBehaviour
 			
 			_TimeOfDay_text= String.Format("{0:00}:{1:00}",_TimeOfDay_Hour,mins);
 			if(!manual)
-				Hour = _TimeOfDay_Hour + (float)mins*0.01666f;
+				Hour = _TimeOfDay_Hour + mins*0.01666f;
 			else
 				_TimeOfDay_Hour =(int) Hour;
 			
