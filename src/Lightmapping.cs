@@ -61,10 +61,10 @@ public class Lightmapping : MonoBehaviour
 				}
 
 				string terrain_name = pos.gameObject.GetComponent<ZoneCheck>().levelName;
-				print((("terrain_name=" + "") + terrain_name));
+				print("terrain_name=" + terrain_name);
 				// The maps are only reloaded when the nearest zone changes or the night begins, so
 				// staying in one zone costs nothing.
-				if ((old_terrain_name == terrain_name))
+				if (old_terrain_name == terrain_name)
 				{
 					continue;
 				}
@@ -86,13 +86,13 @@ public class Lightmapping : MonoBehaviour
 		LightmapData lightmap_data = null;
 		for (int i = 0; i < lightmap_value.Length; i++)
 		{
-			print((("Lightmaps/" + "") + pathString + "/LightmapFar-" + "") + i);
-			print((("Lightmaps/" + "") + pathString + "/LightmapNear-" + "") + i);
+			print("Lightmaps/" + pathString + "/LightmapFar-" + i);
+			print("Lightmaps/" + pathString + "/LightmapNear-" + i);
 			lightmap_data = new LightmapData();
 			// Loads Resources/Lightmaps/<zone>/LightmapFar-<i> and LightmapNear-<i>. A missing
 			// file gives null.
-			lightmap_data.lightmapFar = Resources.Load("Lightmaps/" + "" + pathString + "/LightmapFar-" + "" + i, typeof(Texture2D)) as Texture2D;
-			lightmap_data.lightmapNear = Resources.Load("Lightmaps/" + "" + pathString + "/LightmapNear-" + "" + i, typeof(Texture2D)) as Texture2D;
+			lightmap_data.lightmapFar = Resources.Load("Lightmaps/" + pathString + "/LightmapFar-" + i, typeof(Texture2D)) as Texture2D;
+			lightmap_data.lightmapNear = Resources.Load("Lightmaps/" + pathString + "/LightmapNear-" + i, typeof(Texture2D)) as Texture2D;
 			lightmap_value[i] = lightmap_data;
 		}
 		LightmapSettings.lightmaps = lightmap_value;
