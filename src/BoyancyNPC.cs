@@ -21,9 +21,9 @@ using UnityScript.Lang;
 		if (ocean == null)  {
 			Debug.Log( "Ocean not found!" );
 		}
-		Vector3 _sharedMesh = GetComponent<MeshCollider>().sharedMesh.bounds.size;
-		float height = _sharedMesh.z;
-		float width = _sharedMesh.x;
+		Vector3 meshSize = GetComponent<MeshCollider>().sharedMesh.bounds.size;
+		float height = meshSize.z;
+		float width = meshSize.x;
 		blobs = new Array();
 		// ax and ay must be at least 2, because bx and by divide by ax-1 and ay-1.
 		blobs.length = (int)(ax * ay);

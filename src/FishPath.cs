@@ -118,8 +118,8 @@ public class FishPath : MonoBehaviour
 			Vector3 position = waypoints[i].position;
 			if (i > 0)
 			{
-				Vector3 position2 = waypoints[i - 1].position;
-				Gizmos.DrawLine(position2, position);
+				Vector3 previous = waypoints[i - 1].position;
+				Gizmos.DrawLine(previous, position);
 			}
 		}
 	}

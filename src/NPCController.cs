@@ -42,7 +42,7 @@ public class NPCController : MonoBehaviour
 
 	public virtual void  getNPCs ()
 	{
-		var a = new int[]{ 0, 1, 2, 3 };
+		var spawnOrder = new int[]{ 0, 1, 2, 3 };
 		int len = NPCs.Length;
 		// The loop at 115 reads indexArray up to NPCs.Length - 1, so it must hold one entry per
 		// NPC. Only the first two entries are spawned.
@@ -51,19 +51,19 @@ public class NPCController : MonoBehaviour
 			// Spawn points are tried in random order and the first one far enough from the NPC
 			// wins. This needs four spawnPoints and two NPCParents. If none qualifies, the parent
 			// keeps its previous position.
-			RandFuncs.Shuffle(a);
+			RandFuncs.Shuffle(spawnOrder);
 			var npcPosition = NPCs[indexArray[j]].transform.position;
 			
 			// A squared distance is compared with maxAllowedDistance as given, so 200 means about
 			// 14.1 units.
-			if ((npcPosition - spawnPoints[a[0]].position).sqrMagnitude > maxAllowedDistance) 
-				NPCParents[j].transform.position = spawnPoints[a[0]].position; 
-			else if ((npcPosition - spawnPoints[a[1]].position).sqrMagnitude > maxAllowedDistance)
-				NPCParents[j].transform.position = spawnPoints[a[1]].position;
-			else if ((npcPosition - spawnPoints[a[2]].position).sqrMagnitude > maxAllowedDistance) 
-				NPCParents[j].transform.position = spawnPoints[a[2]].position; 
-			else if ((npcPosition - spawnPoints[a[3]].position).sqrMagnitude > maxAllowedDistance) 
-				NPCParents[j].transform.position = spawnPoints[a[3]].position;
+			if ((npcPosition - spawnPoints[spawnOrder[0]].position).sqrMagnitude > maxAllowedDistance) 
+				NPCParents[j].transform.position = spawnPoints[spawnOrder[0]].position; 
+			else if ((npcPosition - spawnPoints[spawnOrder[1]].position).sqrMagnitude > maxAllowedDistance)
+				NPCParents[j].transform.position = spawnPoints[spawnOrder[1]].position;
+			else if ((npcPosition - spawnPoints[spawnOrder[2]].position).sqrMagnitude > maxAllowedDistance) 
+				NPCParents[j].transform.position = spawnPoints[spawnOrder[2]].position; 
+			else if ((npcPosition - spawnPoints[spawnOrder[3]].position).sqrMagnitude > maxAllowedDistance) 
+				NPCParents[j].transform.position = spawnPoints[spawnOrder[3]].position;
 			var npc = Instantiate(NPCs[indexArray[j]], NPCParents[j].transform.position, Quaternion.identity) as GameObject;
 			npcsInstantiated.Add(npc);
 			npc.transform.parent = NPCParents[j].transform;

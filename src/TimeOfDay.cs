@@ -208,22 +208,22 @@ public class TimeOfDay : MonoBehaviour
 	
 	public virtual  void lerpWindSpeed (){
 		if(Simulation._mode_dive)return;
-		int _oldhour=_weatherForecastSpeed[_TimeOfDay_Hour];
+		int _oldHour_speed=_weatherForecastSpeed[_TimeOfDay_Hour];
 		int _newhour=_TimeOfDay_Hour+1;
 		// The forecast wraps at midnight, so after hour 23 the next speed is read from index 0.
 		if(_newhour>23)_newhour=0;
 		int _newHour_speed=_weatherForecastSpeed[_newhour];
 		int _diff;
 		
-		if(_newHour_speed>_oldhour){
-			_diff=(_newHour_speed-_oldhour);
+		if(_newHour_speed>_oldHour_speed){
+			_diff=(_newHour_speed-_oldHour_speed);
 			// The hourly speed steps by 1 per game minute during the last |diff| minutes of the
 			// hour, so it arrives near the next hour's value. For example, going from 10 to 14
 			// steps at minutes 56, 57, 58 and 59.
 			if(mins>=60-_diff)
 				_weatherForecastSpeed[_TimeOfDay_Hour]=_weatherForecastSpeed[_TimeOfDay_Hour]+1;
-		}else if(_newHour_speed<_oldhour){
-			_diff=(_oldhour-_newHour_speed);
+		}else if(_newHour_speed<_oldHour_speed){
+			_diff=(_oldHour_speed-_newHour_speed);
 			if(mins>=60-_diff)
 				_weatherForecastSpeed[_TimeOfDay_Hour]=_weatherForecastSpeed[_TimeOfDay_Hour]-1;
 			
