@@ -44,7 +44,7 @@ public class NPCController : MonoBehaviour
 	{
 		var spawnOrder = new int[]{ 0, 1, 2, 3 };
 		int len = NPCs.Length;
-		// The loop at 115 reads indexArray up to NPCs.Length - 1, so it must hold one entry per
+		// The loop below reads indexArray up to NPCs.Length - 1, so it must hold one entry per
 		// NPC. Only the first two entries are spawned.
 		int[] indexArray = RandFuncs.SampleRemove(len, len);
 		for (int j = 0; j < 2; j++) {
