@@ -78,9 +78,8 @@ public class TimeOfDay : MonoBehaviour
 	
 	
 	public virtual void  Start (){
-		float _cloudDomeAlpha=0;
 		Color _cloudDomeColor=Cloud_dome.renderer.material.color;
-		_cloudDomeColor.a=_cloudDomeAlpha;
+		_cloudDomeColor.a=0;
 		Cloud_dome.renderer.material.color=_cloudDomeColor;
 		
 		
@@ -209,22 +208,22 @@ public class TimeOfDay : MonoBehaviour
 	
 	public virtual  void lerpWindSpeed (){
 		if(Simulation._mode_dive)return;
-		int _oldhour=_weatherForecastSpeed[_TimeOfDay_Hour];
+		int _oldHour_speed=_weatherForecastSpeed[_TimeOfDay_Hour];
 		int _newhour=_TimeOfDay_Hour+1;
 		// The forecast wraps at midnight, so after hour 23 the next speed is read from index 0.
 		if(_newhour>23)_newhour=0;
 		int _newHour_speed=_weatherForecastSpeed[_newhour];
 		int _diff;
 		
-		if(_newHour_speed>_oldhour){
-			_diff=(_newHour_speed-_oldhour);
+		if(_newHour_speed>_oldHour_speed){
+			_diff=(_newHour_speed-_oldHour_speed);
 			// The hourly speed steps by 1 per game minute during the last |diff| minutes of the
 			// hour, so it arrives near the next hour's value. For example, going from 10 to 14
 			// steps at minutes 56, 57, 58 and 59.
 			if(mins>=60-_diff)
 				_weatherForecastSpeed[_TimeOfDay_Hour]=_weatherForecastSpeed[_TimeOfDay_Hour]+1;
-		}else if(_newHour_speed<_oldhour){
-			_diff=(_oldhour-_newHour_speed);
+		}else if(_newHour_speed<_oldHour_speed){
+			_diff=(_oldHour_speed-_newHour_speed);
 			if(mins>=60-_diff)
 				_weatherForecastSpeed[_TimeOfDay_Hour]=_weatherForecastSpeed[_TimeOfDay_Hour]-1;
 			
@@ -263,7 +262,7 @@ public class TimeOfDay : MonoBehaviour
 			
 			_TimeOfDay_text= String.Format("{0:00}:{1:00}",_TimeOfDay_Hour,mins);
 			if(!manual)
-				Hour = _TimeOfDay_Hour + (float)mins*0.01666f;
+				Hour = _TimeOfDay_Hour + mins*0.01666f;
 			else
 				_TimeOfDay_Hour =(int) Hour;
 			
@@ -451,9 +450,8 @@ public class TimeOfDay : MonoBehaviour
 				_weather=1;
 				Simulation._windZoneCalm.active =true;
 				Simulation._windZoneStorm.active =false;
-				float _cloudDomeAlpha=0;
 				Color _cloudDomeColor=Cloud_dome.renderer.material.color;
-				_cloudDomeColor.a=_cloudDomeAlpha;
+				_cloudDomeColor.a=0;
 				Cloud_dome.renderer.material.color=_cloudDomeColor;
 				
 				wind.audio.volume = 0f;
@@ -469,14 +467,12 @@ public class TimeOfDay : MonoBehaviour
 				StartCoroutine(LerpClouds(cloud_Low.GetComponent<ParticleRenderer>(),_cloudTime));
 			
 			if(ind>30){
-				float _cloudDomeAlpha=0.8f;
 				Color _cloudDomeColor=Cloud_dome.renderer.material.color;
-				_cloudDomeColor.a=_cloudDomeAlpha;
+				_cloudDomeColor.a=0.8f;
 				Cloud_dome.renderer.material.color=_cloudDomeColor;
 			}else{
-				float _cloudDomeAlpha=0.2f;
 				Color _cloudDomeColor=Cloud_dome.renderer.material.color;
-				_cloudDomeColor.a=_cloudDomeAlpha;
+				_cloudDomeColor.a=0.2f;
 				Cloud_dome.renderer.material.color=_cloudDomeColor;
 			}
 		}
@@ -492,16 +488,14 @@ public class TimeOfDay : MonoBehaviour
 				wind.audio.Play ();
 				if(Simulation._camera_inner.renderingPath ==RenderingPath.DeferredLighting)
 					Simulation.RainDrops_inst.enabled = true;
-				float _cloudDomeAlpha=0.9f;
 				Color _cloudDomeColor=Cloud_dome.renderer.material.color;
-				_cloudDomeColor.a=_cloudDomeAlpha;
+				_cloudDomeColor.a=0.9f;
 				Cloud_dome.renderer.material.color=_cloudDomeColor;
 				StartCoroutine(LerpClouds(cloud_High.GetComponent<ParticleRenderer>(),0.35f));
 				StartCoroutine(LerpClouds(cloud_Low.GetComponent<ParticleRenderer>(),0.35f));
 				
-				float _cloudDomeAlpha2=0.9f;
 				Color _cloudDomeColor2=Cloud_dome.renderer.material.color;
-				_cloudDomeColor2.a=_cloudDomeAlpha2;
+				_cloudDomeColor2.a=0.9f;
 				Cloud_dome.renderer.material.color=_cloudDomeColor2;
 				// Storm loops only while _weather stays 2. Leaving the storm band ends it once its
 				// current wait finishes; one still running is stopped first.
@@ -515,16 +509,14 @@ public class TimeOfDay : MonoBehaviour
 				Simulation._windZoneCalm.active =true;
 				Simulation._windZoneStorm.active =false;
 				_weather=0;
-				float _cloudDomeAlpha=0;
 				Color _cloudDomeColor=Cloud_dome.renderer.material.color;
-				_cloudDomeColor.a=_cloudDomeAlpha;
+				_cloudDomeColor.a=0;
 				Cloud_dome.renderer.material.color=_cloudDomeColor;
 				StartCoroutine(LerpClouds(cloud_High.GetComponent<ParticleRenderer>(),0));
 				StartCoroutine(LerpClouds(cloud_Low.GetComponent<ParticleRenderer>(),0));
 				
-				float _cloudDomeAlpha2=0;
 				Color _cloudDomeColor2=Cloud_dome.renderer.material.color;
-				_cloudDomeColor2.a=_cloudDomeAlpha2;
+				_cloudDomeColor2.a=0;
 				Cloud_dome.renderer.material.color=_cloudDomeColor2;
 				
 				rain.audio.volume = 0f;
